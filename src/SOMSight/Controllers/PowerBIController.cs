@@ -1,0 +1,94 @@
+using AutoMapper;
+using ISOMSightServices.PowerBIEmbedded;
+using SOMSight.Utils;
+using SOMSight.Utils.Extensions;
+using SOMSightModels.PowerBIEmbedded;
+using System;
+using System.Web;
+using System.Web.Mvc;
+
+namespace SOMSight.Controllers
+{
+    [AuthorizationFilter]
+    public class PowerBIController : Controller
+    {
+        private readonly IEmbedService _embedService;
+
+        public PowerBIController(IEmbedService pEmbedService)
+        {
+            _embedService = pEmbedService;
+        }
+
+        #region Actions
+
+        /// <summary>
+        /// Endpoint for embedding generic SOMSight report
+        /// </summary>
+        public async System.Threading.Tasks.Task<ActionResult> Index(string username, string roles)
+        {
+            var embedResult = await _embedService.EmbedReport(username, roles);
+            bool result = embedResult.HasReport;
+
+            return View("EmbedReport", embedResult.Configuration);
+        }
+
+        /// <summary>
+        /// Endpoint for embedding the personal report for the logged in user
+        /// </summary>
+        public async System.Threading.Tasks.Task<ActionResult> PersonalReport(string username, string roles)
+        {
+            Guid userId = Session.GetCurrentUser().Id;
+
+            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.PersonalReport, userId);
+            return GetEmbedReport(embedResult);            
+        }
+
+        /// <summary>
+        /// Endpoint for embedding the "Social Listening" report for the logged in user
+        /// </summary>
+        public async System.Threading.Tasks.Task<ActionResult> SocialListening(string username, string roles)
+        {
+            Guid userId = Session.GetCurrentUser().Id;
+
+            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.SocialListening, userId);
+            return GetEmbedReport(embedResult);
+        }
+
+        /// <summary>
+        /// Endpoint for embedding the "Lead nurturing - General view" report for the logged in user
+        /// </summary>
+        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingGeneralView(string username, string roles)
+        {
+            var currentUser = Session.GetCurrentUser();
+
+            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.LeadNurturingGeneralView, currentUser.Id, currentUser.TenantId);
+            return GetEmbedReport(embedResult);
+        }
+
+        /// <summary>
+        /// Endpoint for embedding the "Lead nurturing - Detail view" report for the logged in user
+        /// </summary>
+        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingDetailView(string username, string roles)
+        {
+            var currentUser = Session.GetCurrentUser();
+
+            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.LeadNurturingDetailView, currentUser.Id, currentUser.TenantId);
+            return GetEmbedReport(embedResult);
+        }
+        #endregion
+
+        #region Private Methods
+
+        /// <summary>
+        /// Invoke the actual embed report rendering and pass the embed configuration  
+        /// </summary>
+        /// <param name="pEmbedResult">Embed report</param>
+        private ActionResult GetEmbedReport(PowerBIResultDTO pEmbedResult)
+        {
+            bool result = pEmbedResult.HasReport;
+            return View("EmbedReport", pEmbedResult.Configuration);
+        }
+
+        #endregion
+    }
+}
