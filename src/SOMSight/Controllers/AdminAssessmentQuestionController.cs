@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using System.Web.Optimization;
 using System.Data.Entity.Validation;
 using SOMSight.Utils.Helpers;
 

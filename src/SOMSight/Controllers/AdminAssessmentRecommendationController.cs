@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using System.Web.Optimization;
 using System.Threading.Tasks;
 using SOMSight.Utils.Helpers;
 

@@ -4,18 +4,14 @@ using SOMSight.Models.Account;
 using SOMSight.Models.Languages;
 using SOMSight.Utils.Extensions;
 using SOMSight.Utils.Helpers;
-using SOMSightModels.Shared.Parameters;
 using SOMSightModels.Translator;
 using SOMSightServices.Files;
-using MitaTroServices.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using SOMSightModels.Translator.Parameters;
 using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.Owin;
 
 using Microsoft.Owin.Security;
 using ISOMSightServices;

@@ -1,7 +1,5 @@
 using AutoMapper;
-using ISOMSight.Repositories;
 using ISOMSightServices;
-using ISOMSightServices.DBContexts;
 using ISOMSightServices.Files;
 using SOMSight.Models;
 using SOMSight.Models.Tenant;

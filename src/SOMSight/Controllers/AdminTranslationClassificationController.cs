@@ -1,5 +1,4 @@
 using AutoMapper;
-using ISOMSight.Repositories;
 using ISOMSightServices;
 using SOMSight.Models;
 using SOMSight.Utils.Extensions;

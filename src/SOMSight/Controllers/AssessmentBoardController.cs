@@ -1,37 +1,27 @@
 using AutoMapper;
 using HiQPdf;
-using ISOMSightRepositories.NetSuite;
 using ISOMSightServices;
-using ISOMSightServices.Common;
 using ISOMSightServices.Users;
-using Microsoft.AspNet.Identity.Owin;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using SOMSight.Models;
 using SOMSight.Models.Account;
 using SOMSight.Models.Company;
-using SOMSight.Models.NetSuite;
 using SOMSight.Utils;
 using SOMSight.Utils.Extensions;
 using SOMSightModels;
 using SOMSightModels.DTOs;
 using SOMSightModels.Email;
-using SOMSightModels.NetSuite;
-using SOMSightModels.PDF;
 using SOMSightModels.Shared;
 using SOMSightModels.Users;
 using SOMSightModels.Utils;
-using SOMSightModels.Validation;
 using SOMSightRepositories.Common;
-using SOMSightServices.NetSuite;
-using SOMSightServices.Validators;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
-using static SOMSight.Utils.ExpressionHelper;
 
 namespace SOMSight.Controllers
 {

@@ -1,5 +1,3 @@
-using iTextSharp.text.pdf;
-using iTextSharp.tool.xml;
 using Newtonsoft.Json;
 using SOMSight.Models;
 using SOMSight.Models.Assessments;
@@ -16,8 +14,6 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
 using HiQPdf;
-using iTextSharp.text;
-using SOMSightModels.NS_Enums;
 
 namespace SOMSight.Controllers
 {

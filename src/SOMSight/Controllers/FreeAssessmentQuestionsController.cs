@@ -2,8 +2,6 @@
 
 using AutoMapper;
 using SOMSight.Models;
-using SOMSight.Utils.Auth;
-using SOMSight.Utils.Exceptions;
 using SOMSight.Utils.Extensions;
 using ISOMSightServices;
 using ISOMSightServices.Users;

@@ -3,7 +3,6 @@ using SOMSight.Utils;
 using SOMSight.Utils.Extensions;
 using SOMSightModels;
 using SOMSight.Models.Account;
-using SOMSightModels.BusinessExceptions;
 using SOMSightModels.Email;
 using SOMSightModels.SAMLive;
 using SOMSightModels.Shared;

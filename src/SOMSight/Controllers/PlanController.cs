@@ -22,6 +22,7 @@ namespace SOMSight.Controllers
     using SOMSightModels.PromoCodes;
     using SOMSightModels.Shared;
     using SOMSightModels.Tenant;
+    using SOMSightModels.Users;
     using SOMSightModels.Utils;
 
     using System.Collections.Generic;
@@ -29,7 +30,6 @@ namespace SOMSight.Controllers
     using System.Threading.Tasks;
     using System.Web;
     using System.Web.Mvc;
-    using SOMSight.Models.ChooseAnAction;
 
     /// <summary>
     /// The plan controller.

@@ -10,8 +10,6 @@ namespace SOMSight.Controllers
     using SOMSight.Utils.Helpers;
 
     using SOMSightModels;
-    using SOMSightModels.Account;
-    using SOMSightModels.ChooseAnAction;
 
     using System;
     using System.Collections.Generic;

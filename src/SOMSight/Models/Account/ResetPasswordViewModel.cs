@@ -1,5 +1,4 @@
 using SOMSight.Utils.Extensions;
-using SOMSight.Utils.Validations;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;

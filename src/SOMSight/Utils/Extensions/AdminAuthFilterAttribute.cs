@@ -19,12 +19,12 @@ namespace SOMSight.Utils.Extensions
             RolesApp = null;
         }
 
-        public AdminAuthFilterAttribute(string[] pRoles)
+        public AdminAuthFilterAttribute(params string[] roles)
         {
-            RolesApp = pRoles;
+            RolesApp = roles;
             // The base check tests the principal's roles against this comma-separated list, so the
             // user must pass both that and the session role check.
-            Roles = string.Join(",", pRoles);
+            Roles = string.Join(",", roles);
         }
 
 

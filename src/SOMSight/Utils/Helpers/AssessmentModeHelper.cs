@@ -5,7 +5,7 @@ namespace SOMSight.Utils.Helpers
     public static class AssessmentModeHelper
     {
         /// <summary>
-        /// Returns the enum name, such as "Critical". Any value other than Normal or Critical gives
+        /// Returns the enum name, such as "Advanced". Any value other than Basic or Advanced gives
         /// an empty string.
         /// </summary>
         public static string GetModeName(int pAssessmentMode)
@@ -13,11 +13,11 @@ namespace SOMSight.Utils.Helpers
             var strReturn = "";
             switch (pAssessmentMode)
             {
-                case (int)SOMSightModels.Shared.AssessmentMode.Normal:
-                    strReturn = AssessmentMode.Normal.ToString();
+                case (int)SOMSightModels.Shared.AssessmentMode.Basic:
+                    strReturn = AssessmentMode.Basic.ToString();
                     break;
-                case (int)SOMSightModels.Shared.AssessmentMode.Critical:
-                    strReturn = AssessmentMode.Critical.ToString();
+                case (int)SOMSightModels.Shared.AssessmentMode.Advanced:
+                    strReturn = AssessmentMode.Advanced.ToString();
                     break;
             }
 

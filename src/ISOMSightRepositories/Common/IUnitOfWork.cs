@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Common
+{
+    /// <summary>
+    /// IUnitOfWork
+    /// </summary>
+    public interface IUnitOfWork
+    {
+
+    }
+}

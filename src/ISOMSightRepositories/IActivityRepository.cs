@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IActivityRepository
+    /// </summary>
+    public interface IActivityRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IAssessmentQuestionRepository
+    /// </summary>
+    public interface IAssessmentQuestionRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IAssessmentQuestionTempRepository
+    /// </summary>
+    public interface IAssessmentQuestionTempRepository
+    {
+
+    }
+}

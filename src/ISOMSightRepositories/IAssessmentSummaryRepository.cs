@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IAssessmentSummaryRepository
+    /// </summary>
+    public interface IAssessmentSummaryRepository
+    {
+
+    }
+}

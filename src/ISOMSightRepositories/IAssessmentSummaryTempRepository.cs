@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IAssessmentSummaryTempRepository
+    /// </summary>
+    public interface IAssessmentSummaryTempRepository
+    {
+
+    }
+}

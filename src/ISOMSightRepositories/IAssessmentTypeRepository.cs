@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IAssessmentTypeRepository
+    /// </summary>
+    public interface IAssessmentTypeRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ICRMQueueRepository
+    /// </summary>
+    public interface ICRMQueueRepository
+    {
+
+    }
+}

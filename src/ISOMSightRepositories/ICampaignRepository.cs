@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ICampaignRepository
+    /// </summary>
+    public interface ICampaignRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IDevicesByRangeRepository
+    /// </summary>
+    public interface IDevicesByRangeRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IDigitalTransformationPreLoadedRepository
+    /// </summary>
+    public interface IDigitalTransformationPreLoadedRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IDigitalTransformationRepository
+    /// </summary>
+    public interface IDigitalTransformationRepository
+    {
+
+    }
+}

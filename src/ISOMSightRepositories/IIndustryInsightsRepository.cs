@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IIndustryInsightsRepository
+    /// </summary>
+    public interface IIndustryInsightsRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ILanguageMongoRepository
+    /// </summary>
+    public interface ILanguageMongoRepository
+    {
+
+    }
+}

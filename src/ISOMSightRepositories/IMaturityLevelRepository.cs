@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IMaturityLevelRepository
+    /// </summary>
+    public interface IMaturityLevelRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IModuleConstraintRepository
+    /// </summary>
+    public interface IModuleConstraintRepository
+    {
+
+    }
+}

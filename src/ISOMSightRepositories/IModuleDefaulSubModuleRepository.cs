@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IModuleDefaulSubModuleRepository
+    /// </summary>
+    public interface IModuleDefaulSubModuleRepository
+    {
+
+    }
+}

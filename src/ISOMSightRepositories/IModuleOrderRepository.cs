@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IModuleOrderRepository
+    /// </summary>
+    public interface IModuleOrderRepository
+    {
+
+    }
+}

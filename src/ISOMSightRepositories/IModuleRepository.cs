@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IModuleRepository
+    /// </summary>
+    public interface IModuleRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IModuleZoneRepository
+    /// </summary>
+    public interface IModuleZoneRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IProblemPreLoadedRepository
+    /// </summary>
+    public interface IProblemPreLoadedRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IProblemRepository
+    /// </summary>
+    public interface IProblemRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IProcessPreLoadedRepository
+    /// </summary>
+    public interface IProcessPreLoadedRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IProcessRepository
+    /// </summary>
+    public interface IProcessRepository
+    {
+
+    }
+}

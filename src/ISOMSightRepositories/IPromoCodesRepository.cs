@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IPromoCodesRepository
+    /// </summary>
+    public interface IPromoCodesRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IRangePriceByPlanRepository
+    /// </summary>
+    public interface IRangePriceByPlanRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// IRecommendationRepository
+    /// </summary>
+    public interface IRecommendationRepository
+    {
+
+    }
+}

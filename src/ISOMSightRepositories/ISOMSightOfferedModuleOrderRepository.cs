@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISOMSightOfferedModuleOrderRepository
+    /// </summary>
+    public interface ISOMSightOfferedModuleOrderRepository
+    {
+
+    }
+}

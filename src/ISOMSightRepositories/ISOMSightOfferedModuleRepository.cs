@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISOMSightOfferedModuleRepository
+    /// </summary>
+    public interface ISOMSightOfferedModuleRepository
+    {
+
+    }
+}

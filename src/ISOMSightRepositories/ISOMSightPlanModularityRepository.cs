@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISOMSightPlanModularityRepository
+    /// </summary>
+    public interface ISOMSightPlanModularityRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISOMSightPlanRepository
+    /// </summary>
+    public interface ISOMSightPlanRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISocialListeningRepository
+    /// </summary>
+    public interface ISocialListeningRepository
+    {
+
+    }
+}

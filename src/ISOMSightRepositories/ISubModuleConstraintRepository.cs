@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISubModuleConstraintRepository
+    /// </summary>
+    public interface ISubModuleConstraintRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISubModuleRepository
+    /// </summary>
+    public interface ISubModuleRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ISupportTicketRepository
+    /// </summary>
+    public interface ISupportTicketRepository
+    {
+
+    }
+}

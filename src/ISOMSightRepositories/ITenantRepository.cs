@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ITenantRepository
+    /// </summary>
+    public interface ITenantRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ITranslationClassificationRepository
+    /// </summary>
+    public interface ITranslationClassificationRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ITranslatorMongoRepository
+    /// </summary>
+    public interface ITranslatorMongoRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories
+{
+    /// <summary>
+    /// ITranslatorRepository
+    /// </summary>
+    public interface ITranslatorRepository
+    {
+
+    }
+}

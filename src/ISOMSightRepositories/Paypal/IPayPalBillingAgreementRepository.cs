@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Paypal
+{
+    /// <summary>
+    /// IPayPalBillingAgreementRepository
+    /// </summary>
+    public interface IPayPalBillingAgreementRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Paypal
+{
+    /// <summary>
+    /// IPayPalPlanRepository
+    /// </summary>
+    public interface IPayPalPlanRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Region
+{
+    /// <summary>
+    /// ICountryRepository
+    /// </summary>
+    public interface ICountryRepository
+    {
+
+    }
+}

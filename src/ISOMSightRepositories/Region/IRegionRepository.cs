@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Region
+{
+    /// <summary>
+    /// IRegionRepository
+    /// </summary>
+    public interface IRegionRepository
+    {
+
+    }
+}

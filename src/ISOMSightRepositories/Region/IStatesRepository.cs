@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Region
+{
+    /// <summary>
+    /// IStatesRepository
+    /// </summary>
+    public interface IStatesRepository
+    {
+
+    }
+}

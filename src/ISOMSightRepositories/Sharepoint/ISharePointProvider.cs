@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Sharepoint
+{
+    /// <summary>
+    /// ISharePointProvider
+    /// </summary>
+    public interface ISharePointProvider
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Users
+{
+    /// <summary>
+    /// ITempUsersRepository
+    /// </summary>
+    public interface ITempUsersRepository
+    {
+
+    }
+}

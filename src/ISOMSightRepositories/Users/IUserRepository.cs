@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Users
+{
+    /// <summary>
+    /// IUserRepository
+    /// </summary>
+    public interface IUserRepository
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightRepositories.Utils
+{
+    /// <summary>
+    /// IEmailRepository
+    /// </summary>
+    public interface IEmailRepository
+    {
+
+    }
+}

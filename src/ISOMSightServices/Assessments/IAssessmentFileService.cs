@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices.Assessments
+{
+    /// <summary>
+    /// IAssessmentFileService
+    /// </summary>
+    public interface IAssessmentFileService
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Threading.Tasks;
+using SOMSightModels.Files;
+
+namespace ISOMSightServices.Files
+{
+    /// <summary>
+    /// IFileManagerSharePointService
+    /// </summary>
+    public interface IFileManagerSharePointService
+    {
+        Task DeleteFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion);
+
+        Task<byte[]> DownloadFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion);
+
+        Task<string> SaveFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, FileDTO pFile);
+    }
+}

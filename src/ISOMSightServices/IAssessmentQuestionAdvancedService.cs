@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels.DTOs;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IAssessmentQuestionAdvancedService
+    /// </summary>
+    public interface IAssessmentQuestionAdvancedService
+    {
+        Task<IEnumerable<AssessmentQuestionDTO>> GetAssessmentQuestionsAdvancedAsync(AssessmentSummaryDTO pSummary);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// ICRMQueueService
+    /// </summary>
+    public interface ICRMQueueService
+    {
+
+    }
+}

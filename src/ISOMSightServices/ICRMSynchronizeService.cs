@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// ICRMSynchronizeService
+    /// </summary>
+    public interface ICRMSynchronizeService
+    {
+        Task InsertCRMQueueAsync(CRMQueueDTO pQueueItem);
+
+        Task updateStateCRMQueueAsync(int pId);
+
+        Task<IEnumerable<CRMQueueDTO>> GetAllCRMQueueAsync();
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels;
+using SOMSightModels.Country;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// ICountryService
+    /// </summary>
+    public interface ICountryService
+    {
+        IEnumerable<CountryDTO> GetAllCountries();
+
+        Task SyncronizeCRIM();
+
+        Task UpdateCountryRegion(CountryDTO pCountry);
+
+        Task<CountryDTO> GetCountryById(int pId);
+
+        Task<Guid> GetCRMIdByCountryIdAsync(int pCountryId);
+
+        Task<IEnumerable<CountryDTO>> GetAllCountriesAsync(FilterCountriesGridDTO pFilter, int pPage, int pPageSize);
+
+        Task<int> GetAllNumberOfItemsAsync(FilterCountriesGridDTO pFilter);
+    }
+}

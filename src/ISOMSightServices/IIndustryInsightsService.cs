@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IIndustryInsightsService
+    /// </summary>
+    public interface IIndustryInsightsService
+    {
+
+    }
+}

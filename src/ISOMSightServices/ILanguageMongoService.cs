@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels.Translator;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// ILanguageMongoService
+    /// </summary>
+    public interface ILanguageMongoService
+    {
+        Task<bool> DeleteLanguage(Guid pId);
+
+        Task<bool> InsertLanguage(NS_tblTranslatorLanguageMongoDTO pLanguage);
+
+        Task<bool> UpdateLanguageAdmin(Guid pId, NS_tblTranslatorLanguageMongoNotIdDTO pLanguage);
+
+        Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync();
+
+        Task<int> GetAllNumberOfItemsAsync();
+
+        Task<NS_tblTranslatorLanguageMongoDTO> GetLanguagebyIdAsync(Guid pId);
+    }
+}

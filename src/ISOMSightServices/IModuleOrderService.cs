@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IModuleOrderService
+    /// </summary>
+    public interface IModuleOrderService
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using PayPal.Api;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IPayPalConfigurationService
+    /// </summary>
+    public interface IPayPalConfigurationService
+    {
+        APIContext GetAPIContext(string pAccessToken);
+    }
+}

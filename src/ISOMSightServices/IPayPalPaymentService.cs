@@ -1,0 +1,17 @@
+using System;
+using PayPal.Api;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IPayPalPaymentService
+    /// </summary>
+    public interface IPayPalPaymentService
+    {
+        Authorization CapturePayment(string pPaymentId);
+
+        Payment CreatePayment(string pReturnUrl, string pIntent);
+
+        Payment ExecutePayment(string pPaymentId, string pPayerId);
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Threading.Tasks;
+using SOMSightModels.Payment;
+using SOMSightModels.Shared;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// IRangePriceByPlanService
+    /// </summary>
+    public interface IRangePriceByPlanService
+    {
+        decimal GetPriceByPlanAndRangeAndPaymentTimeCycle(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange);
+
+        Task<RangePriceByPlanDTO> GetRangePricePlanAsync(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices
+{
+    /// <summary>
+    /// ISocialListeningService
+    /// </summary>
+    public interface ISocialListeningService
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices.Paypal
+{
+    /// <summary>
+    /// IPaypalConnectionProvider
+    /// </summary>
+    public interface IPaypalConnectionProvider
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using SOMSightModels.Payment;
+
+namespace ISOMSightServices.Paypal
+{
+    /// <summary>
+    /// IPaypalPlanService
+    /// </summary>
+    public interface IPaypalPlanService
+    {
+        void CreatePaypalBillingPlan(PaypalPlanDTO pPlan);
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Threading.Tasks;
+using SOMSightModels.PowerBIEmbedded;
+using SOMSightModels.Shared;
+
+namespace ISOMSightServices.PowerBIEmbedded
+{
+    /// <summary>
+    /// IEmbedService
+    /// </summary>
+    public interface IEmbedService
+    {
+        Task<PowerBIResultDTO> EmbedReport(string pUserName, string pRoles);
+
+        Task<PowerBIResultDTO> EmbedReport(string pUserName, string pRoles, PowerBIReport pReport, Guid pUserId);
+
+        Task<PowerBIResultDTO> EmbedReport(string pUserName, string pRoles, PowerBIReport pReport, Guid pUserId, Guid pTenantId);
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Microsoft.AspNet.Identity;
+using SOMSightModels.MyPlatform;
+using SOMSightModels.Users;
+
+namespace ISOMSightServices.Users
+{
+    /// <summary>
+    /// IUserService
+    /// </summary>
+    public interface IUserService
+    {
+        int CleanUser(Guid pUserId);
+
+        int GetDataItemsCount(List<CompanyUserDTO> pCompanies);
+
+        int RemoveUserOfSomsight(Guid pUserId);
+
+        List<CompanyUserDTO> GetAssessmentUserByCompany(FilterCompanyGridDTO pFilter, int? pPage, int? pPageSize);
+
+        Task SyncronizeUsers();
+
+        Task UpdateHasAssessmentAdvancedAsync(Guid pUserId);
+
+        Task UpdateHasAssessmentBasicAsync(Guid pUserId);
+
+        Task UpdateUserAsync(UserDTO pUser);
+
+        Task<IdentityResult> UpdateUserAdmin(UserDTO pUser, string pCurrentRole);
+
+        Task<IEnumerable<UserDTO>> GetAllUsersAsync();
+
+        Task<IEnumerable<UserDTO>> GetAllUsersAsync(FilterUserGridDTO pFilter, int pPage, int pPageSize);
+
+        Task<int> GetAllNumberOfItemsAsync(FilterUserGridDTO pFilter);
+
+        Task<MyPlatformResultDTO> GetSAMClientByUserIdAsync(Guid pUserId);
+
+        Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag);
+
+        Task<UserDTO> GetbyUserIdAsync(Guid pUserId);
+
+        Task<UserDTO> GetbyUserNameAsync(string pUserName);
+
+        void MarkMeasureMyPlatformAgentDownloadedSAM360(Guid pUserId);
+
+        void MarkMeasureMyPlatformAgentDownloadedSAMLive(Guid pUserId);
+
+        void SignOut(string pAuthenticationType);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices.Util
+{
+    /// <summary>
+    /// IEncryptionService
+    /// </summary>
+    public interface IEncryptionService
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices.Util
+{
+    /// <summary>
+    /// IErrorLoggerUtility
+    /// </summary>
+    public interface IErrorLoggerUtility
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ISOMSightServices.Utils
+{
+    /// <summary>
+    /// ICodeGenerator
+    /// </summary>
+    public interface ICodeGenerator
+    {
+
+    }
+}

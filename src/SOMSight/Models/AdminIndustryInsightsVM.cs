@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models
+{
+    /// <summary>
+    /// AdminIndustryInsightsVM
+    /// </summary>
+    public class AdminIndustryInsightsVM
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using SOMSight.Models.Company;
+using SOMSight.Utils.Helpers;
+
+namespace SOMSight.Models.Assessments
+{
+    /// <summary>
+    /// AssessmentGridVM
+    /// </summary>
+    public class AssessmentGridVM<T>
+    {
+        public IEnumerable<T> Details { get; set; }
+
+        public NSPageSettings PageSettings { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using SOMSightModels.DTOs;
+
+namespace SOMSight.Models.Assessments
+{
+    /// <summary>
+    /// AssessmentRecommendationPage
+    /// </summary>
+    public class AssessmentRecommendationPage
+    {
+        public AssessmentRecommendationsDTO Recomendations { get; set; }
+
+        public int PageNumber { get; set; }
+    }
+}

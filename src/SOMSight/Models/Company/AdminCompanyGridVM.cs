@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using SOMSight.Models.Assessments;
+using SOMSight.Utils.Helpers;
+
+namespace SOMSight.Models.Company
+{
+    /// <summary>
+    /// AdminCompanyGridVM
+    /// </summary>
+    public class AdminCompanyGridVM
+    {
+        public IEnumerable<AssessmentGridVM> Details { get; set; }
+
+        public NSPageSettings PageSettings { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using SOMSight.Models;
+
+namespace SOMSight.Models.Company
+{
+    /// <summary>
+    /// AssessmentResultVM
+    /// </summary>
+    public class AssessmentResultVM
+    {
+        public Guid UserId { get; set; }
+
+        public IEnumerable<AssessmentGridViewModel> AdvancedAssessments { get; set; }
+
+        public IEnumerable<AssessmentGridViewModel> BasicAssessments { get; set; }
+
+        public string pLanguageId { get; set; }
+    }
+}

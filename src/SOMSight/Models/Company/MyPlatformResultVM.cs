@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models.Company
+{
+    /// <summary>
+    /// MyPlatformResultVM
+    /// </summary>
+    public class MyPlatformResultVM
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models.Countries
+{
+    /// <summary>
+    /// CountryVM
+    /// </summary>
+    public class CountryVM
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Web.Mvc;
+
+namespace SOMSight.Models.Countries
+{
+    /// <summary>
+    /// EditCountryVM
+    /// </summary>
+    public class EditCountryVM
+    {
+        public int Id { get; set; }
+
+        public int? RegionId { get; set; }
+
+        public SelectList RegionList { get; set; }
+
+        public string CountryName { get; set; }
+    }
+}

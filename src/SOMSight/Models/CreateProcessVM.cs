@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models
+{
+    /// <summary>
+    /// CreateProcessVM
+    /// </summary>
+    public class CreateProcessVM
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models
+{
+    /// <summary>
+    /// DigitalTransformationVM
+    /// </summary>
+    public class DigitalTransformationVM
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models.Languages
+{
+    /// <summary>
+    /// LanguagesGridVMDetail
+    /// </summary>
+    public class LanguagesGridVMDetail
+    {
+
+    }
+}

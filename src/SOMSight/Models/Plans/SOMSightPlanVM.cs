@@ -1,0 +1,20 @@
+using System;
+
+namespace SOMSight.Models.Plans
+{
+    /// <summary>
+    /// SOMSightPlanVM
+    /// </summary>
+    public class SOMSightPlanVM
+    {
+        public bool IsHighestPlan { get; set; }
+
+        public bool MarkAsStar { get; set; }
+
+        public int DisplayOrder { get; set; }
+
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models
+{
+    /// <summary>
+    /// ProblemVM
+    /// </summary>
+    public class ProblemVM
+    {
+
+    }
+}

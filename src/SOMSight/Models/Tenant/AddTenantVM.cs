@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models.Tenant
+{
+    /// <summary>
+    /// AddTenantVM
+    /// </summary>
+    public class AddTenantVM
+    {
+
+    }
+}

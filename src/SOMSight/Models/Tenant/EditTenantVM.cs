@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models.Tenant
+{
+    /// <summary>
+    /// EditTenantVM
+    /// </summary>
+    public class EditTenantVM
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSight.Models
+{
+    /// <summary>
+    /// TenantVM
+    /// </summary>
+    public class TenantVM
+    {
+        public Guid Id { get; set; }
+    }
+}

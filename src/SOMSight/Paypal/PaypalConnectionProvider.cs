@@ -1,0 +1,13 @@
+using System;
+using ISOMSightServices.Paypal;
+
+namespace SOMSight.Paypal
+{
+    /// <summary>
+    /// PaypalConnectionProvider
+    /// </summary>
+    public class PaypalConnectionProvider : IPaypalConnectionProvider
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Assessments
+{
+    /// <summary>
+    /// AssessmentOptionsVM
+    /// </summary>
+    public class AssessmentOptionsVM
+    {
+
+    }
+}

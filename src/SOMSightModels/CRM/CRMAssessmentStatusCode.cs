@@ -1,0 +1,18 @@
+using System;
+
+namespace SOMSightModels.CRM
+{
+    /// <summary>
+    /// CRMAssessmentStatusCode
+    /// </summary>
+    public enum CRMAssessmentStatusCode
+    {
+        BulkAutoFill = 3,
+        CommitmentCreatedPart2 = 4,
+        CommitmentNeeded = 5,
+        CompleteAssessment = 6,
+        ManualDataImport = 7,
+        ManualFirstSteps = 8,
+        ManualMigrationAndOwnerSet = 9
+    }
+}

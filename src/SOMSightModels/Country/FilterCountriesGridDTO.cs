@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Country
+{
+    /// <summary>
+    /// FilterCountriesGridDTO
+    /// </summary>
+    public class FilterCountriesGridDTO
+    {
+
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// CountryDTO
+    /// </summary>
+    public class CountryDTO
+    {
+        public int Id { get; set; }
+
+        public int? RegionId { get; set; }
+
+        public string CountryName { get; set; }
+    }
+}

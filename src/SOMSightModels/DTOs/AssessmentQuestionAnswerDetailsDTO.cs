@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.DTOs
+{
+    /// <summary>
+    /// AssessmentQuestionAnswerDetailsDTO
+    /// </summary>
+    public class AssessmentQuestionAnswerDetailsDTO
+    {
+
+    }
+}

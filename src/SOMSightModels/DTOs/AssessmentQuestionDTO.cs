@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+namespace SOMSightModels.DTOs
+{
+    /// <summary>
+    /// AssessmentQuestionDTO
+    /// </summary>
+    public class AssessmentQuestionDTO
+    {
+        public IEnumerable<AssessmentQuestionOptionsDTO> AssessmentQuestionOptions { get; set; }
+
+        public int DisplayOrder { get; set; }
+
+        public int Id { get; set; }
+    }
+}

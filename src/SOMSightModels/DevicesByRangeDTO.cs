@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// DevicesByRangeDTO
+    /// </summary>
+    public class DevicesByRangeDTO
+    {
+
+    }
+}

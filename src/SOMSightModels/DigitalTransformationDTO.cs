@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// DigitalTransformationDTO
+    /// </summary>
+    public class DigitalTransformationDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// EditModularitySubmitDTO
+    /// </summary>
+    public class EditModularitySubmitDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// EditSubModularitySubmitDTO
+    /// </summary>
+    public class EditSubModularitySubmitDTO
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+
+namespace SOMSightModels.Files
+{
+    /// <summary>
+    /// FileDTO
+    /// </summary>
+    public class FileDTO
+    {
+        public Stream InputStream { get; set; }
+
+        public string Ext { get; set; }
+
+        public string FileName { get; set; }
+
+        public string MimeType { get; set; }
+    }
+}

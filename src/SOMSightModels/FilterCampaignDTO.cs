@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// FilterCampaignDTO
+    /// </summary>
+    public class FilterCampaignDTO
+    {
+
+    }
+}

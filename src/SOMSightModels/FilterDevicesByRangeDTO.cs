@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// FilterDevicesByRangeDTO
+    /// </summary>
+    public class FilterDevicesByRangeDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// FilterSOMSightPlanDTO
+    /// </summary>
+    public class FilterSOMSightPlanDTO
+    {
+
+    }
+}

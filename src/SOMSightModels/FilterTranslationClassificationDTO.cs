@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// FilterTranslationClassificationDTO
+    /// </summary>
+    public class FilterTranslationClassificationDTO
+    {
+
+    }
+}

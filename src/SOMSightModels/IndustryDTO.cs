@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// IndustryDTO
+    /// </summary>
+    public class IndustryDTO
+    {
+
+    }
+}

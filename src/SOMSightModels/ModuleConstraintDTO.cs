@@ -1,0 +1,14 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// ModuleConstraintDTO
+    /// </summary>
+    public class ModuleConstraintDTO
+    {
+        public bool? IsAllowed { get; set; }
+
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// ModuleOrderDTO
+    /// </summary>
+    public class ModuleOrderDTO
+    {
+
+    }
+}

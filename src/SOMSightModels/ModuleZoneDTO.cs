@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// ModuleZoneDTO
+    /// </summary>
+    public class ModuleZoneDTO
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.MyPlatform
+{
+    /// <summary>
+    /// MyPlatformResultDTO
+    /// </summary>
+    public class MyPlatformResultDTO
+    {
+
+    }
+}

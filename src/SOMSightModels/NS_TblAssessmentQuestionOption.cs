@@ -1,0 +1,14 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblAssessmentQuestionOption
+    /// </summary>
+    public class NS_TblAssessmentQuestionOption
+    {
+        public int Id { get; set; }
+
+        public int MaturityLevelId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblAssessmentSummary
+    /// </summary>
+    public class NS_TblAssessmentSummary
+    {
+
+    }
+}

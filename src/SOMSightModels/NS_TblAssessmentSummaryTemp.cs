@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblAssessmentSummaryTemp
+    /// </summary>
+    public class NS_TblAssessmentSummaryTemp
+    {
+
+    }
+}

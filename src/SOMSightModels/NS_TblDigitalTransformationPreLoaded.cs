@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblDigitalTransformationPreLoaded
+    /// </summary>
+    public class NS_TblDigitalTransformationPreLoaded
+    {
+
+    }
+}

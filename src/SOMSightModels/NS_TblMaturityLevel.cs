@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblMaturityLevel
+    /// </summary>
+    public class NS_TblMaturityLevel
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblProblem
+    /// </summary>
+    public class NS_TblProblem
+    {
+
+    }
+}

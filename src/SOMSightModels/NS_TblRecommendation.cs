@@ -1,0 +1,23 @@
+using System;
+using SOMSightModels.Shared;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblRecommendation
+    /// </summary>
+    public class NS_TblRecommendation
+    {
+        public DateTime CreatedDate { get; set; }
+
+        public DateTime? UpdatedDate { get; set; }
+
+        public Guid CreatedById { get; set; }
+
+        public Guid? UpdatedById { get; set; }
+
+        public int AssessmentMode { get; set; }
+
+        public int AssessmentTypeId { get; set; }
+    }
+}

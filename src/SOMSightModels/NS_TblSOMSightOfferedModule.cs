@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblSOMSightOfferedModule
+    /// </summary>
+    public class NS_TblSOMSightOfferedModule
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_TblSupportTickets
+    /// </summary>
+    public class NS_TblSupportTickets
+    {
+
+    }
+}

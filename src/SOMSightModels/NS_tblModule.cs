@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_tblModule
+    /// </summary>
+    public class NS_tblModule
+    {
+
+    }
+}

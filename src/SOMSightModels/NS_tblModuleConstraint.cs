@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_tblModuleConstraint
+    /// </summary>
+    public class NS_tblModuleConstraint
+    {
+
+    }
+}

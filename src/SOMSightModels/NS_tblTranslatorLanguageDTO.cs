@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// NS_tblTranslatorLanguageDTO
+    /// </summary>
+    public class NS_tblTranslatorLanguageDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Payment
+{
+    /// <summary>
+    /// SOMSightPlanDefinitionDTO
+    /// </summary>
+    public class SOMSightPlanDefinitionDTO
+    {
+        public int PlanId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Payment
+{
+    /// <summary>
+    /// SubscriptionPaymentNotificationDTO
+    /// </summary>
+    public class SubscriptionPaymentNotificationDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// PlanDTO
+    /// </summary>
+    public class PlanDTO
+    {
+
+    }
+}

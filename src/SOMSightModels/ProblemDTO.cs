@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// ProblemDTO
+    /// </summary>
+    public class ProblemDTO
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace SOMSightModels.SAMLive
+{
+    /// <summary>
+    /// DownloadFileDTO
+    /// </summary>
+    public class DownloadFileDTO
+    {
+        public byte[] ByteArray { get; set; }
+
+        public string ContentType { get; set; }
+
+        public string FileName { get; set; }
+
+        public string FilePath { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using SOMSightModels.Shared;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SOMSightOfferedModuleDTO
+    /// </summary>
+    public class SOMSightOfferedModuleDTO
+    {
+        public AssessmentMode AssessmentModeId { get; set; }
+
+        public Guid? TenantId { get; set; }
+
+        public int Id { get; set; }
+
+        public int? ReferedModuleId { get; set; }
+
+        public ModuleDTO ReferedModule { get; set; }
+
+        public RealLifeModuleVisibilityMode? VisibilityMode { get; set; }
+
+        public string TraslatorAdministrator_NameTextIdent { get; set; }
+    }
+}

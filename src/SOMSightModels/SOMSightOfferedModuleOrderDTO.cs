@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SOMSightOfferedModuleOrderDTO
+    /// </summary>
+    public class SOMSightOfferedModuleOrderDTO
+    {
+
+    }
+}

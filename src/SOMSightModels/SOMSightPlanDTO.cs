@@ -1,0 +1,20 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SOMSightPlanDTO
+    /// </summary>
+    public class SOMSightPlanDTO
+    {
+        public bool IsHighestPlan { get; set; }
+
+        public bool MarkAsStar { get; set; }
+
+        public int DisplayOrder { get; set; }
+
+        public int Id { get; set; }
+
+        public string PlanName { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SOMSightPlanPricesByRangeDTO
+    /// </summary>
+    public class SOMSightPlanPricesByRangeDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// ScriptsSocialListeningDTO
+    /// </summary>
+    public class ScriptsSocialListeningDTO
+    {
+
+    }
+}

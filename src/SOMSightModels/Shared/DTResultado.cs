@@ -1,0 +1,16 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// DTResultado
+    /// </summary>
+    public class DTResultado<T>
+    {
+        public bool Resultado { get; set; }
+
+        public string Mensaje { get; set; }
+
+        public T Data { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using PayPal.Api;
+using SOMSightModels.Users;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// ModularityZone
+    /// </summary>
+    public enum ModularityZone
+    {
+        User = 1,
+        Campaign = 2,
+        Country = 3,
+        Plan = 4
+    }
+}

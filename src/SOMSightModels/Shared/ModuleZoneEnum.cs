@@ -1,0 +1,15 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// ModuleZoneEnum
+    /// </summary>
+    public enum ModuleZoneEnum
+    {
+        ByUser = 1,
+        ByCampaign = 2,
+        ByCountry = 3,
+        BySOMSightPlan = 4
+    }
+}

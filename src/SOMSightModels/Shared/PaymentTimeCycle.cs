@@ -1,0 +1,13 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaymentTimeCycle
+    /// </summary>
+    public enum PaymentTimeCycle
+    {
+        Monthly = 1,
+        Yearly = 12
+    }
+}

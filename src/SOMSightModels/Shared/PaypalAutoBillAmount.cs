@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaypalAutoBillAmount
+    /// </summary>
+    public enum PaypalAutoBillAmount
+    {
+        YES
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaypalBillingPlanType
+    /// </summary>
+    public enum PaypalBillingPlanType
+    {
+        INFINITE
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaypalInitialFailAmountAction
+    /// </summary>
+    public enum PaypalInitialFailAmountAction
+    {
+        CONTINUE
+    }
+}

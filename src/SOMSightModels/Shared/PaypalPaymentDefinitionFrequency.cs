@@ -1,0 +1,15 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaypalPaymentDefinitionFrequency
+    /// </summary>
+    public enum PaypalPaymentDefinitionFrequency
+    {
+        DAY,
+        WEEK,
+        MONTH,
+        YEAR
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// PaypalPaymentDefinitionType
+    /// </summary>
+    public enum PaypalPaymentDefinitionType
+    {
+        Regular,
+        Trial
+    }
+}

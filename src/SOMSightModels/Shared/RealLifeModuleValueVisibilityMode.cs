@@ -1,0 +1,13 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// RealLifeModuleValueVisibilityMode
+    /// </summary>
+    public enum RealLifeModuleValueVisibilityMode
+    {
+        NotVisible = 0,
+        Visible = 1
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace SOMSightModels.Shared
+{
+    /// <summary>
+    /// SystemModuleValueVisibilityMode
+    /// </summary>
+    public enum SystemModuleValueVisibilityMode
+    {
+        NotVisible = 0,
+        Visible = 1,
+        Disabled = 2,
+        NotApplicable = 3
+    }
+}

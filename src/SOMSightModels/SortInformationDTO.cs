@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SortInformationDTO
+    /// </summary>
+    public class SortInformationDTO
+    {
+
+    }
+}

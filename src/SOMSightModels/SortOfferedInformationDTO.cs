@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SortOfferedInformationDTO
+    /// </summary>
+    public class SortOfferedInformationDTO
+    {
+
+    }
+}

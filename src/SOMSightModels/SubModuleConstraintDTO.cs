@@ -1,0 +1,14 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SubModuleConstraintDTO
+    /// </summary>
+    public class SubModuleConstraintDTO
+    {
+        public int SubModuleId { get; set; }
+
+        public string Value { get; set; }
+    }
+}

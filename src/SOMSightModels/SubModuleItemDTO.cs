@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// SubModuleItemDTO
+    /// </summary>
+    public class SubModuleItemDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Tenant
+{
+    /// <summary>
+    /// FilterTenantDTO
+    /// </summary>
+    public class FilterTenantDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Tenant
+{
+    /// <summary>
+    /// TenantSkinDTO
+    /// </summary>
+    public class TenantSkinDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels
+{
+    /// <summary>
+    /// TranslationClassificationDTO
+    /// </summary>
+    public class TranslationClassificationDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Translator
+{
+    /// <summary>
+    /// FilterTranslatorDTO
+    /// </summary>
+    public class FilterTranslatorDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Users
+{
+    /// <summary>
+    /// CompanyUserDTO
+    /// </summary>
+    public class CompanyUserDTO
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Users
+{
+    /// <summary>
+    /// FilterCompanyGridDTO
+    /// </summary>
+    public class FilterCompanyGridDTO
+    {
+
+    }
+}

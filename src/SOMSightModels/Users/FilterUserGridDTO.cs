@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightModels.Users
+{
+    /// <summary>
+    /// FilterUserGridDTO
+    /// </summary>
+    public class FilterUserGridDTO
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// ActivityRepository
+    /// </summary>
+    public class ActivityRepository : IActivityRepository
+    {
+
+    }
+}

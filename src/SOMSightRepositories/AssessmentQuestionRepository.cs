@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// AssessmentQuestionRepository
+    /// </summary>
+    public class AssessmentQuestionRepository : IAssessmentQuestionRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// AssessmentSummaryRepository
+    /// </summary>
+    public class AssessmentSummaryRepository : IAssessmentSummaryRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// AssessmentTypeRepository
+    /// </summary>
+    public class AssessmentTypeRepository : IAssessmentTypeRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// CRMQueueRepository
+    /// </summary>
+    public class CRMQueueRepository : ICRMQueueRepository
+    {
+
+    }
+}

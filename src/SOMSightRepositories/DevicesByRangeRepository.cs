@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// DevicesByRangeRepository
+    /// </summary>
+    public class DevicesByRangeRepository : IDevicesByRangeRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// DigitalTransformationRepository
+    /// </summary>
+    public class DigitalTransformationRepository : IDigitalTransformationRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// LanguageMongoRepository
+    /// </summary>
+    public class LanguageMongoRepository : ILanguageMongoRepository
+    {
+
+    }
+}

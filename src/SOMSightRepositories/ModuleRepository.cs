@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// ModuleRepository
+    /// </summary>
+    public class ModuleRepository : IModuleRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// ProblemPreLoadedRepository
+    /// </summary>
+    public class ProblemPreLoadedRepository : IProblemPreLoadedRepository
+    {
+
+    }
+}

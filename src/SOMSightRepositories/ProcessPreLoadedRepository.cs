@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// ProcessPreLoadedRepository
+    /// </summary>
+    public class ProcessPreLoadedRepository : IProcessPreLoadedRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// ProcessRepository
+    /// </summary>
+    public class ProcessRepository : IProcessRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// PromoCodesRepository
+    /// </summary>
+    public class PromoCodesRepository : IPromoCodesRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories.Region;
+
+namespace SOMSightRepositories.Region
+{
+    /// <summary>
+    /// CountryRepository
+    /// </summary>
+    public class CountryRepository : ICountryRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// SubModuleRepository
+    /// </summary>
+    public class SubModuleRepository : ISubModuleRepository
+    {
+
+    }
+}

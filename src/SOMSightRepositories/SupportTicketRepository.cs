@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// SupportTicketRepository
+    /// </summary>
+    public class SupportTicketRepository : ISupportTicketRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// TenantRepository
+    /// </summary>
+    public class TenantRepository : ITenantRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories;
+
+namespace SOMSightRepositories
+{
+    /// <summary>
+    /// TranslatorRepository
+    /// </summary>
+    public class TranslatorRepository : ITranslatorRepository
+    {
+
+    }
+}

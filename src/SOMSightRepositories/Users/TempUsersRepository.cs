@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories.Users;
+
+namespace SOMSightRepositories.Users
+{
+    /// <summary>
+    /// TempUsersRepository
+    /// </summary>
+    public class TempUsersRepository : ITempUsersRepository
+    {
+
+    }
+}

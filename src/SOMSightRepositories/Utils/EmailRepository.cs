@@ -1,0 +1,13 @@
+using System;
+using ISOMSightRepositories.Utils;
+
+namespace SOMSightRepositories.Utils
+{
+    /// <summary>
+    /// EmailRepository
+    /// </summary>
+    public class EmailRepository : IEmailRepository
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using ISOMSightServices.Assessments;
+
+namespace SOMSightServices.Assessmets
+{
+    /// <summary>
+    /// AssessmentFileService
+    /// </summary>
+    public class AssessmentFileService : IAssessmentFileService
+    {
+
+    }
+}

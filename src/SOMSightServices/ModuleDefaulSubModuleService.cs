@@ -1,0 +1,18 @@
+using System;
+using System.Threading.Tasks;
+using ISOMSightServices;
+using SOMSightModels;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// ModuleDefaulSubModuleService
+    /// </summary>
+    public class ModuleDefaulSubModuleService : IModuleDefaulSubModuleService
+    {
+        public Task<ModuleDefaultSubModuleDTO> GetByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

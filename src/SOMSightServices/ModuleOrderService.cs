@@ -1,0 +1,13 @@
+using System;
+using ISOMSightServices;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// ModuleOrderService
+    /// </summary>
+    public class ModuleOrderService : IModuleOrderService
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using PayPal.Api;
+using ISOMSightServices;
+
+namespace SOMSightServices.Paypal
+{
+    /// <summary>
+    /// PayPalConfigurationService
+    /// </summary>
+    public class PayPalConfigurationService : IPayPalConfigurationService
+    {
+        public APIContext GetAPIContext(string pAccessToken)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Threading.Tasks;
+using ISOMSightServices;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// SOMSightOfferedModuleOrderService
+    /// </summary>
+    public class SOMSightOfferedModuleOrderService : ISOMSightOfferedModuleOrderService
+    {
+        public Task DeleteSOMSightOfferedModuleOrdernAsync(Guid pTenantId, int pOfferedModuleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<int> GetOrderMaxAsync(Guid pTenantId)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

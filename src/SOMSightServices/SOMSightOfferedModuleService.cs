@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ISOMSightServices;
+using SOMSightModels;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// SOMSightOfferedModuleService
+    /// </summary>
+    public class SOMSightOfferedModuleService : ISOMSightOfferedModuleService
+    {
+        public List<SOMSightOfferedModuleDTO> GetOfferedModulesByModule(int pModuleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task DeleteSOMSightOfferedModuleByIdAsync(int pOfferedModuleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task InsertSOMSightOfferedModuleAsync(SOMSightOfferedModuleDTO pOfferedModule, int pOrder, List<int> pPlanIds)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task UpdateSOMSightOfferedModuleNameTextIdentAsync(List<SOMSightOfferedModuleDTO> pOfferedModules, Guid pTenantId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<SOMSightOfferedModuleDTO>> GetAllSOMSightOfferedModuleByTenantIdAsync(Guid pTenantId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<string> UpdateModuleOrderAsync(SortOfferedInformationDTO pSortInformation)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void EditOfferedModule(List<SOMSightOfferedModuleDTO> pOfferedModules)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

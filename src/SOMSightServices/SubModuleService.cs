@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ISOMSightServices;
+using SOMSightModels;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// SubModuleService
+    /// </summary>
+    public class SubModuleService : ISubModuleService
+    {
+        public Task<bool> ExistSubmodulesAsync(int pModuleId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<List<ModuleDTO>> GetAllSubmodulesAsync(IEnumerable<ModuleDTO> pModules)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<List<SubModuleDTO>> GetSubmodulesByModuleIdAsync(int pModuleId)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

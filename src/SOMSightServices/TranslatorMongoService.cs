@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using ISOMSightServices;
+using SOMSightModels;
+using SOMSightModels.Translator;
+
+namespace SOMSightServices
+{
+    /// <summary>
+    /// TranslatorMongoService
+    /// </summary>
+    public class TranslatorMongoService : ITranslatorMongoService
+    {
+        public List<TranslatorLanguageDTO> GetTagsLikeText(string pTextIdentifier, string pDefaultText, string pDescription)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task InsertTranslator(TranslatorLanguageDTO pTranslator)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task UpdateTranslatorAsync(Guid pId, TranslatorLanguageDTO pTranslator)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task UpsertImportTranslator(string pTextIdentifier, TranslatorLanguageDTO pTranslator)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(FilterTranslatorDTO pFilter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(int pPage, int pPageSize, FilterTranslatorDTO pFilter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<int> GetAllNumberOfItemsAsync(FilterTranslatorDTO pFilter)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<TranslatorLanguageDTO> GetRecordByIdAsync(Guid pId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public TranslatorLanguageDTO GetTagsByText(string pTextIdentifier)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

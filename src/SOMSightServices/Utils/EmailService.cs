@@ -1,0 +1,23 @@
+using System;
+using System.Threading.Tasks;
+using ISOMSightServices;
+using SOMSightModels.Email;
+
+namespace SOMSightServices.Utils
+{
+    /// <summary>
+    /// EmailService
+    /// </summary>
+    public class EmailService : IEmailService
+    {
+        public Task SendEmailAsync(Email pEmail, Guid pTenantId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task SendEmailAsync(Email pEmail, Guid pTenantId, EmailAccountConfigurationType pAccountType)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

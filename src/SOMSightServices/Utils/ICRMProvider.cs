@@ -1,0 +1,12 @@
+using System;
+
+namespace SOMSightServices.Utils
+{
+    /// <summary>
+    /// ICRMProvider
+    /// </summary>
+    public interface ICRMProvider
+    {
+        string GetCRMconnectionStrings();
+    }
+}
