@@ -9,8 +9,7 @@ namespace ISOMSightServices
     /// </summary>
     public interface IEmailService
     {
-        Task SendEmailAsync(Email pEmail, Guid pTenantId);
 
-        Task SendEmailAsync(Email pEmail, Guid pTenantId, EmailAccountConfigurationType pAccountType);
+        Task SendEmailAsync(Email pEmail, Guid pTenantId, EmailAccountConfigurationType pAccountType = EmailAccountConfigurationType.DefaultMail);
     }
 }

@@ -20,9 +20,8 @@ namespace ISOMSightServices
 
         Task InsertSOMSightPlanModularityAsync(List<SOMSightPlanModularityDTO> pPlanModularity);
 
-        Task<IEnumerable<SOMSightPlanModularityDTO>> GetSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int pSOMSightPlanId);
 
-        Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId);
+        Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null);
 
         Task<SOMSightPlanDefinitionDTO> GetPlanDefinitionByPlan(Guid pTenantId, int pSOMSightPlanId);
     }

@@ -33,12 +33,8 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<IEnumerable<SOMSightPlanModularityDTO>> GetSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int pSOMSightPlanId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId)
+        public Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null)
         {
             throw new NotImplementedException();
         }

@@ -10,12 +10,8 @@ namespace SOMSightServices.Utils
     /// </summary>
     public class EmailService : IEmailService
     {
-        public Task SendEmailAsync(Email pEmail, Guid pTenantId)
-        {
-            throw new NotImplementedException();
-        }
 
-        public Task SendEmailAsync(Email pEmail, Guid pTenantId, EmailAccountConfigurationType pAccountType)
+        public Task SendEmailAsync(Email pEmail, Guid pTenantId, EmailAccountConfigurationType pAccountType = EmailAccountConfigurationType.DefaultMail)
         {
             throw new NotImplementedException();
         }

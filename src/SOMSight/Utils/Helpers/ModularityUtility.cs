@@ -264,7 +264,7 @@ namespace SOMSight.Utils.Helpers
             {
                 var _result = new List<ModularityDetailVM>();
 
-                var _somsightPlanModularity = await somsightPlanModularityService.GetSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value);
+                var _somsightPlanModularity = await somsightPlanModularityService.GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value);
 
                 foreach (var _modularityDetail in pModel)
                 {
@@ -322,7 +322,7 @@ namespace SOMSight.Utils.Helpers
         {
             List<ModularityDetailVM> _result = new List<ModularityDetailVM>();
 
-            var _somsightPlanModularity = await somsightPlanModularityService.GetSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value);
+            var _somsightPlanModularity = await somsightPlanModularityService.GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value);
 
             foreach (var _somsightPlanModularityContraint in _somsightPlanModularity)
             {
