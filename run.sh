@@ -1,8 +1,14 @@
 #!/usr/bin/env bash
-# Builds, tests and runs the site.  ./run.sh test | start | stop
+# Builds, tests and runs the site: ./run.sh start | stop | test
+#   start  installs what is missing, sets up PostgreSQL, starts the Mongo stand-in, builds, and serves
+#          the site at http://www.localhost:8080/ (fastcgi-mono-server4 behind nginx)
+#   stop   stops what start started (the PIDs it recorded)
+#   test   start on a fresh database, run the tests, stop
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
+RUN=${SOMSIGHT_RUN:-/tmp/somsight-run}
+WEB=$ROOT/src/SOMSight
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 install_packages() {
@@ -34,14 +40,51 @@ run_tests() {
   if [ "$rc" -ne 0 ] || [ "${passed:-0}" -eq 0 ]; then return 1; fi
 }
 
+start_site() {
+  install_packages mono-fastcgi-server4 nginx-light postgresql wkhtmltopdf
+  mkdir -p "$RUN" "$WEB/App_Data/mail"
+  bash db/setup.sh "$@"
+  [ -d stubs/mongo/node_modules ] || (cd stubs/mongo && npm ci --silent --no-audit --no-fund)
+  if [ "${1:-}" = "--reset" ]; then rm -f "$WEB/App_Data/mongo.json"; fi
+  MONGO_DATA="$WEB/App_Data/mongo.json" MONGO_SEED="$ROOT/db/mongo-seed.json" \
+    nohup node stubs/mongo/server.js >"$RUN/mongo.log" 2>&1 &
+  echo $! >"$RUN/mongo.pid"
+  build
+  (cd "$WEB" && nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+  sed "s#@WEB@#$WEB#g; s#@RUN@#$RUN#g" deploy/nginx.conf >"$RUN/nginx.conf"
+  nginx -c "$RUN/nginx.conf" </dev/null >>"$RUN/nginx-start.log" 2>&1
+  for _ in $(seq 1 120); do
+    code=$(curl -s -o /dev/null -w '%{http_code}' --resolve www.localhost:8080:127.0.0.1 http://www.localhost:8080/ || true)
+    if [ "$code" = 200 ]; then echo "site up at http://www.localhost:8080/"; return 0; fi
+    sleep 1
+  done
+  echo "site did not answer; see $RUN/fastcgi.log" >&2
+  return 1
+}
+
+stop_site() {
+  for p in nginx fastcgi mongo; do
+    if [ -f "$RUN/$p.pid" ]; then kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; rm -f "$RUN/$p.pid"; fi
+  done
+}
+
 case "${1:-}" in
+  start)
+    stop_site
+    start_site "${2:-}"
+    ;;
+  stop)
+    stop_site
+    ;;
   test)
     install_packages
-    build
+    stop_site
+    trap stop_site EXIT
+    start_site --reset
     run_tests
     ;;
   *)
-    echo "usage: $0 test" >&2
+    echo "usage: $0 start [--reset] | stop | test" >&2
     exit 2
     ;;
 esac

@@ -1,12 +1,16 @@
 using System;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// ITranslatorMongoRepository
+    /// Translations kept in the Mongo "Translations" collection
     /// </summary>
     public interface ITranslatorMongoRepository
     {
-
+        /// <summary>
+        /// The translation whose TextIdentifier is pTextIdentifier, or null
+        /// </summary>
+        TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier);
     }
 }

@@ -1,10 +1,12 @@
 using System;
+using MongoDB.Bson.Serialization.Attributes;
 
 namespace SOMSightModels
 {
     /// <summary>
-    /// TraduccionsDTO
+    /// The text of a translation in one language (LanguageCode = the language's CodeLanguage)
     /// </summary>
+    [BsonIgnoreExtraElements]
     public class TraduccionsDTO
     {
         public string LanguageCode { get; set; }

@@ -1,16 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels.Translator;
 
 namespace SOMSightServices
 {
     /// <summary>
-    /// LanguageMongoService
+    /// Languages kept in Mongo
     /// </summary>
     public class LanguageMongoService : ILanguageMongoService
     {
+        private readonly ILanguageMongoRepository languageMongoRepository;
+
+        public LanguageMongoService(ILanguageMongoRepository pLanguageMongoRepository)
+        {
+            languageMongoRepository = pLanguageMongoRepository;
+        }
+
         public Task<bool> DeleteLanguage(Guid pId)
         {
             throw new NotImplementedException();
@@ -26,9 +34,12 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The active languages, ordered by CodeLanguage
+        /// </summary>
         public Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync()
         {
-            throw new NotImplementedException();
+            return languageMongoRepository.GetActiveLanguagesAsync();
         }
 
         public Task<int> GetAllNumberOfItemsAsync()

@@ -1,16 +1,29 @@
+using AutoMapper;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
+using ISOMSightServices.Files;
+using SOMSightModels;
 using SOMSightModels.Tenant;
 
 namespace SOMSightServices
 {
     /// <summary>
-    /// TenantService
+    /// TenantService: the tenants, found by sub-domain or id, and their skin (logos, favicon)
     /// </summary>
     public class TenantService : ITenantService
     {
+        private readonly ITenantRepository tenantRepository;
+        private readonly IFileManagerLocalStorageService fileManagerLocalStorageService;
+
+        public TenantService(ITenantRepository pTenantRepository, IFileManagerLocalStorageService pFileManagerLocalStorageService)
+        {
+            tenantRepository = pTenantRepository;
+            fileManagerLocalStorageService = pFileManagerLocalStorageService;
+        }
+
         public Task CreateAsync(TenantDTO pTenant, Guid pUserId)
         {
             throw new NotImplementedException();
@@ -36,34 +49,40 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<TenantDTO> GetTenantByIdAsync(Guid pId)
+        public async Task<TenantDTO> GetTenantByIdAsync(Guid pId)
         {
-            throw new NotImplementedException();
+            return Mapper.Map<NS_TblTenant, TenantDTO>(await tenantRepository.GetByIdAsync(pId));
         }
 
-        public Task<TenantDTO> GetTenantBySubdomainAsync(string pSubdomain)
+        public async Task<TenantDTO> GetTenantBySubdomainAsync(string pSubdomain)
         {
-            throw new NotImplementedException();
+            return Mapper.Map<NS_TblTenant, TenantDTO>(await tenantRepository.GetBySubdomainAsync(pSubdomain));
         }
 
-        public Task<TenantSkinDTO> GetTenantSkinAsync(Guid pTenantId, string pServerPath)
+        public async Task<TenantSkinDTO> GetTenantSkinAsync(Guid pTenantId, string pServerPath)
         {
-            throw new NotImplementedException();
+            return new TenantSkinDTO
+            {
+                MainLogoUrl = await fileManagerLocalStorageService.GetTenantMainLogoUrlAsync(pTenantId, pServerPath, null),
+                SecondaryLogoUrl = await fileManagerLocalStorageService.GetTenantSecondaryLogoUrlAsync(pTenantId, pServerPath, null),
+                FaviconUrl = await fileManagerLocalStorageService.GetTenantFaviconUrlAsync(pTenantId, pServerPath, null)
+            };
         }
 
         public TenantDTO GetTenantById(Guid pId)
         {
-            throw new NotImplementedException();
+            return Mapper.Map<NS_TblTenant, TenantDTO>(tenantRepository.GetById(pId));
         }
 
         public TenantDTO GetTenantBySubdomain(string pSubdomain)
         {
-            throw new NotImplementedException();
+            return Mapper.Map<NS_TblTenant, TenantDTO>(tenantRepository.GetBySubdomain(pSubdomain));
         }
 
         public TenantSkinDTO GetTenantSkin(Guid pTenantId, string pServerPath)
         {
-            throw new NotImplementedException();
+            // the local file service answers at once, so waiting here blocks on nothing
+            return GetTenantSkinAsync(pTenantId, pServerPath).GetAwaiter().GetResult();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Translator;
@@ -8,10 +9,17 @@ using SOMSightModels.Translator;
 namespace SOMSightServices
 {
     /// <summary>
-    /// TranslatorMongoService
+    /// Translations kept in Mongo
     /// </summary>
     public class TranslatorMongoService : ITranslatorMongoService
     {
+        private readonly ITranslatorMongoRepository translatorMongoRepository;
+
+        public TranslatorMongoService(ITranslatorMongoRepository pTranslatorMongoRepository)
+        {
+            translatorMongoRepository = pTranslatorMongoRepository;
+        }
+
         public List<TranslatorLanguageDTO> GetTagsLikeText(string pTextIdentifier, string pDefaultText, string pDescription)
         {
             throw new NotImplementedException();
@@ -52,9 +60,12 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The translation whose TextIdentifier is pTextIdentifier, or null
+        /// </summary>
         public TranslatorLanguageDTO GetTagsByText(string pTextIdentifier)
         {
-            throw new NotImplementedException();
+            return string.IsNullOrEmpty(pTextIdentifier) ? null : translatorMongoRepository.GetByTextIdentifier(pTextIdentifier);
         }
     }
 }

@@ -3,7 +3,8 @@
 // for the C# driver MongoDB.Driver 2.30: hello, find/getMore/killCursors, insert, update,
 // delete, aggregate, count, distinct, findAndModify and a few admin commands. Queries, updates
 // and pipelines run through mingo over in-memory collections; data is kept as EJSON in
-// MONGO_DATA (default ./data.json) and rewritten after each change.
+// MONGO_DATA (default ./data.json) and rewritten after each change; a fresh MONGO_DATA can be
+// filled from the seed file named by MONGO_SEED (see below).
 // Start: npm ci && MONGO_PORT=27017 node server.js  (MONGO_DEBUG=1 logs each OP_MSG command and reply)
 'use strict';
 const net = require('net');
@@ -47,6 +48,28 @@ function save() {
   const tmp = DATA + '.tmp';
   fs.writeFileSync(tmp, EJSON.stringify(fromM(dbs), null, 1, { relaxed: false }));
   fs.renameSync(tmp, DATA);
+}
+// MONGO_SEED: a JSON file loaded into database MONGO_DB (default somsight) when MONGO_DATA does not exist
+// yet: { "<collection>": { "guidFields": ["_id", ...], "documents": [ {...}, ... ] } }. The top-level
+// fields named in guidFields hold Guids as strings and are stored as the C# driver writes them:
+// Binary subtype 3 in .NET Guid.ToByteArray() order (first 4, next 2, next 2 bytes reversed).
+function legacyGuid(s) {
+  const b = Buffer.from(String(s).replace(/[{}-]/g, ''), 'hex');
+  if (b.length !== 16) throw new Error(`[mongo-stub] seed: '${s}' is not a Guid`);
+  for (const [i, n] of [[0, 4], [4, 2], [6, 2]]) b.subarray(i, i + n).reverse();
+  return new Bin(3, b.toString('hex'));
+}
+if (process.env.MONGO_SEED && !fs.existsSync(DATA)) {
+  const seed = EJSON.parse(fs.readFileSync(process.env.MONGO_SEED, 'utf8'));
+  const db = (dbs[process.env.MONGO_DB || 'somsight'] ??= {});
+  for (const [name, c] of Object.entries(seed)) {
+    db[name] = (c.documents || []).map((d) => {
+      const doc = toM(d);
+      for (const f of c.guidFields || []) if (typeof doc[f] === 'string') doc[f] = legacyGuid(doc[f]);
+      return doc;
+    });
+  }
+  save();
 }
 const coll = (db, name, create) => {
   if (typeof name !== 'string') throw err(`collection name must be a string`, 73, 'InvalidNamespace');

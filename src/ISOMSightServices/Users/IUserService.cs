@@ -44,6 +44,12 @@ namespace ISOMSightServices.Users
 
         Task<UserDTO> GetbyUserNameAsync(string pUserName);
 
+        /// <summary>
+        /// Signs in the user of that e-mail in that tenant (issues the sign-in cookie); the user, or null when the
+        /// e-mail is unknown in the tenant or the password is wrong
+        /// </summary>
+        Task<UserDTO> PasswordSignInAsync(string pEmail, string pPassword, Guid pTenantId);
+
         void MarkMeasureMyPlatformAgentDownloadedSAM360(Guid pUserId);
 
         void MarkMeasureMyPlatformAgentDownloadedSAMLive(Guid pUserId);

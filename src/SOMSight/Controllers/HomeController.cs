@@ -144,7 +144,7 @@ namespace SOMSight.Controllers
         /// <returns></returns>
         public ActionResult PaymentCancelled()
         {
-            return RedirectToAction("Error");
+            return Redirect("~/Error");
         }
 
         /// <summary>

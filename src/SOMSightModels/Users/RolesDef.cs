@@ -4,13 +4,22 @@ using System.Collections.Generic;
 namespace SOMSightModels.Users
 {
     /// <summary>
-    /// RolesDef
+    /// RolesDef: the names of the roles (NS_TblRole)
     /// </summary>
     public static class RolesDef
     {
+        public const string Administrator = "Administrator";
+        public const string Consultant = "Consultant";
+        public const string ConsultantAdvanced = "Consultant Advanced";
+        public const string TenantAdministrator = "Tenant Administrator";
+        public const string Company = "Company";
+
+        /// <summary>
+        /// The five role names
+        /// </summary>
         public static IEnumerable<string> GetRoles()
         {
-            throw new NotImplementedException();
+            return new[] { Administrator, Consultant, ConsultantAdvanced, TenantAdministrator, Company };
         }
     }
 }

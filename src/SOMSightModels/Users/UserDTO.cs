@@ -4,13 +4,29 @@ using SOMSightModels.Email;
 namespace SOMSightModels.Users
 {
     /// <summary>
-    /// UserDTO
+    /// UserDTO: a user (NS_TblUser) with its role and tenant; the members named as in UserSession fill the session by name
     /// </summary>
     public class UserDTO
     {
         public Guid Id { get; set; }
 
         public Guid TenantId { get; set; }
+
+        public Guid? RoleId { get; set; }
+
+        public bool EmailConfirmed { get; set; }
+
+        public bool HasAssessmentAdvanced { get; set; }
+
+        public bool HasAssessmentBasic { get; set; }
+
+        public bool HasDownloadedSAM360Agent { get; set; }
+
+        public bool HasDownloadedSAMLiveAgent { get; set; }
+
+        public bool ShowUpgradeOption { get; set; }
+
+        public DateTime CreatedDate { get; set; }
 
         public int NroDevices { get; set; }
 
@@ -19,6 +35,8 @@ namespace SOMSightModels.Users
         public int? CampaignId { get; set; }
 
         public int? CountryId { get; set; }
+
+        public int? IdIndustry_Id { get; set; }
 
         public int? NroOfEmployees { get; set; }
 
@@ -48,6 +66,9 @@ namespace SOMSightModels.Users
 
         public string Linkedin { get; set; }
 
+        /// <summary>
+        /// The role name (as UserRole)
+        /// </summary>
         public string NameRol { get; set; }
 
         public string PersonalMail1 { get; set; }
@@ -60,9 +81,36 @@ namespace SOMSightModels.Users
 
         public string Telephone { get; set; }
 
+        /// <summary>
+        /// The tenant's Name
+        /// </summary>
+        public string TenantName { get; set; }
+
+        /// <summary>
+        /// The tenant's TenantContactEmail1
+        /// </summary>
+        public string TenantContactEmail { get; set; }
+
+        public string TenantContactTel1 { get; set; }
+
+        /// <summary>
+        /// The tenant's own sub-domain (first entry of its list)
+        /// </summary>
+        public string TenantSubdomain { get; set; }
+
         public string Twitter { get; set; }
 
+        /// <summary>
+        /// The user's e-mail (as Email)
+        /// </summary>
+        public string UserEmail { get; set; }
+
         public string UserName { get; set; }
+
+        /// <summary>
+        /// The role name (as NameRol)
+        /// </summary>
+        public string UserRole { get; set; }
 
         public string Youtube { get; set; }
     }

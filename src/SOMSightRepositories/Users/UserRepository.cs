@@ -1,13 +1,45 @@
 using System;
+using System.Data.Entity;
+using System.Threading.Tasks;
+using Dapper;
 using ISOMSightRepositories.Users;
+using SOMSightModels.Users;
+using SOMSightRepositories.Common;
 
 namespace SOMSightRepositories.Users
 {
     /// <summary>
-    /// UserRepository
+    /// UserRepository: the users of NS_TblUser with their role (NameRol, UserRole) and tenant (TenantName, TenantSubdomain, ...)
     /// </summary>
-    public class UserRepository : IUserRepository
+    public class UserRepository : BaseRepository, IUserRepository
     {
+        private const string SELECT = @"select u.Id, u.UserName, u.Email, u.Email as UserEmail, u.EmailConfirmed, u.TenantId, u.RoleId, r.Name as NameRol, r.Name as UserRole,
+    u.CompanyName, u.ContactName, u.ContactLastName, u.PhoneNumber, u.Telephone, u.JobPosition, u.City, u.CountryId, u.StateId, u.CampaignId, u.IdIndustry_Id,
+    u.NroDevices, u.NroOfEmployees, u.NumTrialRequerest, u.HasAssessmentBasic, u.HasAssessmentAdvanced, u.SAM360OrganisationId, u.SAM360UserId,
+    u.HasDownloadedSAMLiveAgent, u.HasDownloadedSAM360Agent, u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google,
+    u.PersonalMail1, u.PersonalMail2, u.PersonalMail3, u.CreatedDate,
+    t.Name as TenantName, trim(split_part(t.TenantSubdomain, '|', 1)) as TenantSubdomain, t.TenantContactEmail1 as TenantContactEmail, t.TenantContactTel1, t.ShowUpgradeOption
+from NS_TblUser u
+join NS_TblTenant t on t.Id = u.TenantId
+left join NS_TblRole r on r.Id = u.RoleId ";
 
+        public UserRepository(DbContext pContext) : base(pContext)
+        {
+        }
+
+        public Task<string> GetUserNameByEmailAsync(string pEmail, Guid pTenantId)
+        {
+            return Connection.QueryFirstOrDefaultAsync<string>("select UserName from NS_TblUser where TenantId = @pTenantId and lower(Email) = lower(@pEmail)", new { pEmail = (pEmail ?? string.Empty).Trim(), pTenantId });
+        }
+
+        public Task<UserDTO> GetByUserNameAsync(string pUserName)
+        {
+            return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.UserName = @pUserName", new { pUserName });
+        }
+
+        public Task<UserDTO> GetByIdAsync(Guid pUserId)
+        {
+            return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
+        }
     }
 }

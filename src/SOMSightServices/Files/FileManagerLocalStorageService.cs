@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using ISOMSightServices.Files;
 using SOMSightModels.Files;
@@ -7,10 +8,17 @@ using SOMSightModels.SAMLive;
 namespace SOMSightServices.Files
 {
     /// <summary>
-    /// FileManagerLocalStorageService
+    /// FileManagerLocalStorageService: files kept under the web root; a tenant's images are
+    /// Content/Tenants/&lt;tenant id&gt;/mainlogo.png, secondarylogo.png, favicon.ico, and the site's defaults Content/images/&lt;same name&gt;
     /// </summary>
     public class FileManagerLocalStorageService : IFileManagerLocalStorageService
     {
+        public const string TENANTS_FOLDER = "Content/Tenants";
+        public const string DEFAULT_IMAGES_FOLDER = "Content/images";
+        public const string MAIN_LOGO = "mainlogo.png";
+        public const string SECONDARY_LOGO = "secondarylogo.png";
+        public const string FAVICON = "favicon.ico";
+
         public Task SaveImageAsync(int pId, string pServerPath, FileDTO pFile, string pStandardFileName)
         {
             throw new NotImplementedException();
@@ -48,12 +56,12 @@ namespace SOMSightServices.Files
 
         public Task<string> GetTenantFaviconUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, FAVICON));
         }
 
         public Task<string> GetTenantMainLogoUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, MAIN_LOGO));
         }
 
         public Task<string> GetTenantModuleLogoPathAsync(Guid pTenantId, int pModuleId, string pServerPath, string pSubdomain)
@@ -63,7 +71,19 @@ namespace SOMSightServices.Files
 
         public Task<string> GetTenantSecondaryLogoUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, SECONDARY_LOGO));
+        }
+
+        /// <summary>
+        /// The site-relative URL of the tenant's file when it exists under pServerPath, else that of the default file
+        /// </summary>
+        private static string GetTenantFileUrl(Guid pTenantId, string pServerPath, string pFileName)
+        {
+            string _relative = TENANTS_FOLDER + "/" + pTenantId.ToString() + "/" + pFileName;
+            if (!string.IsNullOrEmpty(pServerPath) && File.Exists(Path.Combine(pServerPath, _relative.Replace('/', Path.DirectorySeparatorChar))))
+                return "/" + _relative;
+
+            return "/" + DEFAULT_IMAGES_FOLDER + "/" + pFileName;
         }
     }
 }

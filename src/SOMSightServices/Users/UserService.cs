@@ -1,18 +1,32 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.AspNet.Identity;
+using ISOMSightRepositories.Users;
 using ISOMSightServices.Users;
+using Microsoft.AspNet.Identity;
+using Microsoft.AspNet.Identity.Owin;
+using Microsoft.Owin.Security;
 using SOMSightModels.MyPlatform;
 using SOMSightModels.Users;
 
 namespace SOMSightServices.Users
 {
     /// <summary>
-    /// UserService
+    /// UserService: the users of a tenant, their sign-in and sign-out
     /// </summary>
     public class UserService : IUserService
     {
+        private readonly ApplicationSignInManager signInManager;
+        private readonly IAuthenticationManager authenticationManager;
+        private readonly IUserRepository userRepository;
+
+        public UserService(ApplicationSignInManager pSignInManager, IAuthenticationManager pAuthenticationManager, IUserRepository pUserRepository)
+        {
+            signInManager = pSignInManager;
+            authenticationManager = pAuthenticationManager;
+            userRepository = pUserRepository;
+        }
+
         public int CleanUser(Guid pUserId)
         {
             throw new NotImplementedException();
@@ -85,12 +99,25 @@ namespace SOMSightServices.Users
 
         public Task<UserDTO> GetbyUserIdAsync(Guid pUserId)
         {
-            throw new NotImplementedException();
+            return userRepository.GetByIdAsync(pUserId);
         }
 
         public Task<UserDTO> GetbyUserNameAsync(string pUserName)
         {
-            throw new NotImplementedException();
+            return userRepository.GetByUserNameAsync(pUserName);
+        }
+
+        public async Task<UserDTO> PasswordSignInAsync(string pEmail, string pPassword, Guid pTenantId)
+        {
+            string _userName = await userRepository.GetUserNameByEmailAsync(pEmail, pTenantId);
+            if (_userName == null)
+                return null;
+
+            SignInStatus _status = await signInManager.PasswordSignInAsync(_userName, pPassword, false, false);
+            if (_status != SignInStatus.Success)
+                return null;
+
+            return await GetbyUserNameAsync(_userName);
         }
 
         public void MarkMeasureMyPlatformAgentDownloadedSAM360(Guid pUserId)
@@ -105,7 +132,7 @@ namespace SOMSightServices.Users
 
         public void SignOut(string pAuthenticationType)
         {
-            throw new NotImplementedException();
+            authenticationManager.SignOut(pAuthenticationType);
         }
     }
 }

@@ -1,0 +1,73 @@
+using AutoMapper;
+using SOMSight.Models;
+using SOMSight.Models.Assessments;
+using SOMSight.Models.Campaign;
+using SOMSight.Models.Company;
+using SOMSight.Models.Countries;
+using SOMSight.Models.Languages;
+using SOMSight.Models.Plans;
+using SOMSight.Models.Tenant;
+using SOMSight.Models.Translator;
+using SOMSight.Models.Users;
+using SOMSightModels;
+using SOMSightModels.Country;
+using SOMSightModels.DTOs;
+using SOMSightModels.MyPlatform;
+using SOMSightModels.Tenant;
+using SOMSightModels.Translator;
+using SOMSightModels.Users;
+
+namespace SOMSight.Automapper
+{
+    /// <summary>
+    /// DTO/entity-to-view-model maps (and the form maps the two other profiles lack); all bind by name.
+    /// </summary>
+    public class DtoToViewModelMappingProfile : Profile
+    {
+        public override string ProfileName
+        {
+            get { return "DtoToViewModelMapping"; }
+        }
+
+        public DtoToViewModelMappingProfile()
+        {
+            CreateMap<NS_TblAssessmentType, AssessmentTypeVM>().ReverseMap();
+            CreateMap<AssessmentSummaryDTO, AssessmentGridViewModel>();
+            CreateMap<AssessmentSummaryDTO, AssessmentSummaryVM>();
+            CreateMap<AssessmentQuestionDTO, AssessmentQuestionsViewModel>();
+
+            CreateMap<TenantDTO, TenantsGridVMVMDetail>();
+            CreateMap<TenantDTO, EditTenantVM>();
+            CreateMap<TenantDTO, TenantVM>();
+
+            CreateMap<TranslationClassificationDTO, TranslationClassificationVM>().ReverseMap();
+            CreateMap<CreateTranslatorVM, TranslatorLanguageDTO>();
+            CreateMap<TranslatorVM, TranslatorLanguageDTO>();
+            CreateMap<TraduccionsDTO, TranslationXLanguage>();
+            CreateMap<TranslatorLanguageDTO, TranslatorVMDetail>();
+            CreateMap<NS_tblTranslatorLanguageMongoDTO, EditLanguageVM>();
+            CreateMap<NS_tblTranslatorLanguageMongoDTO, LanguagesGridVMDetail>();
+
+            CreateMap<UserDTO, UsersGridVMDetail>();
+            CreateMap<UserDTO, EditUserVM>().ForMember(dest => dest.UserRole, options => options.Ignore());
+            CreateMap<FilterCompanyGridVM, FilterCompanyGridDTO>();
+            CreateMap<CompanyUserDTO, Models.Company.AssessmentGridVM>();
+            CreateMap<MyPlatformResultDTO, MyPlatformResultVM>();
+
+            CreateMap<FilterDevicesByRangeVM, FilterDevicesByRangeDTO>();
+            CreateMap<DevicesByRangeDTO, DevicesByRangeGridVMDetail>();
+            CreateMap<DevicesByRangeDTO, EditDevicesByRangeVM>();
+            CreateMap<FilterSOMSightPlanVM, FilterSOMSightPlanDTO>();
+            CreateMap<SOMSightPlanDTO, SOMSightPlanGridVMDetail>();
+            CreateMap<SOMSightPlanDTO, EditSOMSightPlanVM>();
+            CreateMap<SOMSightPlanPricesByRangeDTO, SOMSightPlanPricesByRangeVM>().ReverseMap();
+
+            CreateMap<FilterCampaignVM, FilterCampaignDTO>();
+            CreateMap<CampaignDTO, CampaignsGridVMDetail>();
+            CreateMap<CampaignDTO, EditCampaignVM>();
+            CreateMap<FilterCountriesGridVM, FilterCountriesGridDTO>();
+            CreateMap<CountryDTO, CountryVM>();
+            CreateMap<NS_TblSupportTicketsDTO, SupportTicketsGridVM>();
+        }
+    }
+}
