@@ -71,7 +71,7 @@ stop_site() {
 case "${1:-}" in
   start)
     stop_site
-    start_site "${2:-}"
+    start_site ${2:+"$2"}
     ;;
   stop)
     stop_site
