@@ -7,6 +7,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
+PORT=${SOMSIGHT_PORT:-8080}
+FASTCGI_PORT=${SOMSIGHT_FASTCGI_PORT:-9000}
+export SOMSIGHT_URL=${SOMSIGHT_URL:-http://127.0.0.1:$PORT}
 RUN=${SOMSIGHT_RUN:-/tmp/somsight-run}
 WEB=$ROOT/src/SOMSight
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
@@ -50,12 +53,12 @@ start_site() {
     nohup node stubs/mongo/server.js >"$RUN/mongo.log" 2>&1 &
   echo $! >"$RUN/mongo.pid"
   build
-  (cd "$WEB" && nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
-  sed "s#@WEB@#$WEB#g; s#@RUN@#$RUN#g" deploy/nginx.conf >"$RUN/nginx.conf"
+  (cd "$WEB" && nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FASTCGI_PORT >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+  sed "s#@WEB@#$WEB#g; s#@RUN@#$RUN#g; s#@PORT@#$PORT#g; s#@FASTCGI_PORT@#$FASTCGI_PORT#g" deploy/nginx.conf >"$RUN/nginx.conf"
   nginx -c "$RUN/nginx.conf" </dev/null >>"$RUN/nginx-start.log" 2>&1
   for _ in $(seq 1 120); do
-    code=$(curl -s -o /dev/null -w '%{http_code}' --resolve www.localhost:8080:127.0.0.1 http://www.localhost:8080/ || true)
-    if [ "$code" = 200 ]; then echo "site up at http://www.localhost:8080/"; return 0; fi
+    code=$(curl -s -o /dev/null -w '%{http_code}' --resolve www.localhost:$PORT:127.0.0.1 http://www.localhost:$PORT/ || true)
+    if [ "$code" = 200 ]; then echo "site up at http://www.localhost:$PORT/"; return 0; fi
     sleep 1
   done
   echo "site did not answer; see $RUN/fastcgi.log" >&2

@@ -1,6 +1,7 @@
 #!/bin/bash
 # Prepares the SOMSight database; run as root, as often as wanted (Debian 12, PostgreSQL 15):
-# installs PostgreSQL when missing, starts it, creates the role and the database somsight when missing,
+# installs PostgreSQL when missing, starts it, creates the role somsight and the database somsight
+# (or $SOMSIGHT_DB) when missing,
 # then applies db/schema.sql and db/seed.sql as user somsight (both are re-runnable).
 #   db/setup.sh           keep the data
 #   db/setup.sh --reset   drop the database first and start from the seed
@@ -9,7 +10,8 @@ set -euo pipefail
 DIR="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 VERSION=15
 CLUSTER=main
-DB=somsight
+ROLE=somsight
+DB=${SOMSIGHT_DB:-somsight}
 DONE=()
 
 RESET=false
@@ -45,9 +47,9 @@ if ! pg_isready -q -h 127.0.0.1 -p 5432; then
     DONE+=("postgresql started")
 fi
 
-if [ -z "$(su_psql -c "select 1 from pg_roles where rolname = '$DB'")" ]; then
-    su_psql -c "create role $DB login password '$DB'"
-    DONE+=("role $DB created")
+if [ -z "$(su_psql -c "select 1 from pg_roles where rolname = '$ROLE'")" ]; then
+    su_psql -c "create role $ROLE login password '$ROLE'"
+    DONE+=("role $ROLE created")
 fi
 
 if $RESET; then
@@ -56,13 +58,13 @@ if $RESET; then
 fi
 
 if [ -z "$(su_psql -c "select 1 from pg_database where datname = '$DB'")" ]; then
-    su_psql -c "create database $DB owner $DB encoding 'UTF8' template template0"
+    su_psql -c "create database $DB owner $ROLE encoding 'UTF8' template template0"
     DONE+=("database $DB created")
 fi
 
 for _file in schema.sql seed.sql; do
-    PGPASSWORD=$DB PGOPTIONS='-c client_min_messages=warning' \
-        psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p 5432 -U $DB -d $DB -f "$DIR/$_file" >/dev/null
+    PGPASSWORD=$ROLE PGOPTIONS='-c client_min_messages=warning' \
+        psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p 5432 -U $ROLE -d $DB -f "$DIR/$_file" >/dev/null
 done
 DONE+=("schema and seed applied")
 

@@ -19,7 +19,7 @@ namespace SOMSight.Tests
 
         public SiteClient(string pTenant = "www")
         {
-            host = pTenant + ".localhost:8080";
+            host = pTenant + ".localhost:" + new Uri(site).Port;
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(3) };
         }
 
