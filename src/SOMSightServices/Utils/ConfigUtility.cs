@@ -1,32 +1,33 @@
-using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
 using SOMSightModels.Utils;
 
 namespace SOMSightServices.Utils
 {
     /// <summary>
-    /// ConfigUtility
+    /// The consultants' addresses and the CRM owner, from appSettings
     /// </summary>
     public class ConfigUtility : IConfigUtility
     {
         public List<string> GetConsultantEmailCCo()
         {
-            throw new NotImplementedException();
+            return (ConfigurationManager.AppSettings["ConsultantEmailCCo"] ?? string.Empty).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
         }
 
         public string GetAssignedConsultant()
         {
-            throw new NotImplementedException();
+            return ConfigurationManager.AppSettings["AssignedConsultant"];
         }
 
         public string GetConsultantEmail()
         {
-            throw new NotImplementedException();
+            return ConfigurationManager.AppSettings["ConsultantEmail"];
         }
 
         public string GetDefaultCrmOwnerId()
         {
-            throw new NotImplementedException();
+            return ConfigurationManager.AppSettings["DefaultCrmOwnerId"];
         }
     }
 }
