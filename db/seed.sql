@@ -43,3 +43,14 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Campaigns, countries, CRM, support, reports: regions, countries and states the forms list
+insert into NS_TblRegion (Id, RegionName) values (1, 'Europe'), (2, 'North America'), (3, 'Latin America') on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblregion', 'id'), (select max(Id) from NS_TblRegion));
+insert into NS_TblCountry (Id, CountryName, RegionId) values (1, 'Spain', 1), (2, 'United Kingdom', 1), (3, 'United States', 2),
+    (4, 'Mexico', 3), (5, 'Colombia', null) on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblcountry', 'id'), (select max(Id) from NS_TblCountry));
+insert into NS_TblStates (Id, CountryId, Name) values (1, 1, 'Madrid'), (2, 1, 'Catalonia'), (3, 2, 'England'), (4, 2, 'Scotland'),
+    (5, 3, 'California'), (6, 3, 'Texas'), (7, 4, 'Jalisco'), (8, 4, 'Nuevo León'), (9, 5, 'Antioquia'), (10, 5, 'Cundinamarca')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblstates', 'id'), (select max(Id) from NS_TblStates));

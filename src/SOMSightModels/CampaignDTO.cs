@@ -16,5 +16,19 @@ namespace SOMSightModels
         public string Name { get; set; }
 
         public string UpdatedBy { get; set; }
+
+        public Guid TenantId { get; set; }
+
+        public Guid? CampaingGuid { get; set; }
+
+        public bool Status { get; set; }
+
+        public bool IsDefaultCampaign { get; set; }
+
+        public int? DefaultPlanTypeId { get; set; }
+
+        public DateTime CreatedDate { get; set; }
+
+        public DateTime? UpdatedDate { get; set; }
     }
 }

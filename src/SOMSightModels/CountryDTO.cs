@@ -12,5 +12,7 @@ namespace SOMSightModels
         public int? RegionId { get; set; }
 
         public string CountryName { get; set; }
+
+        public string RegionName { get; set; }
     }
 }

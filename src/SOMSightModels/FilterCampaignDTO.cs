@@ -7,6 +7,16 @@ namespace SOMSightModels
     /// </summary>
     public class FilterCampaignDTO
     {
+        public bool AllTenant { get; set; }
 
+        public Guid SelectedTenantId { get; set; }
+
+        public string Name { get; set; }
+
+        public string CreatedBy { get; set; }
+
+        public DateTime? CreatedDateInit { get; set; }
+
+        public DateTime? CreatedDateEnd { get; set; }
     }
 }

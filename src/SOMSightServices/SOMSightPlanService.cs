@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,6 +12,13 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightPlanService : ISOMSightPlanService
     {
+        private readonly ISOMSightPlanRepository planRepository;
+
+        public SOMSightPlanService(ISOMSightPlanRepository pPlanRepository)
+        {
+            planRepository = pPlanRepository;
+        }
+
         public Task InsertSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
             throw new NotImplementedException();
@@ -38,7 +46,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
         public Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRange(Guid pTenantId, int pPlanId)

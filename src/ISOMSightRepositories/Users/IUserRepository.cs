@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using System.Collections.Generic;
+using SOMSightModels.CRM;
 using SOMSightModels.Users;
 
 namespace ISOMSightRepositories.Users
@@ -23,5 +25,15 @@ namespace ISOMSightRepositories.Users
         /// The user of that id; null if none
         /// </summary>
         Task<UserDTO> GetByIdAsync(Guid pUserId);
+
+        /// <summary>
+        /// Every user as a CRM lead (the lead id is the UserName; country, state and campaign as their CRM records)
+        /// </summary>
+        Task<IEnumerable<CRMLeadDTO>> GetCRMLeadsAsync();
+
+        /// <summary>
+        /// Copies the contact data of a CRM lead to the user whose UserName is the lead's id
+        /// </summary>
+        Task UpdateFromCRMLeadAsync(CRMLeadDTO pLead);
     }
 }

@@ -90,7 +90,7 @@ namespace SOMSight.Controllers
 
             await this.countryService.UpdateCountryRegion(new CountryDTO { Id = pModel.Id, RegionId = pModel.RegionId });
 
-            return PartialView("_genericMessage", new GenericMessageVM { MessageText = "The plan was updated successfully" });
+            return PartialView("_genericMessage", new GenericMessageVM { MessageText = "The country was updated successfully" });
         }
 
         [HttpPost]

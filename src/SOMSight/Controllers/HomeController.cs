@@ -203,7 +203,7 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> TermsAndConditions()
         {
             UserSession userSession = this.Session.GetDataWithOutLogin();
-            string currentLanguageId = this.sessionState.Get("SELECTED_LANGUAGE_ID").ToString();
+            string currentLanguageId = (this.sessionState.Get("SELECTED_LANGUAGE_ID") ?? System.Configuration.ConfigurationManager.AppSettings["DefaultLanguage"]).ToString();
             DownloadFileDTO file = await fileManagerLocalStorageService.GetTermsAndConditionsByTenantAndLaguageAsync(userSession.TenantId, Server.MapPath("~/"), currentLanguageId);
             return File(file.FilePath, file.ContentType, file.FileName);
         }
@@ -211,7 +211,7 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> DataProtection()
         {
             UserSession userSession = this.Session.GetDataWithOutLogin();
-            string currentLanguageId = this.sessionState.Get("SELECTED_LANGUAGE_ID").ToString();
+            string currentLanguageId = (this.sessionState.Get("SELECTED_LANGUAGE_ID") ?? System.Configuration.ConfigurationManager.AppSettings["DefaultLanguage"]).ToString();
             DownloadFileDTO file = await fileManagerLocalStorageService.GetDataProtectionByTenantAndLaguageAsync(userSession.TenantId, Server.MapPath("~/"), currentLanguageId);
             return File(file.FilePath, file.ContentType, file.FileName);
         }

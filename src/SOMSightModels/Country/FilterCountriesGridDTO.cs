@@ -7,6 +7,7 @@ namespace SOMSightModels.Country
     /// </summary>
     public class FilterCountriesGridDTO
     {
+        public string CountryName { get; set; }
 
     }
 }

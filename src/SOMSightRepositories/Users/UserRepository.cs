@@ -3,6 +3,8 @@ using System.Data.Entity;
 using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories.Users;
+using System.Collections.Generic;
+using SOMSightModels.CRM;
 using SOMSightModels.Users;
 using SOMSightRepositories.Common;
 
@@ -40,6 +42,24 @@ left join NS_TblRole r on r.Id = u.RoleId ";
         public Task<UserDTO> GetByIdAsync(Guid pUserId)
         {
             return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
+        }
+
+        public Task<IEnumerable<CRMLeadDTO>> GetCRMLeadsAsync()
+        {
+            return Connection.QueryAsync<CRMLeadDTO>(@"select u.UserName::uuid as Id, u.CompanyName, u.ContactName as FirstName, u.ContactLastName as LastName, u.Email,
+    u.PhoneNumber as Telephone, u.JobPosition as JobTitle, u.City, u.NroOfEmployees as NumberOfEmployees, u.NroDevices as NumberOfPCs,
+    coalesce(c.CRMId, @_empty) as CountryId, coalesce(s.CRMId, @_empty) as StateId, coalesce(cp.CRMCampaignId, @_empty) as CampaignId,
+    u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google, u.PersonalMail1, u.PersonalMail2, u.PersonalMail3
+from NS_TblUser u left join NS_TblCountry c on c.Id = u.CountryId left join NS_TblStates s on s.Id = u.StateId left join NS_TblCampaign cp on cp.Id = u.CampaignId
+order by u.CreatedDate", new { _empty = Guid.Empty });
+        }
+
+        public Task UpdateFromCRMLeadAsync(CRMLeadDTO pLead)
+        {
+            return Connection.ExecuteAsync(@"update NS_TblUser set CompanyName = coalesce(@CompanyName, CompanyName), ContactName = coalesce(@FirstName, ContactName),
+    ContactLastName = coalesce(@LastName, ContactLastName), PhoneNumber = coalesce(@Telephone, PhoneNumber), JobPosition = coalesce(@JobTitle, JobPosition),
+    City = coalesce(@City, City), UpdatedDate = now() where UserName = @_userName",
+                new { _userName = pLead.Id.ToString(), pLead.CompanyName, pLead.FirstName, pLead.LastName, pLead.Telephone, pLead.JobTitle, pLead.City });
         }
     }
 }

@@ -41,12 +41,12 @@ namespace SOMSightServices.Files
 
         public Task<DownloadFileDTO> GetDataProtectionByTenantAndLaguageAsync(Guid pTenantId, string pServerPath, string pLanguageId)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantDocument(pTenantId, pServerPath, pLanguageId, "DataProtection"));
         }
 
         public Task<DownloadFileDTO> GetTermsAndConditionsByTenantAndLaguageAsync(Guid pTenantId, string pServerPath, string pLanguageId)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantDocument(pTenantId, pServerPath, pLanguageId, "TermsAndConditions"));
         }
 
         public Task<string> GetFileUrlRequestAsync(int pId, string pServerPath, string pFileName)
@@ -72,6 +72,17 @@ namespace SOMSightServices.Files
         public Task<string> GetTenantSecondaryLogoUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
         {
             return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, SECONDARY_LOGO));
+        }
+
+        /// <summary>
+        /// The tenant's document in that language: Content/Tenants/&lt;tenant id&gt;/&lt;language id&gt;/&lt;name&gt;.pdf (FileNotFoundException if missing)
+        /// </summary>
+        private static DownloadFileDTO GetTenantDocument(Guid pTenantId, string pServerPath, string pLanguageId, string pName)
+        {
+            string _path = Path.Combine(pServerPath, TENANTS_FOLDER.Replace('/', Path.DirectorySeparatorChar), pTenantId.ToString(), pLanguageId, pName + ".pdf");
+            if (!File.Exists(_path))
+                throw new FileNotFoundException("The tenant has no " + pName + " document in language " + pLanguageId + ".", _path);
+            return new DownloadFileDTO { FilePath = _path, FileName = pName + ".pdf", ContentType = "application/pdf" };
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightRepositories.Users;
+using ISOMSightServices;
 using ISOMSightServices.Users;
 using Microsoft.AspNet.Identity;
 using Microsoft.AspNet.Identity.Owin;
@@ -19,12 +20,14 @@ namespace SOMSightServices.Users
         private readonly ApplicationSignInManager signInManager;
         private readonly IAuthenticationManager authenticationManager;
         private readonly IUserRepository userRepository;
+        private readonly ICRMServices crmServices;
 
-        public UserService(ApplicationSignInManager pSignInManager, IAuthenticationManager pAuthenticationManager, IUserRepository pUserRepository)
+        public UserService(ApplicationSignInManager pSignInManager, IAuthenticationManager pAuthenticationManager, IUserRepository pUserRepository, ICRMServices pCRMServices)
         {
             signInManager = pSignInManager;
             authenticationManager = pAuthenticationManager;
             userRepository = pUserRepository;
+            crmServices = pCRMServices;
         }
 
         public int CleanUser(Guid pUserId)
@@ -47,9 +50,14 @@ namespace SOMSightServices.Users
             throw new NotImplementedException();
         }
 
-        public Task SyncronizeUsers()
+        /// <summary>
+        /// Creates in the CRM the lead of every user that has none (the lead id is the user's UserName)
+        /// </summary>
+        public async Task SyncronizeUsers()
         {
-            throw new NotImplementedException();
+            foreach (var _lead in await userRepository.GetCRMLeadsAsync())
+                if (crmServices.GetCRMLeadById(_lead.Id) == null)
+                    await crmServices.UpdateCRMLeadAsync(_lead, true);
         }
 
         public Task UpdateHasAssessmentAdvancedAsync(Guid pUserId)

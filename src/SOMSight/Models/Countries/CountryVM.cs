@@ -7,6 +7,10 @@ namespace SOMSight.Models.Countries
     /// </summary>
     public class CountryVM
     {
+        public int Id { get; set; }
 
+        public string CountryName { get; set; }
+
+        public string RegionName { get; set; }
     }
 }

@@ -7,6 +7,6 @@ namespace SOMSight.Models.Countries
     /// </summary>
     public class FilterCountriesGridVM
     {
-
+        public string CountryName { get; set; }
     }
 }
