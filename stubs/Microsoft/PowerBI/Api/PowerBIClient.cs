@@ -38,7 +38,7 @@ namespace Microsoft.PowerBI.Api.V2
         {
             var expiration = DateTime.UtcNow.AddHours(1);
             string token = Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { groupId, reportId, request.AccessLevel, request.Identities, expiration })));
-            return Task.FromResult(new Models.EmbedToken { Token = token, TokenId = Guid.NewGuid(), Expiration = expiration });
+            return Task.FromResult(new Models.EmbedToken { Token = token, Expiration = expiration });
         }
     }
 }
@@ -46,12 +46,11 @@ namespace Microsoft.PowerBI.Api.V2
 namespace Microsoft.PowerBI.Api.V2.Models
 {
     public class Report { public string Id { get; set; } public string EmbedUrl { get; set; } }
-    public class EmbedToken { public string Token { get; set; } public Guid TokenId { get; set; } public DateTime? Expiration { get; set; } }
+    public class EmbedToken { public string Token { get; set; } public DateTime? Expiration { get; set; } }
     public class EffectiveIdentity
     {
-        public EffectiveIdentity(string username, IList<string> datasets = null, IList<string> roles = null) { Username = username; Datasets = datasets; Roles = roles; }
+        public EffectiveIdentity(string username, IList<string> roles = null) { Username = username; Roles = roles; }
         public string Username { get; set; }
-        public IList<string> Datasets { get; set; }
         public IList<string> Roles { get; set; }
     }
     public class GenerateTokenRequest
