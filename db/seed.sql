@@ -43,3 +43,9 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Taking assessments: the maturity levels the options score (A, B, C as the reports read GlobalMaturityLevelId)
+insert into NS_TblMaturityLevel (Id, Name, TranslatorAdministratorTI) values
+    (1, 'A', 'MaturityLevel_A'), (2, 'B', 'MaturityLevel_B'), (3, 'C', 'MaturityLevel_C')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));

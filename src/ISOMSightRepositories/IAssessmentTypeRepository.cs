@@ -1,4 +1,6 @@
 using System;
+using System.Threading.Tasks;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
@@ -7,6 +9,8 @@ namespace ISOMSightRepositories
     /// </summary>
     public interface IAssessmentTypeRepository
     {
+        Task<NS_TblAssessmentTypeDTO> GetDTOAsync(int pId, string pName);
 
+        Task<bool> HasAdvancedQuestionsAsync(int pId);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using SOMSightModels;
 
 namespace ISOMSightRepositories
@@ -12,5 +13,7 @@ namespace ISOMSightRepositories
         /// The translation whose TextIdentifier is pTextIdentifier, or null
         /// </summary>
         TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier);
+
+        List<TranslatorLanguageDTO> GetAll();
     }
 }

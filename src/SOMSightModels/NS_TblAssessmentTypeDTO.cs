@@ -10,5 +10,9 @@ namespace SOMSightModels
         public bool IsIndustryInsights { get; set; }
 
         public int Id { get; set; }
+
+        public string IconName { get; set; }
+
+        public string TranslatorAdministratorTI { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ISOMSightRepositories;
 using ISOMSightRepositories.Utils;
 using MongoDB.Driver;
@@ -24,6 +25,11 @@ namespace SOMSightRepositories
         public TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier)
         {
             return translations.Find(x => x.TextIdentifier == pTextIdentifier).FirstOrDefault();
+        }
+
+        public List<TranslatorLanguageDTO> GetAll()
+        {
+            return translations.Find(FilterDefinition<TranslatorLanguageDTO>.Empty).ToList();
         }
     }
 }

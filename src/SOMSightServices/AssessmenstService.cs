@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Assessments;
@@ -13,14 +14,29 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmenstService : IAssessmentService
     {
-        public AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
+        private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+        private readonly IAssessmentTypeRepository assessmentTypeRepository;
+
+        public AssessmenstService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IAssessmentTypeRepository pAssessmentTypeRepository)
         {
-            throw new NotImplementedException();
+            assessmentSummaryRepository = pAssessmentSummaryRepository;
+            assessmentTypeRepository = pAssessmentTypeRepository;
         }
 
+        /// <summary>
+        /// The user's advanced summary of this version, started when it is the next one; null otherwise
+        /// </summary>
+        public AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
+        {
+            return assessmentSummaryRepository.GetOrAddNextVersion(pUserId, pTenantId, pAssessmentTypeId, pAssessmentVersion, (int)AssessmentModes.Advanced);
+        }
+
+        /// <summary>
+        /// The user's basic summary of this version, started when it is the next one; null otherwise
+        /// </summary>
         public AssessmentSummaryDTO GetAssessmentsBasic(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.GetOrAddNextVersion(pUserId, pTenantId, pAssessmentTypeId, pAssessmentVersion, (int)AssessmentModes.Basic);
         }
 
         public IEnumerable<NS_TblAssessmentTypeDTO> GetAssessmentType()
@@ -70,17 +86,20 @@ namespace SOMSightServices
 
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryByIdAsync(int pAssessmentSummaryId, bool pIsTemp)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.GetByIdAsync(pAssessmentSummaryId, pIsTemp);
         }
 
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryByTypeIdAndVersionAndModeAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, false));
         }
 
+        /// <summary>
+        /// The temp user's free assessment of this type (version 1, basic), created on first use
+        /// </summary>
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryTempByUserAndAssessmentAsync(Guid pTenantId, int pAssessmentTypeId, Guid pUserId)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.GetOrAddTempAsync(pTenantId, pAssessmentTypeId, pUserId);
         }
 
         public Task<bool> AddAssessmentType(NS_TblAssessmentType pAssessmentType, Guid pUserId, string pModuleNameTI, string pModuleDescriptionTI, string pModuleNameBasicTI, string pModuleNameAdvancedTI)
@@ -100,7 +119,7 @@ namespace SOMSightServices
 
         public Task<bool> HasAssessmentAvancedAsync(int pAssessmentTypeId)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.HasAdvancedQuestionsAsync(pAssessmentTypeId);
         }
 
         public Task<bool> UpdateAssesstmenType(Guid pUserId, NS_TblAssessmentType pAssessmentType, string pImageExtension)
@@ -113,9 +132,15 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<IEnumerable<AssessmentSummaryDTO>> GetAssessmentsSummaryAsync(Guid pTenantId, Guid pUserId, bool pIsFree)
+        /// <summary>
+        /// Every summary of the user (pIsFree: of the free assessment's temp user) by type, mode and version; a user gets version 1
+        /// of the basic mode of each assessment type first
+        /// </summary>
+        public async Task<IEnumerable<AssessmentSummaryDTO>> GetAssessmentsSummaryAsync(Guid pTenantId, Guid pUserId, bool pIsFree)
         {
-            throw new NotImplementedException();
+            if (!pIsFree)
+                await assessmentSummaryRepository.AddFirstBasicVersionsAsync(pUserId);
+            return await assessmentSummaryRepository.GetAllAsync(pTenantId, pUserId, pIsFree);
         }
 
         public Task<IEnumerable<NS_TblAssessmentQuestion>> GetAssessmentsQuestions(int pPage, int pPageSize, int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)
@@ -165,12 +190,12 @@ namespace SOMSightServices
 
         public Task<NS_TblAssessmentTypeDTO> GetAssessmentTypeByIdAsync(int pAssessmentTypeId)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.GetDTOAsync(pAssessmentTypeId, null);
         }
 
         public Task<NS_TblAssessmentTypeDTO> GetAssessmentTypeByNameAsync(string pAssessmentName)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.GetDTOAsync(0, pAssessmentName);
         }
     }
 }

@@ -11,9 +11,19 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmentQuestionAdvancedService : IAssessmentQuestionAdvancedService
     {
+        private readonly IAssessmentQuestionService assessmentQuestionService;
+
+        public AssessmentQuestionAdvancedService(IAssessmentQuestionService pAssessmentQuestionService)
+        {
+            assessmentQuestionService = pAssessmentQuestionService;
+        }
+
+        /// <summary>
+        /// The advanced questions (mode 1) of the summary's type with the answers saved on the summary
+        /// </summary>
         public Task<IEnumerable<AssessmentQuestionDTO>> GetAssessmentQuestionsAdvancedAsync(AssessmentSummaryDTO pSummary)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionService.GetAssessmentQuestionsAsync(pSummary);
         }
     }
 }

@@ -7,6 +7,6 @@ namespace ISOMSightRepositories.Users
     /// </summary>
     public interface ITempUsersRepository
     {
-
+        Guid Create(Guid pTenantId);
     }
 }

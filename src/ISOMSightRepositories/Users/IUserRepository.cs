@@ -23,5 +23,10 @@ namespace ISOMSightRepositories.Users
         /// The user of that id; null if none
         /// </summary>
         Task<UserDTO> GetByIdAsync(Guid pUserId);
+
+        /// <summary>
+        /// Sets one of the user's flags (HasDownloadedSAMLiveAgent, HasDownloadedSAM360Agent, HasAssessmentBasic)
+        /// </summary>
+        Task SetFlagAsync(Guid pUserId, string pFlag);
     }
 }

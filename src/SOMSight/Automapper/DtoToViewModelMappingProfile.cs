@@ -33,7 +33,9 @@ namespace SOMSight.Automapper
         {
             CreateMap<NS_TblAssessmentType, AssessmentTypeVM>().ReverseMap();
             CreateMap<AssessmentSummaryDTO, AssessmentGridViewModel>();
-            CreateMap<AssessmentSummaryDTO, AssessmentSummaryVM>();
+            CreateMap<AssessmentSummaryDTO, AssessmentSummaryVM>()
+                .ForMember(d => d.IsInProgress, o => o.MapFrom(s => s.ResponseStartDate != null && s.ResponseEndDate == null))
+                .ForMember(d => d.DownloadPDF, o => o.MapFrom(s => s.ResponseEndDate != null));
             CreateMap<AssessmentQuestionDTO, AssessmentQuestionsViewModel>();
 
             CreateMap<TenantDTO, TenantsGridVMVMDetail>();

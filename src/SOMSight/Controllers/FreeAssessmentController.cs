@@ -1,6 +1,7 @@
 #region using directives
 
 using AutoMapper;
+using SOMSight.Utils.Extensions;
 using ISOMSightServices;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +57,7 @@ namespace SOMSight.Controllers
         public async Task<PartialViewResult> GridListMyAssessmentCallback()
         {
             System.Guid userId = System.Guid.Parse(ControllerContext.HttpContext.Request.Cookies["TEMP_USER_INDENTIFIER"].Value);
-            System.Guid tenantId = System.Guid.Parse(ControllerContext.HttpContext.Request.Cookies["TENANTID"].Value);
+            System.Guid tenantId = Session.GetDataWithOutLogin().TenantId;
 
             IEnumerable<TT.AssessmentGridViewModel> _assessments = Mapper.Map<IEnumerable<AA.AssessmentSummaryDTO>, IEnumerable<TT.AssessmentGridViewModel>>(await assessmentSummaryService.GetAssessmentsSummaryAsync(tenantId, userId, true));
             return PartialView("_myAssessmentsGrid", _assessments);

@@ -79,7 +79,7 @@ namespace SOMSight.Controllers
             _model.IsFinal = _summary.ResponseStartDate.HasValue;
             _model.ControllerName = "FreeAssessmentQuestions";
             _model.PreviousControllerName = "FreeAssessment";
-            return View("AssessmentQuestions/Index", _model);
+            return View("AssessmentQuestions", _model);
         }
 
         public async Task<ActionResult> SaveAssessmentInfo(TT.AssessmentQuestionAnswerViewModel pQuestionAnswersModel)

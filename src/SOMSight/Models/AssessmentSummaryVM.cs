@@ -16,6 +16,8 @@ namespace SOMSight.Models
 
         public int AssessmentVersion { get; set; }
 
+        public string GlobalMaturityLevelTranslatorTI { get; set; }
+
         public List<AssessmentSummaryVersionVM> AssessmentVersionsList { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace SOMSightModels.DTOs
     /// </summary>
     public class AssessmentQuestionAnswerDetailsDTO
     {
+        public int AssessmentId { get; set; }
 
+        public string SelectedOption { get; set; }
     }
 }

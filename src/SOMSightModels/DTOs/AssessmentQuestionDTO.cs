@@ -13,5 +13,11 @@ namespace SOMSightModels.DTOs
         public int DisplayOrder { get; set; }
 
         public int Id { get; set; }
+
+        public int? SelectedMaturityLevelId { get; set; }
+
+        public int? SelectedOptionId { get; set; }
+
+        public string TranslatorAdministratorText { get; set; }
     }
 }

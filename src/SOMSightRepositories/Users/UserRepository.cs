@@ -41,5 +41,10 @@ left join NS_TblRole r on r.Id = u.RoleId ";
         {
             return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
         }
+
+        public Task SetFlagAsync(Guid pUserId, string pFlag)
+        {
+            return Connection.ExecuteAsync("update NS_TblUser set " + pFlag + " = true where Id = @pUserId", new { pUserId });
+        }
     }
 }

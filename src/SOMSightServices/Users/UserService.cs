@@ -54,12 +54,12 @@ namespace SOMSightServices.Users
 
         public Task UpdateHasAssessmentAdvancedAsync(Guid pUserId)
         {
-            throw new NotImplementedException();
+            return userRepository.SetFlagAsync(pUserId, "HasAssessmentAdvanced");
         }
 
         public Task UpdateHasAssessmentBasicAsync(Guid pUserId)
         {
-            throw new NotImplementedException();
+            return userRepository.SetFlagAsync(pUserId, "HasAssessmentBasic");
         }
 
         public Task UpdateUserAsync(UserDTO pUser)
