@@ -17,7 +17,7 @@ namespace SOMSightRepositories
     {
         private const string SELECT = @"select s.*, t.TranslatorAdministratorTI as AssessmentTypeTraslatorTI, t.IconName, t.IsIndustryInsights,
     (select m.TraslatorAdministrator_DescriptionTextIdent from NS_tblModule m where m.AssessmentTypeId = t.Id order by m.Id limit 1) as AssessmentDescriptionTranslatorTI,
-    (select l.TranslatorAdministratorTI from NS_TblMaturityLevel l where l.Name = s.GlobalMaturityLevelId limit 1) as GlobalMaturityLevelTranslatorTI
+    (select l.TranslatorTI from NS_TblMaturityLevel l where l.Code = s.GlobalMaturityLevelId limit 1) as GlobalMaturityLevelTranslatorTI
 from NS_TblAssessmentSummary{0} s join NS_TblAssessmentType t on t.Id = s.AssessmentTypeId ";
         private const string BY_VERSION = "where s.UserId = @pUserId and s.AssessmentTypeId = @pAssessmentTypeId and s.AssessmentVersion = @pAssessmentVersion and s.AssessmentMode = @pAssessmentMode";
 
@@ -86,7 +86,7 @@ where not exists (select 1 from NS_TblAssessmentSummaryTemp where UserId = @pTem
             const string QUESTIONS = " from NS_TblAssessmentQuestion q where q.AssessmentTypeId = @AssessmentTypeId and q.AssessmentMode = @AssessmentMode";
             using (var _reader = await Connection.QueryMultipleAsync(Sql(@"select q.Id, q.DisplayOrder, q.TranslatorAdministratorText, a.MaturityLevelId as SelectedMaturityLevelId,
     a.AssessmentQuestionOptionId as SelectedOptionId" + QUESTIONS.Replace(" where", " left join NS_TblAssessmentAnswer{0} a on a.AssessmentQuestionId = q.Id and a.AssessmentSummaryId = @Id where") + @" order by q.DisplayOrder, q.Id;
-select o.Id, o.AssessmentQuestionId, o.MaturityLevelId, o.TranslatorAdministratorText from NS_TblAssessmentQuestionOption o where o.AssessmentQuestionId in (select q.Id" + QUESTIONS + ") order by o.MaturityLevelId, o.Id", pIsTemp), pSummary))
+select o.Id, o.AssessmentQuestionId, o.MaturityLevelId, o.TranslatorAdministratorText from NS_TblAssessmentQuestionOption o where o.AssessmentQuestionId in (select q.Id" + QUESTIONS + ") order by o.DisplayOrder, o.Id", pIsTemp), pSummary))
             {
                 var _questions = (await _reader.ReadAsync<AssessmentQuestionDTO>()).ToList();
                 var _options = (await _reader.ReadAsync<AssessmentQuestionOptionsDTO>()).ToLookup(x => x.AssessmentQuestionId);
@@ -113,7 +113,7 @@ cross join" + SUMMARY + " and q.AssessmentTypeId = s.AssessmentTypeId and q.Asse
         public Task FinishAsync(int pSummaryId, Guid pUserId, int? pMaturityLevelId, bool pIsTemp)
         {
             return Connection.ExecuteAsync(Sql(@"update NS_TblAssessmentSummary{0} set ResponseEndDate = now(), ResponseStartDate = coalesce(ResponseStartDate, now()),
-    GlobalMaturityLevelId = (select Name from NS_TblMaturityLevel where Id = @pMaturityLevelId) where Id = @pSummaryId and UserId = @pUserId and ResponseEndDate is null", pIsTemp),
+    GlobalMaturityLevelId = (select Code from NS_TblMaturityLevel where Id = @pMaturityLevelId) where Id = @pSummaryId and UserId = @pUserId and ResponseEndDate is null", pIsTemp),
                 new { pSummaryId, pUserId, pMaturityLevelId });
         }
     }

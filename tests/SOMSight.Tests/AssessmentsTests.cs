@@ -35,7 +35,7 @@ namespace SOMSight.Tests
             {
                 int _typeId = await _db.ExecuteScalarAsync<int>("insert into NS_TblAssessmentType (TranslatorAdministratorTI) values (@pName) returning Id", new { pName });
                 await _db.ExecuteAsync(@"insert into NS_TblAssessmentQuestion (AssessmentTypeId, AssessmentMode, DisplayOrder, TranslatorAdministratorText) select @_typeId, 0, n, @pName || ' question ' || n from generate_series(1, 3) n;
-insert into NS_TblAssessmentQuestionOption (AssessmentQuestionId, MaturityLevelId, TranslatorAdministratorText) select q.Id, l.Id, 'option ' || l.Name from NS_TblAssessmentQuestion q cross join NS_TblMaturityLevel l where q.AssessmentTypeId = @_typeId", new { _typeId, pName });
+insert into NS_TblAssessmentQuestionOption (AssessmentQuestionId, MaturityLevelId, DisplayOrder, TranslatorAdministratorText) select q.Id, l.Id, l.Id, 'option ' || l.Code from NS_TblAssessmentQuestion q cross join NS_TblMaturityLevel l where q.AssessmentTypeId = @_typeId", new { _typeId, pName });
                 return _typeId;
             }
         }
