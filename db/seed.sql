@@ -54,3 +54,10 @@ insert into NS_TblStates (Id, CountryId, Name) values (1, 1, 'Madrid'), (2, 1, '
     (5, 3, 'California'), (6, 3, 'Texas'), (7, 4, 'Jalisco'), (8, 4, 'Nuevo León'), (9, 5, 'Antioquia'), (10, 5, 'Cundinamarca')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblstates', 'id'), (select max(Id) from NS_TblStates));
+-- Assessment catalogue: the maturity levels
+insert into NS_TblMaturityLevel (Id, Code, TranslatorTI) values
+    (1, 'A', 'maturity_level_1_text'),
+    (2, 'B', 'maturity_level_2_text'),
+    (3, 'C', 'maturity_level_3_text')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));

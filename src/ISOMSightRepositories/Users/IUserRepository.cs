@@ -35,5 +35,10 @@ namespace ISOMSightRepositories.Users
         /// Copies the contact data of a CRM lead to the user whose UserName is the lead's id
         /// </summary>
         Task UpdateFromCRMLeadAsync(CRMLeadDTO pLead);
+
+        /// <summary>
+        /// Sets one of the user's flags (HasDownloadedSAMLiveAgent, HasDownloadedSAM360Agent, HasAssessmentBasic)
+        /// </summary>
+        Task SetFlagAsync(Guid pUserId, string pFlag);
     }
 }

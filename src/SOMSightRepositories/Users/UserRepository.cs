@@ -61,5 +61,10 @@ order by u.CreatedDate", new { _empty = Guid.Empty });
     City = coalesce(@City, City), UpdatedDate = now() where UserName = @_userName",
                 new { _userName = pLead.Id.ToString(), pLead.CompanyName, pLead.FirstName, pLead.LastName, pLead.Telephone, pLead.JobTitle, pLead.City });
         }
+
+        public Task SetFlagAsync(Guid pUserId, string pFlag)
+        {
+            return Connection.ExecuteAsync("update NS_TblUser set " + pFlag + " = true where Id = @pUserId", new { pUserId });
+        }
     }
 }
