@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels;
+using SOMSightModels.Payment;
+using SOMSightModels.Shared;
 
 namespace ISOMSightRepositories
 {
@@ -7,6 +12,10 @@ namespace ISOMSightRepositories
     /// </summary>
     public interface IRangePriceByPlanRepository
     {
-
+        RangePriceByPlanDTO Get(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId);
+        RangePriceByPlanDTO GetById(int pId);
+        Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRangeAsync(Guid pTenantId, int pPlanId);
+        Task SavePricesAsync(IEnumerable<SOMSightPlanPricesByRangeDTO> pPrices);
+        void SetPaypalPlanId(int pId, string pPaypalPlanId);
     }
 }

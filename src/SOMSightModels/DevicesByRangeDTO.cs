@@ -7,6 +7,9 @@ namespace SOMSightModels
     /// </summary>
     public class DevicesByRangeDTO
     {
-
+        public int Id { get; set; }
+        public Guid TenantId { get; set; }
+        public int MinDevices { get; set; }
+        public int MaxDevices { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace SOMSightModels
     /// </summary>
     public class FilterDevicesByRangeDTO
     {
-
+        public bool AllTenant { get; set; }
+        public Guid SelectedTenantId { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace SOMSightModels
     /// </summary>
     public class FilterSOMSightPlanDTO
     {
-
+        public bool AllTenant { get; set; }
+        public Guid SelectedTenantId { get; set; }
+        public string PlanName { get; set; }
     }
 }

@@ -16,5 +16,9 @@ namespace SOMSightModels
         public int Id { get; set; }
 
         public string PlanName { get; set; }
+
+        public Guid TenantId { get; set; }
+        public bool IsDefault { get; set; }
+        public bool Visible { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,34 +12,41 @@ namespace SOMSightServices
     /// </summary>
     public class DevicesByRangeService : IDevicesByRangeService
     {
+        private readonly IDevicesByRangeRepository devicesByRangeRepository;
+
+        public DevicesByRangeService(IDevicesByRangeRepository pDevicesByRangeRepository)
+        {
+            devicesByRangeRepository = pDevicesByRangeRepository;
+        }
+
         public IEnumerable<DevicesByRangeDTO> GetAllDevicesByRangeByTenantId(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.GetAllByTenantId(pTenantId);
         }
 
         public Task InsertDevicesByRangeAsync(DevicesByRangeDTO pRange)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.InsertAsync(pRange);
         }
 
         public Task UpdateDevicesByRangeAsync(DevicesByRangeDTO pRange)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.UpdateAsync(pRange);
         }
 
         public Task<DevicesByRangeDTO> GetDevicesByRangeById(int pId)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.GetByIdAsync(pId);
         }
 
         public Task<IEnumerable<DevicesByRangeDTO>> GetAllDevicesByRangeByTenantIdAsync(FilterDevicesByRangeDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.GetAllAsync(pFilter, pPage, pPageSize);
         }
 
         public Task<int> GetTotalDevicesByRangeByTenantAsync(FilterDevicesByRangeDTO pFilter)
         {
-            throw new NotImplementedException();
+            return devicesByRangeRepository.CountAsync(pFilter);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels.Payment;
 using SOMSightModels.Shared;
@@ -11,14 +12,24 @@ namespace SOMSightServices
     /// </summary>
     public class RangePriceByPlanService : IRangePriceByPlanService
     {
+        private readonly IRangePriceByPlanRepository rangePriceByPlanRepository;
+
+        public RangePriceByPlanService(IRangePriceByPlanRepository pRangePriceByPlanRepository)
+        {
+            rangePriceByPlanRepository = pRangePriceByPlanRepository;
+        }
+
+        /// <summary>
+        /// The plan's price for the range and cycle; 0 when none is set
+        /// </summary>
         public decimal GetPriceByPlanAndRangeAndPaymentTimeCycle(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange)
         {
-            throw new NotImplementedException();
+            return rangePriceByPlanRepository.Get(pSOMSightPlanId, pPaymentTimeCycle, pPlanRange)?.Value ?? 0;
         }
 
         public Task<RangePriceByPlanDTO> GetRangePricePlanAsync(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(rangePriceByPlanRepository.Get(pSOMSightPlanId, pPaymentTimeCycle, pRangeId));
         }
     }
 }

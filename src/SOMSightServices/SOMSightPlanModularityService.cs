@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Linq;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Payment;
@@ -13,9 +15,19 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightPlanModularityService : ISOMSightPlanModularityService
     {
+        private readonly ISOMSightPlanRepository planRepository;
+
+        public SOMSightPlanModularityService(ISOMSightPlanRepository pPlanRepository)
+        {
+            planRepository = pPlanRepository;
+        }
+
+        /// <summary>
+        /// The tenant's visible plans with their prices for the cycle and range
+        /// </summary>
         public IEnumerable<SOMSightPlanDefinitionDTO> GetPlansDefinition(Guid pTenantId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange, string pLanguageId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetDefinitions(pTenantId, pPaymentTimeCycle, pPlanRange).ToList();
         }
 
         public Task DeleteSOMSightPlanModulariByTenantIdyAndOferedModuleIdAsync(Guid pTenantId, int pOfferedModuleId)
@@ -39,9 +51,13 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<SOMSightPlanDefinitionDTO> GetPlanDefinitionByPlan(Guid pTenantId, int pSOMSightPlanId)
+        public async Task<SOMSightPlanDefinitionDTO> GetPlanDefinitionByPlan(Guid pTenantId, int pSOMSightPlanId)
         {
-            throw new NotImplementedException();
+            var _plan = await planRepository.GetByIdAsync(pSOMSightPlanId);
+            return _plan == null || _plan.TenantId != pTenantId ? null : new SOMSightPlanDefinitionDTO
+            {
+                PlanId = _plan.Id, PlanName = _plan.PlanName, MarkAsStar = _plan.MarkAsStar, IsHighestPlan = _plan.IsHighestPlan, DisplayOrder = _plan.DisplayOrder
+            };
         }
     }
 }

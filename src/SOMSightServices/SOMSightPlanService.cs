@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,19 +12,28 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightPlanService : ISOMSightPlanService
     {
+        private readonly ISOMSightPlanRepository planRepository;
+        private readonly IRangePriceByPlanRepository rangePriceByPlanRepository;
+
+        public SOMSightPlanService(ISOMSightPlanRepository pPlanRepository, IRangePriceByPlanRepository pRangePriceByPlanRepository)
+        {
+            planRepository = pPlanRepository;
+            rangePriceByPlanRepository = pRangePriceByPlanRepository;
+        }
+
         public Task InsertSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
-            throw new NotImplementedException();
+            return planRepository.InsertAsync(pPlan);
         }
 
         public Task SavePricesByRange(IEnumerable<SOMSightPlanPricesByRangeDTO> pPrices)
         {
-            throw new NotImplementedException();
+            return rangePriceByPlanRepository.SavePricesAsync(pPrices ?? new SOMSightPlanPricesByRangeDTO[0]);
         }
 
         public Task UpdateSingleSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
-            throw new NotImplementedException();
+            return planRepository.UpdateAsync(pPlan);
         }
 
         public Task UpdateSOMSightPlanAsync(List<SOMSightPlanDTO> pPlans, Guid pTenantId, string pSource)
@@ -33,32 +43,38 @@ namespace SOMSightServices
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(FilterSOMSightPlanDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return planRepository.GetAllAsync(pFilter, pPage, pPageSize);
         }
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
         public Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRange(Guid pTenantId, int pPlanId)
         {
-            throw new NotImplementedException();
+            return rangePriceByPlanRepository.GetPricesByRangeAsync(pTenantId, pPlanId);
         }
 
         public Task<int> GetTotalPlansByTenantAsync(FilterSOMSightPlanDTO pFilter)
         {
-            throw new NotImplementedException();
+            return planRepository.CountAsync(pFilter);
         }
 
         public Task<SOMSightPlanDTO> GetSOMSightPlanById(int pId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetByIdAsync(pId);
         }
 
-        public Task<string> UpdateOrderSOMSightPlanAsync(IEnumerable<SOMSightPlanDTO> pPlans)
+        /// <summary>
+        /// Stores each plan's DisplayOrder; an empty answer means success
+        /// </summary>
+        public async Task<string> UpdateOrderSOMSightPlanAsync(IEnumerable<SOMSightPlanDTO> pPlans)
         {
-            throw new NotImplementedException();
+            if (pPlans == null)
+                return "No plans to sort";
+            await planRepository.UpdateOrderAsync(pPlans);
+            return string.Empty;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using SOMSightModels.Payment;
 
 namespace ISOMSightRepositories.Paypal
 {
@@ -7,6 +8,9 @@ namespace ISOMSightRepositories.Paypal
     /// </summary>
     public interface IPayPalBillingAgreementRepository
     {
-
+        void Insert(string pToken, Guid pUserId, int pRangePriceByPlanId, string pState);
+        bool Activate(string pToken, Guid pUserId, string pAgreementId, string pState);
+        void SetState(string pAgreementId, string pState);
+        void RegisterPayment(SubscriptionPaymentNotificationDTO pNotification);
     }
 }

@@ -6,6 +6,7 @@ using SOMSight.Models.Company;
 using SOMSight.Models.Countries;
 using SOMSight.Models.Languages;
 using SOMSight.Models.Plans;
+using SOMSight.Models.PromotionalCode;
 using SOMSight.Models.Tenant;
 using SOMSight.Models.Translator;
 using SOMSight.Models.Users;
@@ -13,6 +14,7 @@ using SOMSightModels;
 using SOMSightModels.Country;
 using SOMSightModels.DTOs;
 using SOMSightModels.MyPlatform;
+using SOMSightModels.PromoCodes;
 using SOMSightModels.Tenant;
 using SOMSightModels.Translator;
 using SOMSightModels.Users;
@@ -61,6 +63,9 @@ namespace SOMSight.Automapper
             CreateMap<SOMSightPlanDTO, SOMSightPlanGridVMDetail>();
             CreateMap<SOMSightPlanDTO, EditSOMSightPlanVM>();
             CreateMap<SOMSightPlanPricesByRangeDTO, SOMSightPlanPricesByRangeVM>().ReverseMap();
+            CreateMap<FilterPromoCodesVM, FilterPromoCodesDTO>();
+            CreateMap<PromoCodesDTO, PromoCodesGridVMDetail>().ForMember(d => d.AssignedTo, o => o.MapFrom(s => s.ActivatedBy)).ForMember(d => d.AssignedToEmail, o => o.MapFrom(s => s.ActivatedByEmail));
+            CreateMap<PromoCodesDTO, EditPromoCodeVM>();
 
             CreateMap<FilterCampaignVM, FilterCampaignDTO>();
             CreateMap<CampaignDTO, CampaignsGridVMDetail>();

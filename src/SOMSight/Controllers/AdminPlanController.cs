@@ -17,6 +17,7 @@ using System.Web.Mvc;
 
 namespace SOMSight.Controllers
 {
+    [MultitenantAdminFilter]
     public class AdminPlanController : Controller
     {
         private readonly ISOMSightPlanService _somsightPlanService;
@@ -145,7 +146,7 @@ namespace SOMSight.Controllers
         [HttpGet]
         public async Task<PartialViewResult> GridPricesByRangeCallBack(int pPlanId)
         {
-            Guid _tenantId = this.Session.GetCurrentUser().TenantId;
+            Guid _tenantId = this.Session.GetAdminSelectedTenant().Id;
             IEnumerable<SOMSightPlanPricesByRangeVM> _pricesByRangeList = Mapper.Map<IEnumerable<SOMSightPlanPricesByRangeDTO>, IEnumerable<SOMSightPlanPricesByRangeVM>>(await this._somsightPlanService.GetPricesByRange(_tenantId, pPlanId));
             return PartialView("_pricesByRangeGrid", _pricesByRangeList);
         }

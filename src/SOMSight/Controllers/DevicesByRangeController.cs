@@ -11,6 +11,7 @@ using System.Web.Mvc;
 
 namespace SOMSight.Controllers
 {
+    [MultitenantAdminFilter]
     public class DevicesByRangeController : Controller
     {
         #region Private Declerations

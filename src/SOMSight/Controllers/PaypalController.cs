@@ -271,8 +271,7 @@ namespace SOMSight.Controllers
                     break;
 
                 case "PAYMENT.SALE.COMPLETED":
-                    var model = new SubscriptionPaymentNotificationDTO();
-                    model = (SubscriptionPaymentNotificationDTO)webhookEvent.resource;
+                    var model = JObject.FromObject(webhookEvent.resource).ToObject<SubscriptionPaymentNotificationDTO>();
                     this._payPalSubscriptionsService.RegisterSubscriptionPayment(model);
                     break;
             }

@@ -113,5 +113,9 @@ namespace SOMSightModels.Users
         public string UserRole { get; set; }
 
         public string Youtube { get; set; }
+
+        public SOMSightPlanDTO UserPlan { get; set; }
+        public SOMSightModels.Shared.SOMSightPlanStatus Status { get; set; }
+        public SOMSightModels.Payment.RangePriceByPlanDTO FirstRangePriceByPlan { get; set; }
     }
 }

@@ -34,12 +34,30 @@ left join NS_TblRole r on r.Id = u.RoleId ";
 
         public Task<UserDTO> GetByUserNameAsync(string pUserName)
         {
-            return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.UserName = @pUserName", new { pUserName });
+            return WithPlanAsync(Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.UserName = @pUserName", new { pUserName }));
         }
 
         public Task<UserDTO> GetByIdAsync(Guid pUserId)
         {
-            return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
+            return WithPlanAsync(Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId }));
+        }
+
+        /// <summary>
+        /// The user's plan, its status (an active plan past its end date is expired) and the price the user chose
+        /// </summary>
+        private async Task<UserDTO> WithPlanAsync(Task<UserDTO> pUser)
+        {
+            var _user = await pUser;
+            if (_user != null)
+                using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
+select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.SOMSightPlanId = p.Id where u.Id = @Id;
+select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value from NS_TblRangePriceByPlan rp join NS_TblUser u on u.RangePriceByPlanId = rp.Id where u.Id = @Id", new { _user.Id }))
+                {
+                    _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
+                    _user.UserPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.SOMSightPlanDTO>();
+                    _user.FirstRangePriceByPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.Payment.RangePriceByPlanDTO>();
+                }
+            return _user;
         }
     }
 }

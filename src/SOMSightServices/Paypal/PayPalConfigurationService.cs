@@ -11,7 +11,7 @@ namespace SOMSightServices.Paypal
     {
         public APIContext GetAPIContext(string pAccessToken)
         {
-            throw new NotImplementedException();
+            return new APIContext(pAccessToken);
         }
     }
 }
