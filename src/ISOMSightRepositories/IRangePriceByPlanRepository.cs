@@ -13,7 +13,6 @@ namespace ISOMSightRepositories
     public interface IRangePriceByPlanRepository
     {
         RangePriceByPlanDTO Get(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId);
-        RangePriceByPlanDTO GetById(int pId);
         Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRangeAsync(Guid pTenantId, int pPlanId);
         Task SavePricesAsync(IEnumerable<SOMSightPlanPricesByRangeDTO> pPrices);
         void SetPaypalPlanId(int pId, string pPaypalPlanId);

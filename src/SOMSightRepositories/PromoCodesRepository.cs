@@ -23,9 +23,7 @@ from NS_TblPromoCodes c
 left join NS_TblSOMSightPlan p on p.Id = c.PlanId
 left join NS_TblUser u on u.Id = c.ActivatedById ";
         private const string WHERE = @"where c.TenantId = @SelectedTenantId and (cast(@Code as text) is null or c.Code ilike '%' || @Code || '%')
-    and (cast(@AssignedToMail as text) is null or u.Email ilike '%' || @AssignedToMail || '%') and (cast(@PlanId as int) is null or c.PlanId = @PlanId)
-    and (cast(@ActivatedDateInit as timestamp) is null or c.ActivatedDate >= cast(@ActivatedDateInit as timestamp)) and (cast(@ActivatedDateEnd as timestamp) is null or c.ActivatedDate < cast(@ActivatedDateEnd as timestamp) + interval '1 day')
-    and (cast(@EndPromoDateInit as timestamp) is null or c.EndPromoCodeDate >= cast(@EndPromoDateInit as timestamp)) and (cast(@EndPromoDateEnd as timestamp) is null or c.EndPromoCodeDate < cast(@EndPromoDateEnd as timestamp) + interval '1 day') ";
+    and (cast(@AssignedToMail as text) is null or u.Email ilike '%' || @AssignedToMail || '%') and (cast(@PlanId as int) is null or c.PlanId = @PlanId) ";
 
         public PromoCodesRepository(DbContext pContext) : base(pContext)
         {

@@ -29,11 +29,6 @@ namespace SOMSightRepositories
                 new { pSOMSightPlanId, pCycle = (int)pPaymentTimeCycle, pRangeId });
         }
 
-        public RangePriceByPlanDTO GetById(int pId)
-        {
-            return Connection.QueryFirstOrDefault<RangePriceByPlanDTO>(SELECT + "where Id = @pId", new { pId });
-        }
-
         /// <summary>
         /// One row for each range of the tenant, with the plan's monthly and yearly prices (0 when not set)
         /// </summary>

@@ -36,18 +36,9 @@ namespace SOMSight.Tests
             var _grid = await pAdmin.PostAsync("/AdminPlan/GridListCallBack", new Dictionary<string, string> { { "PlanName", pName } });
             int _planId = int.Parse(Regex.Match(_grid, "Edit\\?pId=(\\d+)").Groups[1].Value);
             int _min = new Random().Next(100000, 100000000), _rangeId = await AddRangeAsync(pAdmin, _min, _min + 9);
-            var _prices = await pAdmin.GetAsync("/AdminPlan/GridPricesByRangeCallBack?pPlanId=" + _planId);
-            int _row = Regex.Matches(_prices, "name=\"_pricesByRange\\[\\d+\\].RangeId\" value=\"(\\d+)\"").Count;
-            var _form = new Dictionary<string, string>();
-            for (int i = 0; i < _row; i++)
-            {
-                string _rangeId_i = Regex.Match(_prices, "_pricesByRange\\[" + i + "\\].RangeId\" value=\"(\\d+)\"").Groups[1].Value;
-                _form["_pricesByRange[" + i + "].SOMSightPlanId"] = _planId.ToString();
-                _form["_pricesByRange[" + i + "].RangeId"] = _rangeId_i;
-                _form["_pricesByRange[" + i + "].ValueMontly"] = _rangeId_i == _rangeId.ToString() ? pMonthly : "0";
-                _form["_pricesByRange[" + i + "].ValueAnual"] = _rangeId_i == _rangeId.ToString() ? pYearly : "0";
-            }
+            var _form = new Dictionary<string, string> { { "_pricesByRange[0].SOMSightPlanId", _planId.ToString() }, { "_pricesByRange[0].RangeId", _rangeId.ToString() }, { "_pricesByRange[0].ValueMontly", pMonthly }, { "_pricesByRange[0].ValueAnual", pYearly } };
             Assert.Contains("Prices were updated successfully", await pAdmin.PostAsync("/AdminPlan/SavePricesByRange", _form));
+            Assert.Contains("value=\"" + pYearly + ".00\"", await pAdmin.GetAsync("/AdminPlan/GridPricesByRangeCallBack?pPlanId=" + _planId));
             return Tuple.Create(_planId, _rangeId);
         }
 

@@ -409,13 +409,12 @@ namespace SOMSight.Controllers
             var language = this.sessionState.Get("SELECTED_LANGUAGE_ID").ToString();
             
             var vm = new SOMSightPlanDefinitionAndRanges();
+            vm.Ranges = devicesByRangeService.GetAllDevicesByRangeByTenantId(tenant.Id);
 
             vm.Definition = SOMSightPlanModularityService.GetPlansDefinition(tenant.Id
                 , paymentTimeCicle ?? PaymentTimeCycle.Yearly
-                , planRange ?? 1
+                , planRange ?? vm.Ranges.Select(r => r.Id).FirstOrDefault()
                 , language);
-
-            vm.Ranges = devicesByRangeService.GetAllDevicesByRangeByTenantId(tenant.Id);
 
             return this.PartialView("_OurPlans", vm);
         }

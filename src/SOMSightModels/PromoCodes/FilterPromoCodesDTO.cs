@@ -11,9 +11,5 @@ namespace SOMSightModels.PromoCodes
         public string Code { get; set; }
         public string AssignedToMail { get; set; }
         public int? PlanId { get; set; }
-        public DateTime? ActivatedDateInit { get; set; }
-        public DateTime? ActivatedDateEnd { get; set; }
-        public DateTime? EndPromoDateInit { get; set; }
-        public DateTime? EndPromoDateEnd { get; set; }
     }
 }
