@@ -13,25 +13,27 @@ namespace SOMSightServices
     public class SOMSightPlanService : ISOMSightPlanService
     {
         private readonly ISOMSightPlanRepository planRepository;
+        private readonly IRangePriceByPlanRepository rangePriceByPlanRepository;
 
-        public SOMSightPlanService(ISOMSightPlanRepository pPlanRepository)
+        public SOMSightPlanService(ISOMSightPlanRepository pPlanRepository, IRangePriceByPlanRepository pRangePriceByPlanRepository)
         {
             planRepository = pPlanRepository;
+            rangePriceByPlanRepository = pRangePriceByPlanRepository;
         }
 
         public Task InsertSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
-            throw new NotImplementedException();
+            return planRepository.InsertAsync(pPlan);
         }
 
         public Task SavePricesByRange(IEnumerable<SOMSightPlanPricesByRangeDTO> pPrices)
         {
-            throw new NotImplementedException();
+            return rangePriceByPlanRepository.SavePricesAsync(pPrices ?? new SOMSightPlanPricesByRangeDTO[0]);
         }
 
         public Task UpdateSingleSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
-            throw new NotImplementedException();
+            return planRepository.UpdateAsync(pPlan);
         }
 
         public Task UpdateSOMSightPlanAsync(List<SOMSightPlanDTO> pPlans, Guid pTenantId, string pSource)
@@ -41,7 +43,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(FilterSOMSightPlanDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return planRepository.GetAllAsync(pFilter, pPage, pPageSize);
         }
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(Guid pTenantId)
@@ -51,22 +53,28 @@ namespace SOMSightServices
 
         public Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRange(Guid pTenantId, int pPlanId)
         {
-            throw new NotImplementedException();
+            return rangePriceByPlanRepository.GetPricesByRangeAsync(pTenantId, pPlanId);
         }
 
         public Task<int> GetTotalPlansByTenantAsync(FilterSOMSightPlanDTO pFilter)
         {
-            throw new NotImplementedException();
+            return planRepository.CountAsync(pFilter);
         }
 
         public Task<SOMSightPlanDTO> GetSOMSightPlanById(int pId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetByIdAsync(pId);
         }
 
-        public Task<string> UpdateOrderSOMSightPlanAsync(IEnumerable<SOMSightPlanDTO> pPlans)
+        /// <summary>
+        /// Stores each plan's DisplayOrder; an empty answer means success
+        /// </summary>
+        public async Task<string> UpdateOrderSOMSightPlanAsync(IEnumerable<SOMSightPlanDTO> pPlans)
         {
-            throw new NotImplementedException();
+            if (pPlans == null)
+                return "No plans to sort";
+            await planRepository.UpdateOrderAsync(pPlans);
+            return string.Empty;
         }
     }
 }
