@@ -48,7 +48,7 @@ start_site() {
   mkdir -p "$RUN" "$WEB/App_Data/mail"
   bash db/setup.sh "$@"
   [ -d stubs/mongo/node_modules ] || (cd stubs/mongo && npm ci --silent --no-audit --no-fund)
-  if [ "${1:-}" = "--reset" ]; then rm -f "$WEB/App_Data/mongo.json"; fi
+  if [ "${1:-}" = "--reset" ]; then rm -rf "$WEB/App_Data/mongo.json" "$WEB/App_Data/Translations"; fi
   MONGO_DATA="$WEB/App_Data/mongo.json" MONGO_SEED="$ROOT/db/mongo-seed.json" \
     nohup node stubs/mongo/server.js >"$RUN/mongo.log" 2>&1 &
   echo $! >"$RUN/mongo.pid"

@@ -14,5 +14,23 @@ namespace ISOMSightRepositories
         /// The active languages (Status true), ordered by CodeLanguage
         /// </summary>
         Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetActiveLanguagesAsync();
+
+        Task<int> CountActiveAsync();
+
+        Task<NS_tblTranslatorLanguageMongoDTO> GetByIdAsync(Guid pId);
+
+        Task<NS_tblTranslatorLanguageMongoDTO> GetByCodeAsync(string pCodeLanguage);
+
+        Task InsertAsync(NS_tblTranslatorLanguageMongoDTO pLanguage);
+
+        /// <summary>
+        /// Replaces the language with pLanguage's Id; false when there is none
+        /// </summary>
+        Task<bool> ReplaceAsync(NS_tblTranslatorLanguageMongoDTO pLanguage);
+
+        /// <summary>
+        /// Deletes the language; false when there is none
+        /// </summary>
+        Task<bool> DeleteAsync(Guid pId);
     }
 }

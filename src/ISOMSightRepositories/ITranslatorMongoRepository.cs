@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using SOMSightModels;
+using SOMSightModels.Translator;
 
 namespace ISOMSightRepositories
 {
@@ -12,5 +15,31 @@ namespace ISOMSightRepositories
         /// The translation whose TextIdentifier is pTextIdentifier, or null
         /// </summary>
         TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier);
+
+        /// <summary>
+        /// Every translation
+        /// </summary>
+        List<TranslatorLanguageDTO> GetAll();
+
+        Task<TranslatorLanguageDTO> GetByIdAsync(Guid pId);
+
+        /// <summary>
+        /// The translations that pass the filter, ordered by TextIdentifier; pLimit null = all from pSkip on
+        /// </summary>
+        Task<List<TranslatorLanguageDTO>> GetAsync(FilterTranslatorDTO pFilter, int pSkip, int? pLimit);
+
+        Task<int> CountAsync(FilterTranslatorDTO pFilter);
+
+        Task InsertAsync(TranslatorLanguageDTO pTranslator);
+
+        /// <summary>
+        /// Replaces the translation with pTranslator's Id
+        /// </summary>
+        Task ReplaceAsync(TranslatorLanguageDTO pTranslator);
+
+        /// <summary>
+        /// Replaces the translation whose TextIdentifier is pTextIdentifier, inserting it when there is none
+        /// </summary>
+        Task UpsertByTextIdentifierAsync(string pTextIdentifier, TranslatorLanguageDTO pTranslator);
     }
 }

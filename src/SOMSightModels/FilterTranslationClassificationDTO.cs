@@ -3,10 +3,10 @@ using System;
 namespace SOMSightModels
 {
     /// <summary>
-    /// FilterTranslationClassificationDTO
+    /// Filter of the classifications grid: the classification contains the given text
     /// </summary>
     public class FilterTranslationClassificationDTO
     {
-
+        public string Classification { get; set; }
     }
 }

@@ -27,5 +27,35 @@ namespace SOMSightRepositories
         {
             return await languages.Find(x => x.Status).SortBy(x => x.CodeLanguage).ToListAsync();
         }
+
+        public async Task<int> CountActiveAsync()
+        {
+            return (int)await languages.CountDocumentsAsync(x => x.Status);
+        }
+
+        public Task<NS_tblTranslatorLanguageMongoDTO> GetByIdAsync(Guid pId)
+        {
+            return languages.Find(x => x.Id == pId).FirstOrDefaultAsync();
+        }
+
+        public Task<NS_tblTranslatorLanguageMongoDTO> GetByCodeAsync(string pCodeLanguage)
+        {
+            return languages.Find(x => x.CodeLanguage == pCodeLanguage).FirstOrDefaultAsync();
+        }
+
+        public Task InsertAsync(NS_tblTranslatorLanguageMongoDTO pLanguage)
+        {
+            return languages.InsertOneAsync(pLanguage);
+        }
+
+        public async Task<bool> ReplaceAsync(NS_tblTranslatorLanguageMongoDTO pLanguage)
+        {
+            return (await languages.ReplaceOneAsync(x => x.Id == pLanguage.Id, pLanguage)).MatchedCount > 0;
+        }
+
+        public async Task<bool> DeleteAsync(Guid pId)
+        {
+            return (await languages.DeleteOneAsync(x => x.Id == pId)).DeletedCount > 0;
+        }
     }
 }

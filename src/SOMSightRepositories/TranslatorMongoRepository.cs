@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using ISOMSightRepositories;
 using ISOMSightRepositories.Utils;
+using MongoDB.Bson;
 using MongoDB.Driver;
 using SOMSightModels;
+using SOMSightModels.Translator;
 
 namespace SOMSightRepositories
 {
@@ -24,6 +29,58 @@ namespace SOMSightRepositories
         public TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier)
         {
             return translations.Find(x => x.TextIdentifier == pTextIdentifier).FirstOrDefault();
+        }
+
+        public List<TranslatorLanguageDTO> GetAll()
+        {
+            return translations.Find(FilterDefinition<TranslatorLanguageDTO>.Empty).ToList();
+        }
+
+        public Task<TranslatorLanguageDTO> GetByIdAsync(Guid pId)
+        {
+            return translations.Find(x => x.Id == pId).FirstOrDefaultAsync();
+        }
+
+        public Task<List<TranslatorLanguageDTO>> GetAsync(FilterTranslatorDTO pFilter, int pSkip, int? pLimit)
+        {
+            return translations.Find(Filter(pFilter)).SortBy(x => x.TextIdentifier).Skip(pSkip).Limit(pLimit).ToListAsync();
+        }
+
+        public async Task<int> CountAsync(FilterTranslatorDTO pFilter)
+        {
+            return (int)await translations.CountDocumentsAsync(Filter(pFilter));
+        }
+
+        public Task InsertAsync(TranslatorLanguageDTO pTranslator)
+        {
+            if (pTranslator.Id == Guid.Empty)
+                pTranslator.Id = Guid.NewGuid();
+            return translations.InsertOneAsync(pTranslator);
+        }
+
+        public Task ReplaceAsync(TranslatorLanguageDTO pTranslator)
+        {
+            return translations.ReplaceOneAsync(x => x.Id == pTranslator.Id, pTranslator);
+        }
+
+        public Task UpsertByTextIdentifierAsync(string pTextIdentifier, TranslatorLanguageDTO pTranslator)
+        {
+            return translations.ReplaceOneAsync(x => x.TextIdentifier == pTextIdentifier, pTranslator, new ReplaceOptions { IsUpsert = true });
+        }
+
+        private static FilterDefinition<TranslatorLanguageDTO> Filter(FilterTranslatorDTO pFilter)
+        {
+            var _builder = Builders<TranslatorLanguageDTO>.Filter;
+            var _filter = _builder.Empty;
+            if (pFilter == null)
+                return _filter;
+            if (!string.IsNullOrWhiteSpace(pFilter.TextIdentifier))
+                _filter &= _builder.Regex(x => x.TextIdentifier, new BsonRegularExpression(Regex.Escape(pFilter.TextIdentifier.Trim()), "i"));
+            if (!string.IsNullOrWhiteSpace(pFilter.DefaultText))
+                _filter &= _builder.Regex(x => x.DefaultText, new BsonRegularExpression(Regex.Escape(pFilter.DefaultText.Trim()), "i"));
+            if (!string.IsNullOrWhiteSpace(pFilter.Classification))
+                _filter &= _builder.Eq(x => x.Classification, pFilter.Classification);
+            return _filter;
         }
     }
 }

@@ -21,17 +21,24 @@ namespace SOMSightServices
 
         public Task<bool> DeleteLanguage(Guid pId)
         {
-            throw new NotImplementedException();
+            return languageMongoRepository.DeleteAsync(pId);
         }
 
-        public Task<bool> InsertLanguage(NS_tblTranslatorLanguageMongoDTO pLanguage)
+        /// <summary>
+        /// Inserts the language; false when a language with its CodeLanguage exists
+        /// </summary>
+        public async Task<bool> InsertLanguage(NS_tblTranslatorLanguageMongoDTO pLanguage)
         {
-            throw new NotImplementedException();
+            if (await languageMongoRepository.GetByCodeAsync(pLanguage.CodeLanguage) != null)
+                return false;
+            pLanguage.Id = Guid.NewGuid();
+            await languageMongoRepository.InsertAsync(pLanguage);
+            return true;
         }
 
         public Task<bool> UpdateLanguageAdmin(Guid pId, NS_tblTranslatorLanguageMongoNotIdDTO pLanguage)
         {
-            throw new NotImplementedException();
+            return languageMongoRepository.ReplaceAsync(new NS_tblTranslatorLanguageMongoDTO { Id = pId, CodeLanguage = pLanguage.CodeLanguage, Language = pLanguage.Language, Status = pLanguage.Status });
         }
 
         /// <summary>
@@ -42,14 +49,17 @@ namespace SOMSightServices
             return languageMongoRepository.GetActiveLanguagesAsync();
         }
 
+        /// <summary>
+        /// The number of languages GetLanguagesAsync returns
+        /// </summary>
         public Task<int> GetAllNumberOfItemsAsync()
         {
-            throw new NotImplementedException();
+            return languageMongoRepository.CountActiveAsync();
         }
 
         public Task<NS_tblTranslatorLanguageMongoDTO> GetLanguagebyIdAsync(Guid pId)
         {
-            throw new NotImplementedException();
+            return languageMongoRepository.GetByIdAsync(pId);
         }
     }
 }

@@ -1,44 +1,52 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
 namespace SOMSightServices
 {
     /// <summary>
-    /// TranslationClassificationService
+    /// Translation classifications kept in Mongo
     /// </summary>
     public class TranslationClassificationService : ITranslationClassificationService
     {
+        private readonly ITranslationClassificationRepository translationClassificationRepository;
+
+        public TranslationClassificationService(ITranslationClassificationRepository pTranslationClassificationRepository)
+        {
+            translationClassificationRepository = pTranslationClassificationRepository;
+        }
+
         public Task InsertTranslationClassification(TranslationClassificationDTO pClassification)
         {
-            throw new NotImplementedException();
+            return translationClassificationRepository.InsertAsync(pClassification);
         }
 
         public Task UpdateTranslationClassification(TranslationClassificationDTO pClassification)
         {
-            throw new NotImplementedException();
+            return translationClassificationRepository.ReplaceAsync(pClassification);
         }
 
-        public Task<IEnumerable<TranslationClassificationDTO>> GetAllActiveClassifications()
+        public async Task<IEnumerable<TranslationClassificationDTO>> GetAllActiveClassifications()
         {
-            throw new NotImplementedException();
+            return await translationClassificationRepository.GetAsync(null, true, 0, null);
         }
 
-        public Task<IEnumerable<TranslationClassificationDTO>> GetAllClassifications(FilterTranslationClassificationDTO pFilter, int pPage, int pPageSize)
+        public async Task<IEnumerable<TranslationClassificationDTO>> GetAllClassifications(FilterTranslationClassificationDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return await translationClassificationRepository.GetAsync(pFilter.Classification, false, (pPage - 1) * pPageSize, pPageSize);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(FilterTranslationClassificationDTO pFilter)
         {
-            throw new NotImplementedException();
+            return translationClassificationRepository.CountAsync(pFilter.Classification);
         }
 
         public Task<TranslationClassificationDTO> GetTranslationClassificationById(int pId)
         {
-            throw new NotImplementedException();
+            return translationClassificationRepository.GetByIdAsync(pId);
         }
     }
 }

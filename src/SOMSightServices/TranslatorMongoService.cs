@@ -27,37 +27,38 @@ namespace SOMSightServices
 
         public Task InsertTranslator(TranslatorLanguageDTO pTranslator)
         {
-            throw new NotImplementedException();
+            return translatorMongoRepository.InsertAsync(pTranslator);
         }
 
         public Task UpdateTranslatorAsync(Guid pId, TranslatorLanguageDTO pTranslator)
         {
-            throw new NotImplementedException();
+            pTranslator.Id = pId;
+            return translatorMongoRepository.ReplaceAsync(pTranslator);
         }
 
         public Task UpsertImportTranslator(string pTextIdentifier, TranslatorLanguageDTO pTranslator)
         {
-            throw new NotImplementedException();
+            return translatorMongoRepository.UpsertByTextIdentifierAsync(pTextIdentifier, pTranslator);
         }
 
-        public Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(FilterTranslatorDTO pFilter)
+        public async Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(FilterTranslatorDTO pFilter)
         {
-            throw new NotImplementedException();
+            return await translatorMongoRepository.GetAsync(pFilter, 0, null);
         }
 
-        public Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(int pPage, int pPageSize, FilterTranslatorDTO pFilter)
+        public async Task<IEnumerable<TranslatorLanguageDTO>> GetTranslatorAsync(int pPage, int pPageSize, FilterTranslatorDTO pFilter)
         {
-            throw new NotImplementedException();
+            return await translatorMongoRepository.GetAsync(pFilter, (pPage - 1) * pPageSize, pPageSize);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(FilterTranslatorDTO pFilter)
         {
-            throw new NotImplementedException();
+            return translatorMongoRepository.CountAsync(pFilter);
         }
 
         public Task<TranslatorLanguageDTO> GetRecordByIdAsync(Guid pId)
         {
-            throw new NotImplementedException();
+            return translatorMongoRepository.GetByIdAsync(pId);
         }
 
         /// <summary>

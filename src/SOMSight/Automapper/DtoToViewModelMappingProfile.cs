@@ -43,7 +43,7 @@ namespace SOMSight.Automapper
             CreateMap<TranslationClassificationDTO, TranslationClassificationVM>().ReverseMap();
             CreateMap<CreateTranslatorVM, TranslatorLanguageDTO>();
             CreateMap<TranslatorVM, TranslatorLanguageDTO>();
-            CreateMap<TraduccionsDTO, TranslationXLanguage>();
+            CreateMap<TraduccionsDTO, TranslationXLanguage>().ReverseMap();
             CreateMap<TranslatorLanguageDTO, TranslatorVMDetail>();
             CreateMap<NS_tblTranslatorLanguageMongoDTO, EditLanguageVM>();
             CreateMap<NS_tblTranslatorLanguageMongoDTO, LanguagesGridVMDetail>();

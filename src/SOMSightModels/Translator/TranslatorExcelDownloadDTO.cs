@@ -3,17 +3,17 @@ using System;
 namespace SOMSightModels.Translator
 {
     /// <summary>
-    /// TranslatorExcelDownloadDTO
+    /// One exported row; the properties keep the column order ImportFile reads
     /// </summary>
     public class TranslatorExcelDownloadDTO
     {
-        public string Classification { get; set; }
+        public string TextIdentifier { get; set; }
 
         public string DefaultText { get; set; }
 
         public string Description { get; set; }
 
-        public string TextIdentifier { get; set; }
+        public string Classification { get; set; }
 
         public string Translation { get; set; }
     }
