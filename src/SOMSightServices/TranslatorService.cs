@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ISOMSightRepositories;
@@ -21,16 +22,20 @@ namespace SOMSightServices
         }
 
         /// <summary>
-        /// Writes the language's resource file (TranslationResourceFile) that TranslatorUtility reads: each identifier with its text
-        /// in the language, else its DefaultText
+        /// Writes every translation's text in the language (else its default text) to the language's resource file
         /// </summary>
         public void SaveTranslationFileObject(string pLanguageId)
         {
-            var _texts = translatorMongoRepository.GetAll().GroupBy(x => x.TextIdentifier).Select(x => x.First())
-                .ToDictionary(x => x.TextIdentifier, x => x.Traduccions?.FirstOrDefault(l => l.LanguageCode == pLanguageId)?.TranslationText ?? x.DefaultText);
+            var _texts = new Dictionary<string, string>();
+            foreach (var _translation in translatorMongoRepository.GetAll().Where(x => !string.IsNullOrEmpty(x.TextIdentifier)))
+            {
+                string _text = _translation.Traduccions?.FirstOrDefault(x => x.LanguageCode == pLanguageId)?.TranslationText;
+                _texts[_translation.TextIdentifier] = string.IsNullOrEmpty(_text) ? _translation.DefaultText ?? _translation.TextIdentifier : _text;
+            }
+
             string _path = TranslationResourceFile.GetPath(pLanguageId);
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            File.WriteAllText(_path, JsonConvert.SerializeObject(_texts));
+            File.WriteAllText(_path, JsonConvert.SerializeObject(_texts, Formatting.Indented));
         }
     }
 }
