@@ -43,3 +43,11 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Assessment catalogue: the maturity levels
+insert into NS_TblMaturityLevel (Id, Code, TranslatorTI) values
+    (1, 'A', 'maturity_level_1_text'),
+    (2, 'B', 'maturity_level_2_text'),
+    (3, 'C', 'maturity_level_3_text')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));

@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// IMaturityLevelRepository
+    /// IMaturityLevelRepository: the maturity levels (A, B, C) that score the answer options
     /// </summary>
     public interface IMaturityLevelRepository
     {
-
+        IEnumerable<NS_TblMaturityLevel> GetAll();
     }
 }

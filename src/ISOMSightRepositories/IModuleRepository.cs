@@ -1,4 +1,5 @@
 using System;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
@@ -7,6 +8,8 @@ namespace ISOMSightRepositories
     /// </summary>
     public interface IModuleRepository
     {
+        ModuleDTO GetByAssessmentId(int pAssessmentTypeId);
 
+        void UpdateTextIdents(ModuleDTO pModule);
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
@@ -7,6 +9,8 @@ namespace ISOMSightRepositories
     /// </summary>
     public interface ISOMSightOfferedModuleRepository
     {
+        IEnumerable<SOMSightOfferedModuleDTO> GetByModule(int pModuleId);
 
+        void UpdateNameTextIdent(SOMSightOfferedModuleDTO pOfferedModule);
     }
 }

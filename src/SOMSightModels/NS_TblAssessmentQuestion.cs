@@ -10,6 +10,12 @@ namespace SOMSightModels
     {
         public int AssessmentMode { get; set; }
 
+        public int AssessmentTypeId { get; set; }
+
+        public int? RelatedQuestionId { get; set; }
+
+        public System.Collections.Generic.List<NS_TblAssessmentQuestionOption> AssessmentQuestionOptions { get; set; }
+
         public int DisplayOrder { get; set; }
 
         public int Id { get; set; }

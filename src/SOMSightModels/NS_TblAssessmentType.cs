@@ -9,6 +9,8 @@ namespace SOMSightModels
     {
         public bool IsFree { get; set; }
 
+        public bool IsIndustryInsights { get; set; }
+
         public int Id { get; set; }
 
         public string BackgroudImage { get; set; }

@@ -10,5 +10,7 @@ namespace SOMSightModels
         public bool IsIndustryInsights { get; set; }
 
         public int Id { get; set; }
+
+        public string TranslatorAdministratorTI { get; set; }
     }
 }

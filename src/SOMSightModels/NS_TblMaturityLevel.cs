@@ -7,6 +7,10 @@ namespace SOMSightModels
     /// </summary>
     public class NS_TblMaturityLevel
     {
+        public int Id { get; set; }
 
+        public string Code { get; set; }
+
+        public string TranslatorTI { get; set; }
     }
 }

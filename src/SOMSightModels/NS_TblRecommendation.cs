@@ -19,5 +19,13 @@ namespace SOMSightModels
         public int AssessmentMode { get; set; }
 
         public int AssessmentTypeId { get; set; }
+
+        public int Id { get; set; }
+
+        public int MaturityLevelId { get; set; }
+
+        public int DisplayOrder { get; set; }
+
+        public string TextTranslationsTI { get; set; }
     }
 }

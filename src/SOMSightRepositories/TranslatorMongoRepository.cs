@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using MongoDB.Bson;
 using ISOMSightRepositories;
 using ISOMSightRepositories.Utils;
 using MongoDB.Driver;
@@ -24,6 +27,15 @@ namespace SOMSightRepositories
         public TranslatorLanguageDTO GetByTextIdentifier(string pTextIdentifier)
         {
             return translations.Find(x => x.TextIdentifier == pTextIdentifier).FirstOrDefault();
+        }
+
+        public List<TranslatorLanguageDTO> GetLike(string pTextIdentifier, string pDefaultText, string pDescription)
+        {
+            var _filter = Builders<TranslatorLanguageDTO>.Filter.Empty;
+            foreach (var _like in new[] { Tuple.Create("TextIdentifier", pTextIdentifier), Tuple.Create("DefaultText", pDefaultText), Tuple.Create("Description", pDescription) })
+                if (!string.IsNullOrEmpty(_like.Item2))
+                    _filter &= Builders<TranslatorLanguageDTO>.Filter.Regex(_like.Item1, new BsonRegularExpression(Regex.Escape(_like.Item2), "i"));
+            return translations.Find(_filter).SortBy(x => x.TextIdentifier).Limit(20).ToList();
         }
     }
 }

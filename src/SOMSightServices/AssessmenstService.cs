@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Linq;
+using AutoMapper;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Assessments;
@@ -13,6 +16,17 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmenstService : IAssessmentService
     {
+        private readonly IAssessmentTypeRepository assessmentTypeRepository;
+        private readonly IAssessmentQuestionRepository assessmentQuestionRepository;
+        private readonly IMaturityLevelRepository maturityLevelRepository;
+
+        public AssessmenstService(IAssessmentTypeRepository pAssessmentTypeRepository, IAssessmentQuestionRepository pAssessmentQuestionRepository, IMaturityLevelRepository pMaturityLevelRepository)
+        {
+            assessmentTypeRepository = pAssessmentTypeRepository;
+            assessmentQuestionRepository = pAssessmentQuestionRepository;
+            maturityLevelRepository = pMaturityLevelRepository;
+        }
+
         public AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
         {
             throw new NotImplementedException();
@@ -25,17 +39,17 @@ namespace SOMSightServices
 
         public IEnumerable<NS_TblAssessmentTypeDTO> GetAssessmentType()
         {
-            throw new NotImplementedException();
+            return Mapper.Map<IEnumerable<NS_TblAssessmentType>, List<NS_TblAssessmentTypeDTO>>(assessmentTypeRepository.GetAll());
         }
 
         public IEnumerable<NS_TblMaturityLevel> GetAssessmentsMaturityLevels()
         {
-            throw new NotImplementedException();
+            return maturityLevelRepository.GetAll();
         }
 
         public List<AssessmentOptionsVM> GetOption(int pAssessmentQuestionId)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.GetOptionsWithAdvanced(pAssessmentQuestionId).ToList();
         }
 
         public Task ChangeRecommendationsRouteAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
@@ -50,7 +64,7 @@ namespace SOMSightServices
 
         public Task CreateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.SaveAsync(pUserId, pQuestion, pOptions, pAdvancedOptions);
         }
 
         public Task UnconfirmAssessmentRecommendationsAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
@@ -65,7 +79,7 @@ namespace SOMSightServices
 
         public Task UpdateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions, object pFifth)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.SaveAsync(pUserId, pQuestion, pOptions, pAdvancedOptions);
         }
 
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryByIdAsync(int pAssessmentSummaryId, bool pIsTemp)
@@ -83,19 +97,20 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<bool> AddAssessmentType(NS_TblAssessmentType pAssessmentType, Guid pUserId, string pModuleNameTI, string pModuleDescriptionTI, string pModuleNameBasicTI, string pModuleNameAdvancedTI)
+        public async Task<bool> AddAssessmentType(NS_TblAssessmentType pAssessmentType, Guid pUserId, string pModuleNameTI, string pModuleDescriptionTI, string pModuleNameBasicTI, string pModuleNameAdvancedTI)
         {
-            throw new NotImplementedException();
+            await assessmentTypeRepository.InsertAsync(pAssessmentType, pModuleNameTI, pModuleDescriptionTI, pModuleNameBasicTI, pModuleNameAdvancedTI);
+            return true;
         }
 
         public Task<bool> DeleteAssementTQuestion(int pId)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.DeleteAsync(pId);
         }
 
         public Task<bool> DeleteAssementType(int pId)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.DeleteAsync(pId);
         }
 
         public Task<bool> HasAssessmentAvancedAsync(int pAssessmentTypeId)
@@ -103,9 +118,9 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<bool> UpdateAssesstmenType(Guid pUserId, NS_TblAssessmentType pAssessmentType, string pImageExtension)
+        public async Task<bool> UpdateAssesstmenType(Guid pUserId, NS_TblAssessmentType pAssessmentType, string pImageExtension)
         {
-            throw new NotImplementedException();
+            return await assessmentTypeRepository.UpdateAsync(pAssessmentType, pImageExtension) > 0;
         }
 
         public Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
@@ -120,47 +135,47 @@ namespace SOMSightServices
 
         public Task<IEnumerable<NS_TblAssessmentQuestion>> GetAssessmentsQuestions(int pPage, int pPageSize, int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.GetPageAsync(pPage, pPageSize, pAssessmentTypeId, pFilter);
         }
 
         public Task<IEnumerable<NS_TblAssessmentType>> GetAssessmentTypeAsync(int pPage, int pPageSize, NS_TblAssessmentType pFilter)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.GetPageAsync(pPage, pPageSize, pFilter);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.CountAsync(pAssessmentTypeId, pFilter);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(NS_TblAssessmentType pFilter)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.CountAsync(pFilter);
         }
 
-        public Task<List<NS_TblAssessmentQuestion>> SearchAdvanceQUestion(string pTextIdentifier, int pAssessmentTypeId)
+        public async Task<List<NS_TblAssessmentQuestion>> SearchAdvanceQUestion(string pTextIdentifier, int pAssessmentTypeId)
         {
-            throw new NotImplementedException();
+            return (await assessmentQuestionRepository.SearchAdvancedAsync(pTextIdentifier, pAssessmentTypeId)).ToList();
         }
 
-        public Task<List<NS_TblAssessmentQuestionOption>> SearchAdvanceQUestionOptions(int pQuestionId)
+        public async Task<List<NS_TblAssessmentQuestionOption>> SearchAdvanceQUestionOptions(int pQuestionId)
         {
-            throw new NotImplementedException();
+            return (await assessmentQuestionRepository.GetOptionsAsync(pQuestionId)).ToList();
         }
 
         public Task<NS_TblAssessmentQuestion> GetAssessmentsQuestionsById(int pAssessmentQuestionId)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.GetByIdAsync(pAssessmentQuestionId);
         }
 
         public Task<NS_TblAssessmentQuestion> GetAssessmentsQuestionsByRelatedQuestionId(int pQuestionId, int pMaturityLevelId)
         {
-            throw new NotImplementedException();
+            return assessmentQuestionRepository.GetByRelatedQuestionIdAsync(pQuestionId, pMaturityLevelId);
         }
 
         public Task<NS_TblAssessmentType> GetAssessmentTypeById(int pAssessmentTypeId)
         {
-            throw new NotImplementedException();
+            return assessmentTypeRepository.GetByIdAsync(pAssessmentTypeId);
         }
 
         public Task<NS_TblAssessmentTypeDTO> GetAssessmentTypeByIdAsync(int pAssessmentTypeId)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,6 +12,13 @@ namespace SOMSightServices
     /// </summary>
     public class ModuleService : IModuleService
     {
+        private readonly IModuleRepository moduleRepository;
+
+        public ModuleService(IModuleRepository pModuleRepository)
+        {
+            moduleRepository = pModuleRepository;
+        }
+
         public ModuleDTO Get(int pModuleId)
         {
             throw new NotImplementedException();
@@ -18,7 +26,7 @@ namespace SOMSightServices
 
         public ModuleDTO GetByAssessmentId(int pAssessmentTypeId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.GetByAssessmentId(pAssessmentTypeId);
         }
 
         public Task<IEnumerable<ModuleDTO>> GetAllByTenantIdAsync(Guid pTenantId)
@@ -33,7 +41,7 @@ namespace SOMSightServices
 
         public void EditModule(ModuleDTO pModule)
         {
-            throw new NotImplementedException();
+            moduleRepository.UpdateTextIdents(pModule);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Linq;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,9 +13,16 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightOfferedModuleService : ISOMSightOfferedModuleService
     {
+        private readonly ISOMSightOfferedModuleRepository offeredModuleRepository;
+
+        public SOMSightOfferedModuleService(ISOMSightOfferedModuleRepository pOfferedModuleRepository)
+        {
+            offeredModuleRepository = pOfferedModuleRepository;
+        }
+
         public List<SOMSightOfferedModuleDTO> GetOfferedModulesByModule(int pModuleId)
         {
-            throw new NotImplementedException();
+            return offeredModuleRepository.GetByModule(pModuleId).ToList();
         }
 
         public Task DeleteSOMSightOfferedModuleByIdAsync(int pOfferedModuleId)
@@ -43,7 +52,7 @@ namespace SOMSightServices
 
         public void EditOfferedModule(List<SOMSightOfferedModuleDTO> pOfferedModules)
         {
-            throw new NotImplementedException();
+            pOfferedModules.ForEach(offeredModuleRepository.UpdateNameTextIdent);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace SOMSightServices
 
         public List<TranslatorLanguageDTO> GetTagsLikeText(string pTextIdentifier, string pDefaultText, string pDescription)
         {
-            throw new NotImplementedException();
+            return translatorMongoRepository.GetLike(pTextIdentifier, pDefaultText, pDescription);
         }
 
         public Task InsertTranslator(TranslatorLanguageDTO pTranslator)

@@ -248,9 +248,9 @@ namespace SOMSight.Controllers
         {
             if (!await iassessmentService.DeleteAssementTQuestion(pId))
             {
-                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "There was an error, possibly the assessment type is associated with an assessment question" });
+                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "There was an error, the assessment question could not be deleted" });
             }
-            return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "The assessment type was delete successfully" });
+            return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "The assessment question was delete successfully" });
         }
 
         [System.Web.Services.WebMethod]

@@ -134,7 +134,7 @@ namespace SOMSight.Controllers
                 recommendation.UpdatedById = user.Id;
                 recommendation.UpdatedDate = DateTime.Now;
                 await assessmentRecommendationService.UpdateRecommendation(recommendation);
-                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "Assesstment Question updated successfully" });
+                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "Assesstment Recommendation updated successfully" });
             }
             catch (Exception err)
             {
@@ -157,7 +157,7 @@ namespace SOMSight.Controllers
             // user from this branch.
             if (!await assessmentRecommendationService.DeleteAssementRecommendation(pId))
             {
-                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "There was an error, possibly the assessment type is associated with an assessment question" });
+                return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "There was an error, the assessment recommendation could not be deleted" });
             }
             return PartialView("_genericMessage", new Models.GenericMessageVM() { MessageText = "The assessment recommendation was delete successfully" });
         }

@@ -7,6 +7,12 @@ namespace SOMSightModels.Assessments
     /// </summary>
     public class AssessmentOptionsVM
     {
+        public bool IsAdvanced { get; set; }
 
+        public int Id { get; set; }
+
+        public int MaturityLevelId { get; set; }
+
+        public string TranslatorAdministratorText { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace SOMSightModels.DTOs
         public int DisplayOrder { get; set; }
 
         public int Id { get; set; }
+
+        public int AssessmentTypeId { get; set; }
+
+        public string TranslatorAdministratorText { get; set; }
     }
 }

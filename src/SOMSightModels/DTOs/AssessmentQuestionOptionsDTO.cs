@@ -14,5 +14,7 @@ namespace SOMSightModels.DTOs
         public int MaturityLevelId { get; set; }
 
         public string TranslatorAdministratorAdvancedQuestion { get; set; }
+
+        public string TranslatorAdministratorText { get; set; }
     }
 }

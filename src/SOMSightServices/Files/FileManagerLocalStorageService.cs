@@ -18,10 +18,14 @@ namespace SOMSightServices.Files
         public const string MAIN_LOGO = "mainlogo.png";
         public const string SECONDARY_LOGO = "secondarylogo.png";
         public const string FAVICON = "favicon.ico";
+        public const string ASSESSMENT_TYPES_FOLDER = "Content/AssessmentTypes";
 
-        public Task SaveImageAsync(int pId, string pServerPath, FileDTO pFile, string pStandardFileName)
+        public async Task SaveImageAsync(int pId, string pServerPath, FileDTO pFile, string pStandardFileName)
         {
-            throw new NotImplementedException();
+            var _folder = Path.Combine(pServerPath, ASSESSMENT_TYPES_FOLDER, pId.ToString());
+            Directory.CreateDirectory(_folder);
+            using (var _file = File.Create(Path.Combine(_folder, pStandardFileName + Path.GetExtension(pFile.FileName).ToLower())))
+                await pFile.InputStream.CopyToAsync(_file);
         }
 
         public Task SaveModuleImageAsync(Guid pTenantId, string pServerPath, FileDTO pFile, int pModuleId)
@@ -51,7 +55,8 @@ namespace SOMSightServices.Files
 
         public Task<string> GetFileUrlRequestAsync(int pId, string pServerPath, string pFileName)
         {
-            throw new NotImplementedException();
+            var _relative = ASSESSMENT_TYPES_FOLDER + "/" + pId + "/" + pFileName;
+            return Task.FromResult(!string.IsNullOrEmpty(pFileName) && File.Exists(Path.Combine(pServerPath, _relative)) ? "/" + _relative : null);
         }
 
         public Task<string> GetTenantFaviconUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
