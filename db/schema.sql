@@ -249,3 +249,28 @@ create table if not exists NS_TblPaypalSubscriptionPayment (
     Currency varchar(10),
     CreatedDate timestamp not null default now()
 );
+-- Assessment catalogue
+-- Questions: AssessmentMode 0 basic, 1 advanced; an advanced question follows the basic question RelatedQuestionId
+alter table NS_TblAssessmentQuestion add column if not exists AssessmentTypeId int references NS_TblAssessmentType (Id);
+alter table NS_TblAssessmentQuestion add column if not exists RelatedQuestionId int references NS_TblAssessmentQuestion (Id);
+alter table NS_TblAssessmentQuestion add column if not exists CreatedById uuid;
+alter table NS_TblAssessmentQuestion add column if not exists CreatedDate timestamp not null default now();
+alter table NS_TblAssessmentQuestion add column if not exists UpdatedById uuid;
+alter table NS_TblAssessmentQuestion add column if not exists UpdatedDate timestamp;
+-- Maturity levels: Id 1, 2, 3 are Code A, B, C (AssessmentSummaryDTO.GlobalMaturityLevelId holds the Code)
+alter table NS_TblMaturityLevel add column if not exists Code varchar(10);
+alter table NS_TblMaturityLevel add column if not exists TranslatorTI varchar(200);
+-- Answer options: each scored by its maturity level
+alter table NS_TblAssessmentQuestionOption add column if not exists AssessmentQuestionId int references NS_TblAssessmentQuestion (Id);
+alter table NS_TblAssessmentQuestionOption add column if not exists DisplayOrder int not null default 0;
+alter table NS_TblAssessmentQuestionOption add column if not exists TranslatorAdministratorText varchar(200);
+alter table NS_TblAssessmentQuestionOption drop constraint if exists FK_Option_MaturityLevel;
+alter table NS_TblAssessmentQuestionOption add constraint FK_Option_MaturityLevel foreign key (MaturityLevelId) references NS_TblMaturityLevel (Id);
+-- Recommendations of a type, mode and maturity level; TextTranslationsTI is the text identifier of the text
+alter table NS_TblRecommendation add column if not exists MaturityLevelId int references NS_TblMaturityLevel (Id);
+alter table NS_TblRecommendation add column if not exists DisplayOrder int not null default 0;
+alter table NS_TblRecommendation add column if not exists TextTranslationsTI varchar(200);
+-- The basic and advanced offers of an assessment module
+alter table NS_TblSOMSightOfferedModule add column if not exists ReferedModuleId int references NS_tblModule (Id);
+alter table NS_TblSOMSightOfferedModule add column if not exists AssessmentModeId int not null default 0;
+alter table NS_TblSOMSightOfferedModule add column if not exists TraslatorAdministrator_NameTextIdent varchar(200);

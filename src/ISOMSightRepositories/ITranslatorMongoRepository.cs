@@ -41,5 +41,10 @@ namespace ISOMSightRepositories
         /// Replaces the translation whose TextIdentifier is pTextIdentifier, inserting it when there is none
         /// </summary>
         Task UpsertByTextIdentifierAsync(string pTextIdentifier, TranslatorLanguageDTO pTranslator);
+
+        /// <summary>
+        /// The first translations whose text identifier, default text and description contain the given texts (empty ones match all)
+        /// </summary>
+        List<TranslatorLanguageDTO> GetLike(string pTextIdentifier, string pDefaultText, string pDescription);
     }
 }

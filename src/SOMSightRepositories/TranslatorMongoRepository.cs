@@ -82,5 +82,14 @@ namespace SOMSightRepositories
                 _filter &= _builder.Eq(x => x.Classification, pFilter.Classification);
             return _filter;
         }
+
+        public List<TranslatorLanguageDTO> GetLike(string pTextIdentifier, string pDefaultText, string pDescription)
+        {
+            var _filter = Builders<TranslatorLanguageDTO>.Filter.Empty;
+            foreach (var _like in new[] { Tuple.Create("TextIdentifier", pTextIdentifier), Tuple.Create("DefaultText", pDefaultText), Tuple.Create("Description", pDescription) })
+                if (!string.IsNullOrEmpty(_like.Item2))
+                    _filter &= Builders<TranslatorLanguageDTO>.Filter.Regex(_like.Item1, new BsonRegularExpression(Regex.Escape(_like.Item2), "i"));
+            return translations.Find(_filter).SortBy(x => x.TextIdentifier).Limit(20).ToList();
+        }
     }
 }

@@ -18,6 +18,8 @@ namespace SOMSightModels.DTOs
 
         public int? SelectedOptionId { get; set; }
 
+        public int AssessmentTypeId { get; set; }
+
         public string TranslatorAdministratorText { get; set; }
     }
 }
