@@ -67,7 +67,12 @@ start_site() {
 
 stop_site() {
   for p in nginx fastcgi mongo; do
-    if [ -f "$RUN/$p.pid" ]; then kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; rm -f "$RUN/$p.pid"; fi
+    if [ -f "$RUN/$p.pid" ]; then
+      pid=$(cat "$RUN/$p.pid")
+      pkill -P "$pid" 2>/dev/null || true
+      kill "$pid" 2>/dev/null || true
+      rm -f "$RUN/$p.pid"
+    fi
   done
 }
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IActivityRepository
-    /// </summary>
     public interface IActivityRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IAssessmentQuestionTempRepository
-    /// </summary>
     public interface IAssessmentQuestionTempRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IAssessmentSummaryTempRepository
-    /// </summary>
     public interface IAssessmentSummaryTempRepository
     {
 

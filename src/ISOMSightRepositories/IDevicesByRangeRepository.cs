@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IDevicesByRangeRepository
-    /// </summary>
     public interface IDevicesByRangeRepository
     {
         IEnumerable<DevicesByRangeDTO> GetAllByTenantId(Guid pTenantId);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IDigitalTransformationPreLoadedRepository
-    /// </summary>
     public interface IDigitalTransformationPreLoadedRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IDigitalTransformationRepository
-    /// </summary>
     public interface IDigitalTransformationRepository
     {
 

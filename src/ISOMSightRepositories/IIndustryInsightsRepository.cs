@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IIndustryInsightsRepository
-    /// </summary>
     public interface IIndustryInsightsRepository
     {
 

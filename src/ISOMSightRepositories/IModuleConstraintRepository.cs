@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IModuleConstraintRepository
-    /// </summary>
     public interface IModuleConstraintRepository
     {
 

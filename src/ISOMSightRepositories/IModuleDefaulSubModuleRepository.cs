@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IModuleDefaulSubModuleRepository
-    /// </summary>
     public interface IModuleDefaulSubModuleRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IModuleOrderRepository
-    /// </summary>
     public interface IModuleOrderRepository
     {
 

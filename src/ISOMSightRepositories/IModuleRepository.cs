@@ -3,9 +3,6 @@ using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IModuleRepository
-    /// </summary>
     public interface IModuleRepository
     {
         ModuleDTO GetByAssessmentId(int pAssessmentTypeId);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IModuleZoneRepository
-    /// </summary>
     public interface IModuleZoneRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IProblemPreLoadedRepository
-    /// </summary>
     public interface IProblemPreLoadedRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IProblemRepository
-    /// </summary>
     public interface IProblemRepository
     {
 

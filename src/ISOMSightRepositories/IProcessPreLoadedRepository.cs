@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IProcessPreLoadedRepository
-    /// </summary>
     public interface IProcessPreLoadedRepository
     {
 

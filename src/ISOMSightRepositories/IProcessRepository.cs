@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IProcessRepository
-    /// </summary>
     public interface IProcessRepository
     {
 

@@ -5,9 +5,6 @@ using SOMSightModels.PromoCodes;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IPromoCodesRepository
-    /// </summary>
     public interface IPromoCodesRepository
     {
         Task<PromoCodesDTO> GetByCodeAsync(string pCode, Guid pTenantId);

@@ -7,9 +7,6 @@ using SOMSightModels.Shared;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// IRangePriceByPlanRepository
-    /// </summary>
     public interface IRangePriceByPlanRepository
     {
         RangePriceByPlanDTO Get(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId);

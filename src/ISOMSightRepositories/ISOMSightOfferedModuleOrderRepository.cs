@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISOMSightOfferedModuleOrderRepository
-    /// </summary>
     public interface ISOMSightOfferedModuleOrderRepository
     {
 

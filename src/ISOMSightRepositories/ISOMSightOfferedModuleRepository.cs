@@ -4,9 +4,6 @@ using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISOMSightOfferedModuleRepository
-    /// </summary>
     public interface ISOMSightOfferedModuleRepository
     {
         IEnumerable<SOMSightOfferedModuleDTO> GetByModule(int pModuleId);

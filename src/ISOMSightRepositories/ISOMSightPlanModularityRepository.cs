@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISOMSightPlanModularityRepository
-    /// </summary>
     public interface ISOMSightPlanModularityRepository
     {
 

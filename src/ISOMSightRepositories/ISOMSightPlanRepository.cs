@@ -7,9 +7,6 @@ using SOMSightModels.Shared;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISOMSightPlanRepository
-    /// </summary>
     public interface ISOMSightPlanRepository
     {
         Task<IEnumerable<SOMSightPlanDTO>> GetAllAsync(FilterSOMSightPlanDTO pFilter, int pPage, int pPageSize);

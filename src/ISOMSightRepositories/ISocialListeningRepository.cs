@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISocialListeningRepository
-    /// </summary>
     public interface ISocialListeningRepository
     {
 

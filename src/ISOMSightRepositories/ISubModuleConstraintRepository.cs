@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISubModuleConstraintRepository
-    /// </summary>
     public interface ISubModuleConstraintRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ISubModuleRepository
-    /// </summary>
     public interface ISubModuleRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories
 {
-    /// <summary>
-    /// ITranslatorRepository
-    /// </summary>
     public interface ITranslatorRepository
     {
 

@@ -4,9 +4,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IAssessmentAdvancedService
-    /// </summary>
     public interface IAssessmentAdvancedService
     {
         Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId);

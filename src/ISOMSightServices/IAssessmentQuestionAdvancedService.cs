@@ -5,9 +5,6 @@ using SOMSightModels.DTOs;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IAssessmentQuestionAdvancedService
-    /// </summary>
     public interface IAssessmentQuestionAdvancedService
     {
         Task<IEnumerable<AssessmentQuestionDTO>> GetAssessmentQuestionsAdvancedAsync(AssessmentSummaryDTO pSummary);

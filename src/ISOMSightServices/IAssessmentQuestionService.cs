@@ -5,9 +5,6 @@ using SOMSightModels.DTOs;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IAssessmentQuestionService
-    /// </summary>
     public interface IAssessmentQuestionService
     {
         Task SaveAssessmentQuestionsDraftAsync(IEnumerable<AssessmentQuestionAnswerDetailsDTO> pAnswers, Guid pUserId, int pAssessmentSummaryId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode);

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IAssessmentRecommendationService
-    /// </summary>
     public interface IAssessmentRecommendationService
     {
         Task CreateAssessmentRecommendation(NS_TblRecommendation pRecommendation);

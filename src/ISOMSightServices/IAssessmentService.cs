@@ -7,9 +7,6 @@ using SOMSightModels.DTOs;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IAssessmentService
-    /// </summary>
     public interface IAssessmentService
     {
         AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion);

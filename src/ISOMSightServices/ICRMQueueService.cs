@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ICRMQueueService
-    /// </summary>
     public interface ICRMQueueService
     {
 

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ICRMSynchronizeService
-    /// </summary>
     public interface ICRMSynchronizeService
     {
         Task InsertCRMQueueAsync(CRMQueueDTO pQueueItem);

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ICampaignService
-    /// </summary>
     public interface ICampaignService
     {
         Task DeleteCampaingsFromCRM();

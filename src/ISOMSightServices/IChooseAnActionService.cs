@@ -5,9 +5,6 @@ using SOMSightModels.Users;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IChooseAnActionService
-    /// </summary>
     public interface IChooseAnActionService
     {
         Task ActivateSAM360Organisation(int pSAM360OrganisationId);

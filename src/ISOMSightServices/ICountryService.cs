@@ -6,9 +6,6 @@ using SOMSightModels.Country;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ICountryService
-    /// </summary>
     public interface ICountryService
     {
         IEnumerable<CountryDTO> GetAllCountries();

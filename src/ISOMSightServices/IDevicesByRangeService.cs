@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IDevicesByRangeService
-    /// </summary>
     public interface IDevicesByRangeService
     {
         IEnumerable<DevicesByRangeDTO> GetAllDevicesByRangeByTenantId(Guid pTenantId);

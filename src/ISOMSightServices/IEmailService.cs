@@ -4,9 +4,6 @@ using SOMSightModels.Email;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IEmailService
-    /// </summary>
     public interface IEmailService
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IIndustryInsightsService
-    /// </summary>
     public interface IIndustryInsightsService
     {
 

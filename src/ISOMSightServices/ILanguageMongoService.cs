@@ -5,9 +5,6 @@ using SOMSightModels.Translator;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ILanguageMongoService
-    /// </summary>
     public interface ILanguageMongoService
     {
         Task<bool> DeleteLanguage(Guid pId);

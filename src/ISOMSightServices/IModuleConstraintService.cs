@@ -7,9 +7,6 @@ using SOMSightModels.Users;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IModuleConstraintService
-    /// </summary>
     public interface IModuleConstraintService
     {
         Task SaveModuleConstrainsAsync(EditModularitySubmitDTO pData);

@@ -4,9 +4,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IModuleDefaulSubModuleService
-    /// </summary>
     public interface IModuleDefaulSubModuleService
     {
         Task<ModuleDefaultSubModuleDTO> GetByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId);

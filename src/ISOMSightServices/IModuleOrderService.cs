@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IModuleOrderService
-    /// </summary>
     public interface IModuleOrderService
     {
 

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IModuleService
-    /// </summary>
     public interface IModuleService
     {
         ModuleDTO Get(int pModuleId);

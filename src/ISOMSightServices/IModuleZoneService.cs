@@ -4,9 +4,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IModuleZoneService
-    /// </summary>
     public interface IModuleZoneService
     {
         IEnumerable<ModuleZoneDTO> GetAll();

@@ -3,9 +3,6 @@ using PayPal.Api;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IPayPalPaymentService
-    /// </summary>
     public interface IPayPalPaymentService
     {
         Authorization CapturePayment(string pPaymentId);

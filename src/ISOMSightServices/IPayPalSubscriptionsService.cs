@@ -4,9 +4,6 @@ using SOMSightModels.Payment;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IPayPalSubscriptionsService
-    /// </summary>
     public interface IPayPalSubscriptionsService
     {
         Agreement CreateBillingAgreement(PaymentDTO pPlan, object pSecond, string pName, string pDescription, DateTime pStartDate, Guid pUserId);

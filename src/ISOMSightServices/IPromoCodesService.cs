@@ -6,9 +6,6 @@ using SOMSightModels.PromoCodes;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IPromoCodesService
-    /// </summary>
     public interface IPromoCodesService
     {
         string ErrorMesage { get; set; }

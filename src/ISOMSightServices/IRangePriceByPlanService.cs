@@ -5,9 +5,6 @@ using SOMSightModels.Shared;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IRangePriceByPlanService
-    /// </summary>
     public interface IRangePriceByPlanService
     {
         decimal GetPriceByPlanAndRangeAndPaymentTimeCycle(int pSOMSightPlanId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange);

@@ -3,9 +3,6 @@ using System.Threading.Tasks;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISOMSightOfferedModuleOrderService
-    /// </summary>
     public interface ISOMSightOfferedModuleOrderService
     {
         Task DeleteSOMSightOfferedModuleOrdernAsync(Guid pTenantId, int pOfferedModuleId);

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISOMSightOfferedModuleService
-    /// </summary>
     public interface ISOMSightOfferedModuleService
     {
         List<SOMSightOfferedModuleDTO> GetOfferedModulesByModule(int pModuleId);

@@ -7,9 +7,6 @@ using SOMSightModels.Shared;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISOMSightPlanModularityService
-    /// </summary>
     public interface ISOMSightPlanModularityService
     {
         IEnumerable<SOMSightPlanDefinitionDTO> GetPlansDefinition(Guid pTenantId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange, string pLanguageId);

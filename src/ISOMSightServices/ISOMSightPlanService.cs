@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISOMSightPlanService
-    /// </summary>
     public interface ISOMSightPlanService
     {
         Task InsertSOMSightPlanAsync(SOMSightPlanDTO pPlan);

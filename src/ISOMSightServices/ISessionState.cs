@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISessionState
-    /// </summary>
     public interface ISessionState
     {
         object Get(string pKey);

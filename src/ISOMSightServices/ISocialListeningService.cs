@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISocialListeningService
-    /// </summary>
     public interface ISocialListeningService
     {
 

@@ -5,9 +5,6 @@ using System.Threading.Tasks;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// IStatesService
-    /// </summary>
     public interface IStatesService
     {
         Task SyncronizeCRM();

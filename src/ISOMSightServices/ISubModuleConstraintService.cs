@@ -6,9 +6,6 @@ using SOMSightModels.Users;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISubModuleConstraintService
-    /// </summary>
     public interface ISubModuleConstraintService
     {
         Task SaveSubModuleConstrainsAsync(EditSubModularitySubmitDTO pData);

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISubModuleService
-    /// </summary>
     public interface ISubModuleService
     {
         Task<bool> ExistSubmodulesAsync(int pModuleId);

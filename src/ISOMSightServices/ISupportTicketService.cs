@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ISupportTicketService
-    /// </summary>
     public interface ISupportTicketService
     {
         Task CreateSupportTicketAsync(NS_TblSupportTicketsDTO pTicket, Guid pUserId, Guid pTenantId);

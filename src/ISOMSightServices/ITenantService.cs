@@ -5,9 +5,6 @@ using SOMSightModels.Tenant;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ITenantService
-    /// </summary>
     public interface ITenantService
     {
         Task CreateAsync(TenantDTO pTenant, Guid pUserId);

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ITranslationClassificationService
-    /// </summary>
     public interface ITranslationClassificationService
     {
         Task InsertTranslationClassification(TranslationClassificationDTO pClassification);

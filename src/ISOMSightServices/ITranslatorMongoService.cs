@@ -6,9 +6,6 @@ using SOMSightModels.Translator;
 
 namespace ISOMSightServices
 {
-    /// <summary>
-    /// ITranslatorMongoService
-    /// </summary>
     public interface ITranslatorMongoService
     {
         List<TranslatorLanguageDTO> GetTagsLikeText(string pTextIdentifier, string pDefaultText, string pDescription);

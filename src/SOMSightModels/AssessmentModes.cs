@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// AssessmentModes
-    /// </summary>
     public enum AssessmentModes
     {
         Basic = 0,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// CRMQueueDTO
-    /// </summary>
     public class CRMQueueDTO
     {
         public bool State { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// CampaignDTO
-    /// </summary>
     public class CampaignDTO
     {
         public Guid? CRMCampaignId { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// CountryDTO
-    /// </summary>
     public class CountryDTO
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// DevicesByRangeDTO
-    /// </summary>
     public class DevicesByRangeDTO
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// DigitalTransformationDTO
-    /// </summary>
     public class DigitalTransformationDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// DownloadAssessmentWordDTO
-    /// </summary>
     public class DownloadAssessmentWordDTO
     {
         public byte[] FileByteAray { get; set; }

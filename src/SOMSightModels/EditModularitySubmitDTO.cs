@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// EditModularitySubmitDTO
-    /// </summary>
     public class EditModularitySubmitDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// EditSubModularitySubmitDTO
-    /// </summary>
     public class EditSubModularitySubmitDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// FilterCampaignDTO
-    /// </summary>
     public class FilterCampaignDTO
     {
         public bool AllTenant { get; set; }

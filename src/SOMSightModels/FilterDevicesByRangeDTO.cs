@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// FilterDevicesByRangeDTO
-    /// </summary>
     public class FilterDevicesByRangeDTO
     {
         public bool AllTenant { get; set; }

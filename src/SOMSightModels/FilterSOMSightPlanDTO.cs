@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// FilterSOMSightPlanDTO
-    /// </summary>
     public class FilterSOMSightPlanDTO
     {
         public bool AllTenant { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// IndustryDTO
-    /// </summary>
     public class IndustryDTO
     {
 

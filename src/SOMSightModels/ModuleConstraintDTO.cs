@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ModuleConstraintDTO
-    /// </summary>
     public class ModuleConstraintDTO
     {
         public bool? IsAllowed { get; set; }

@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ModuleDTO
-    /// </summary>
     public class ModuleDTO
     {
         public bool IsAssessment { get; set; }

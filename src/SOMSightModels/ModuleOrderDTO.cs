@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ModuleOrderDTO
-    /// </summary>
     public class ModuleOrderDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ModuleZoneDTO
-    /// </summary>
     public class ModuleZoneDTO
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblActivity
-    /// </summary>
     public class NS_TblActivity
     {
 

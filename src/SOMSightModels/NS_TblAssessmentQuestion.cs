@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblAssessmentQuestion
-    /// </summary>
     public class NS_TblAssessmentQuestion
     {
         public int AssessmentMode { get; set; }

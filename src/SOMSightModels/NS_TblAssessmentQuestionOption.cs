@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblAssessmentQuestionOption
-    /// </summary>
     public class NS_TblAssessmentQuestionOption
     {
         public int Id { get; set; }

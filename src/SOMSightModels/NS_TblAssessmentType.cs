@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblAssessmentType
-    /// </summary>
     public class NS_TblAssessmentType
     {
         public bool IsFree { get; set; }

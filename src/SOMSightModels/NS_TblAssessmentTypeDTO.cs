@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblAssessmentTypeDTO
-    /// </summary>
     public class NS_TblAssessmentTypeDTO
     {
         public bool IsIndustryInsights { get; set; }

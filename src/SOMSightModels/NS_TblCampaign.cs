@@ -3,9 +3,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblCampaign
-    /// </summary>
     public class NS_TblCampaign
     {
 

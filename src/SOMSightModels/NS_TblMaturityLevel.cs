@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblMaturityLevel
-    /// </summary>
     public class NS_TblMaturityLevel
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblProblemPreLoaded
-    /// </summary>
     public class NS_TblProblemPreLoaded
     {
 

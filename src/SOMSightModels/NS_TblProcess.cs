@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblProcess
-    /// </summary>
     public class NS_TblProcess
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblProcessDTO
-    /// </summary>
     public class NS_TblProcessDTO
     {
 

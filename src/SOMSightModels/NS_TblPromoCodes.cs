@@ -3,9 +3,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblPromoCodes
-    /// </summary>
     public class NS_TblPromoCodes
     {
 

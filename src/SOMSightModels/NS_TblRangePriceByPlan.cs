@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblRangePriceByPlan
-    /// </summary>
     public class NS_TblRangePriceByPlan
     {
 

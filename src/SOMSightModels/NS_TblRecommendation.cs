@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblRecommendation
-    /// </summary>
     public class NS_TblRecommendation
     {
         public DateTime CreatedDate { get; set; }

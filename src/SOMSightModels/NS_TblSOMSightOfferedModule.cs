@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblSOMSightOfferedModule
-    /// </summary>
     public class NS_TblSOMSightOfferedModule
     {
 

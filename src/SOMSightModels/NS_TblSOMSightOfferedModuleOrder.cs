@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblSOMSightOfferedModuleOrder
-    /// </summary>
     public class NS_TblSOMSightOfferedModuleOrder
     {
 

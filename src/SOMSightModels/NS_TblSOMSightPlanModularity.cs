@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblSOMSightPlanModularity
-    /// </summary>
     public class NS_TblSOMSightPlanModularity
     {
 

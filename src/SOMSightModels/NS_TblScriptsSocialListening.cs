@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblScriptsSocialListening
-    /// </summary>
     public class NS_TblScriptsSocialListening
     {
 

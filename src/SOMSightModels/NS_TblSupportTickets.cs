@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblSupportTickets
-    /// </summary>
     public class NS_TblSupportTickets
     {
 

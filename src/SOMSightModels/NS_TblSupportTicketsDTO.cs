@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_TblSupportTicketsDTO
-    /// </summary>
     public class NS_TblSupportTicketsDTO
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblModule
-    /// </summary>
     public class NS_tblModule
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblModuleConstraint
-    /// </summary>
     public class NS_tblModuleConstraint
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblModuleDefaultSubModule
-    /// </summary>
     public class NS_tblModuleDefaultSubModule
     {
 

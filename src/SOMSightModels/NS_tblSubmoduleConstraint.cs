@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblSubmoduleConstraint
-    /// </summary>
     public class NS_tblSubmoduleConstraint
     {
 

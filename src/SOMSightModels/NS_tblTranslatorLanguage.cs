@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblTranslatorLanguage
-    /// </summary>
     public class NS_tblTranslatorLanguage
     {
 

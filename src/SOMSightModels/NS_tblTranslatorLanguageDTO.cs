@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// NS_tblTranslatorLanguageDTO
-    /// </summary>
     public class NS_tblTranslatorLanguageDTO
     {
 

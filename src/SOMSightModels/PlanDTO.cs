@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// PlanDTO
-    /// </summary>
     public class PlanDTO
     {
 

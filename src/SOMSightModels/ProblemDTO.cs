@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ProblemDTO
-    /// </summary>
     public class ProblemDTO
     {
 

@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SOMSightOfferedModuleDTO
-    /// </summary>
     public class SOMSightOfferedModuleDTO
     {
         public AssessmentMode AssessmentModeId { get; set; }

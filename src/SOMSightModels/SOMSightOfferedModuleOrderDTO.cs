@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SOMSightOfferedModuleOrderDTO
-    /// </summary>
     public class SOMSightOfferedModuleOrderDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SOMSightPlanDTO
-    /// </summary>
     public class SOMSightPlanDTO
     {
         public bool IsHighestPlan { get; set; }

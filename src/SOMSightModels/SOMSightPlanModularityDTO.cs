@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SOMSightPlanModularityDTO
-    /// </summary>
     public class SOMSightPlanModularityDTO
     {
         public Guid TenantId { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SOMSightPlanPricesByRangeDTO
-    /// </summary>
     public class SOMSightPlanPricesByRangeDTO
     {
         public int SOMSightPlanId { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// ScriptsSocialListeningDTO
-    /// </summary>
     public class ScriptsSocialListeningDTO
     {
 

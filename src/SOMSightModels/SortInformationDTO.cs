@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SortInformationDTO
-    /// </summary>
     public class SortInformationDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SortOfferedInformationDTO
-    /// </summary>
     public class SortOfferedInformationDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// StatesDTO
-    /// </summary>
     public class StatesDTO
     {
         public int? Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SubModuleConstraintDTO
-    /// </summary>
     public class SubModuleConstraintDTO
     {
         public int SubModuleId { get; set; }

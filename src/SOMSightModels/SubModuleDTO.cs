@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SubModuleDTO
-    /// </summary>
     public class SubModuleDTO
     {
         public int SubModuleId { get; set; }

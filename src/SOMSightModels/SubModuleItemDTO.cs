@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels
 {
-    /// <summary>
-    /// SubModuleItemDTO
-    /// </summary>
     public class SubModuleItemDTO
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ActivityRepository
-    /// </summary>
     public class ActivityRepository : IActivityRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// AssessmentQuestionTempRepository
-    /// </summary>
     public class AssessmentQuestionTempRepository : IAssessmentQuestionTempRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// AssessmentSummaryTempRepository
-    /// </summary>
     public class AssessmentSummaryTempRepository : IAssessmentSummaryTempRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// DigitalTransformationPreLoadedRepository
-    /// </summary>
     public class DigitalTransformationPreLoadedRepository : IDigitalTransformationPreLoadedRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// DigitalTransformationRepository
-    /// </summary>
     public class DigitalTransformationRepository : IDigitalTransformationRepository
     {
 

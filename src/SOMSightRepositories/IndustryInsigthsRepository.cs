@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// IndustryInsigthsRepository
-    /// </summary>
     public class IndustryInsigthsRepository : IIndustryInsightsRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ModuleConstraintRepository
-    /// </summary>
     public class ModuleConstraintRepository : IModuleConstraintRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ModuleDefaulSubModuleRepository
-    /// </summary>
     public class ModuleDefaulSubModuleRepository : IModuleDefaulSubModuleRepository
     {
 

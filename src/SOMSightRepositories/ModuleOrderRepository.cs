@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ModuleOrderRepository
-    /// </summary>
     public class ModuleOrderRepository : IModuleOrderRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ModuleZoneRepository
-    /// </summary>
     public class ModuleZoneRepository : IModuleZoneRepository
     {
 

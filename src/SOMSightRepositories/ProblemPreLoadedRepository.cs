@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ProblemPreLoadedRepository
-    /// </summary>
     public class ProblemPreLoadedRepository : IProblemPreLoadedRepository
     {
 

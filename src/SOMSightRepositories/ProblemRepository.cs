@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ProblemRepository
-    /// </summary>
     public class ProblemRepository : IProblemRepository
     {
 

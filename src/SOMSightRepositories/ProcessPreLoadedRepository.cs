@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ProcessPreLoadedRepository
-    /// </summary>
     public class ProcessPreLoadedRepository : IProcessPreLoadedRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// ProcessRepository
-    /// </summary>
     public class ProcessRepository : IProcessRepository
     {
 

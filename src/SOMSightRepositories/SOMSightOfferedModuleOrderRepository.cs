@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// SOMSightOfferedModuleOrderRepository
-    /// </summary>
     public class SOMSightOfferedModuleOrderRepository : ISOMSightOfferedModuleOrderRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// SOMSightPlanModularityRepository
-    /// </summary>
     public class SOMSightPlanModularityRepository : ISOMSightPlanModularityRepository
     {
 

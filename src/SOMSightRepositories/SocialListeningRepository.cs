@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// SocialListeningRepository
-    /// </summary>
     public class SocialListeningRepository : ISocialListeningRepository
     {
 

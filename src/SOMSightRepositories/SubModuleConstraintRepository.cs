@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// SubModuleConstraintRepository
-    /// </summary>
     public class SubModuleConstraintRepository : ISubModuleConstraintRepository
     {
 

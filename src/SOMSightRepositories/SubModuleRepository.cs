@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// SubModuleRepository
-    /// </summary>
     public class SubModuleRepository : ISubModuleRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories;
 
 namespace SOMSightRepositories
 {
-    /// <summary>
-    /// TranslatorRepository
-    /// </summary>
     public class TranslatorRepository : ITranslatorRepository
     {
 

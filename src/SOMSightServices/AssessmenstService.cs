@@ -11,9 +11,6 @@ using SOMSightModels.DTOs;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// AssessmenstService
-    /// </summary>
     public class AssessmenstService : IAssessmentService
     {
         private readonly IAssessmentSummaryRepository assessmentSummaryRepository;

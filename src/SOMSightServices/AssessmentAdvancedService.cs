@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// AssessmentAdvancedService
-    /// </summary>
     public class AssessmentAdvancedService : IAssessmentAdvancedService
     {
         public Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)

@@ -6,9 +6,6 @@ using SOMSightModels.DTOs;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// AssessmentQuestionAdvancedService
-    /// </summary>
     public class AssessmentQuestionAdvancedService : IAssessmentQuestionAdvancedService
     {
         private readonly IAssessmentQuestionService assessmentQuestionService;

@@ -8,9 +8,6 @@ using SOMSightModels.DTOs;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// AssessmentQuestionService
-    /// </summary>
     public class AssessmentQuestionService : IAssessmentQuestionService
     {
         private readonly IAssessmentSummaryRepository assessmentSummaryRepository;

@@ -6,9 +6,6 @@ using SOMSightModels.Users;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ChooseAnActionService
-    /// </summary>
     public class ChooseAnActionService : IChooseAnActionService
     {
         public Task ActivateSAM360Organisation(int pSAM360OrganisationId)

@@ -7,9 +7,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// DevicesByRangeService
-    /// </summary>
     public class DevicesByRangeService : IDevicesByRangeService
     {
         private readonly IDevicesByRangeRepository devicesByRangeRepository;

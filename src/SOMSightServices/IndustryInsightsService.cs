@@ -3,9 +3,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// IndustryInsightsService
-    /// </summary>
     public class IndustryInsightsService : IIndustryInsightsService
     {
 

@@ -8,9 +8,6 @@ using SOMSightModels.Users;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ModuleConstraintService
-    /// </summary>
     public class ModuleConstraintService : IModuleConstraintService
     {
         public Task SaveModuleConstrainsAsync(EditModularitySubmitDTO pData)

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ModuleDefaulSubModuleService
-    /// </summary>
     public class ModuleDefaulSubModuleService : IModuleDefaulSubModuleService
     {
         public Task<ModuleDefaultSubModuleDTO> GetByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)

@@ -3,9 +3,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ModuleOrderService
-    /// </summary>
     public class ModuleOrderService : IModuleOrderService
     {
 

@@ -7,9 +7,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ModuleService
-    /// </summary>
     public class ModuleService : IModuleService
     {
         private readonly IModuleRepository moduleRepository;

@@ -5,9 +5,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// ModuleZoneService
-    /// </summary>
     public class ModuleZoneService : IModuleZoneService
     {
         public IEnumerable<ModuleZoneDTO> GetAll()

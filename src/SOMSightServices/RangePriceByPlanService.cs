@@ -7,9 +7,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// RangePriceByPlanService
-    /// </summary>
     public class RangePriceByPlanService : IRangePriceByPlanService
     {
         private readonly IRangePriceByPlanRepository rangePriceByPlanRepository;

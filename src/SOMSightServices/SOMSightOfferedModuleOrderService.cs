@@ -4,9 +4,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SOMSightOfferedModuleOrderService
-    /// </summary>
     public class SOMSightOfferedModuleOrderService : ISOMSightOfferedModuleOrderService
     {
         public Task DeleteSOMSightOfferedModuleOrdernAsync(Guid pTenantId, int pOfferedModuleId)

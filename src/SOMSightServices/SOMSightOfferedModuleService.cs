@@ -8,9 +8,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SOMSightOfferedModuleService
-    /// </summary>
     public class SOMSightOfferedModuleService : ISOMSightOfferedModuleService
     {
         private readonly ISOMSightOfferedModuleRepository offeredModuleRepository;

@@ -10,9 +10,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SOMSightPlanModularityService
-    /// </summary>
     public class SOMSightPlanModularityService : ISOMSightPlanModularityService
     {
         private readonly ISOMSightPlanRepository planRepository;

@@ -7,9 +7,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SOMSightPlanService
-    /// </summary>
     public class SOMSightPlanService : ISOMSightPlanService
     {
         private readonly ISOMSightPlanRepository planRepository;

@@ -3,9 +3,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SocialListeningService
-    /// </summary>
     public class SocialListeningService : ISocialListeningService
     {
 

@@ -7,9 +7,6 @@ using SOMSightModels.Users;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SubModuleConstraintService
-    /// </summary>
     public class SubModuleConstraintService : ISubModuleConstraintService
     {
         public Task SaveSubModuleConstrainsAsync(EditSubModularitySubmitDTO pData)

@@ -6,9 +6,6 @@ using SOMSightModels;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// SubModuleService
-    /// </summary>
     public class SubModuleService : ISubModuleService
     {
         public Task<bool> ExistSubmodulesAsync(int pModuleId)

@@ -9,9 +9,6 @@ using SOMSightModels.Utils;
 
 namespace SOMSightServices
 {
-    /// <summary>
-    /// TranslatorService
-    /// </summary>
     public class TranslatorService : ITranslatorService
     {
         private readonly ITranslatorMongoRepository translatorMongoRepository;

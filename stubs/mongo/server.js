@@ -53,6 +53,11 @@ function save() {
 // yet: { "<collection>": { "guidFields": ["_id", ...], "documents": [ {...}, ... ] } }. The top-level
 // fields named in guidFields hold Guids as strings and are stored as the C# driver writes them:
 // Binary subtype 3 in .NET Guid.ToByteArray() order (first 4, next 2, next 2 bytes reversed).
+// A "texts" row [TextIdentifier, Classification, English text, Spanish text?] is one translation
+// (languages "1" and "2"), its _id made from the identifier.
+const textDoc = ([id, cls, en, es]) => ({ _id: new Bin(3, require('crypto').createHash('md5').update(id).digest('hex')),
+  TextIdentifier: id, DefaultText: en, Description: '', Classification: cls, IdSql: 0,
+  Traduccions: [['1', en], ['2', es]].filter((t) => t[1] != null).map(([l, x]) => ({ LanguageCode: l, TranslationText: x })) });
 function legacyGuid(s) {
   const b = Buffer.from(String(s).replace(/[{}-]/g, ''), 'hex');
   if (b.length !== 16) throw new Error(`[mongo-stub] seed: '${s}' is not a Guid`);
@@ -63,11 +68,11 @@ if (process.env.MONGO_SEED && !fs.existsSync(DATA)) {
   const seed = EJSON.parse(fs.readFileSync(process.env.MONGO_SEED, 'utf8'));
   const db = (dbs[process.env.MONGO_DB || 'somsight'] ??= {});
   for (const [name, c] of Object.entries(seed)) {
-    db[name] = (c.documents || []).map((d) => {
+    db[name] = (c.texts || []).map(textDoc).concat((c.documents || []).map((d) => {
       const doc = toM(d);
       for (const f of c.guidFields || []) if (typeof doc[f] === 'string') doc[f] = legacyGuid(doc[f]);
       return doc;
-    });
+    }));
   }
   save();
 }

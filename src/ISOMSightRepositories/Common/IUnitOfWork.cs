@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Common
 {
-    /// <summary>
-    /// IUnitOfWork
-    /// </summary>
     public interface IUnitOfWork
     {
 

@@ -3,9 +3,6 @@ using SOMSightModels.Payment;
 
 namespace ISOMSightRepositories.Paypal
 {
-    /// <summary>
-    /// IPayPalBillingAgreementRepository
-    /// </summary>
     public interface IPayPalBillingAgreementRepository
     {
         void Insert(string pToken, Guid pUserId, int pRangePriceByPlanId, string pState);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Paypal
 {
-    /// <summary>
-    /// IPayPalPlanRepository
-    /// </summary>
     public interface IPayPalPlanRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Sharepoint
 {
-    /// <summary>
-    /// ISharePointProvider
-    /// </summary>
     public interface ISharePointProvider
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Users
 {
-    /// <summary>
-    /// ITempUsersRepository
-    /// </summary>
     public interface ITempUsersRepository
     {
         Guid Create(Guid pTenantId);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Utils
 {
-    /// <summary>
-    /// IEmailRepository
-    /// </summary>
     public interface IEmailRepository
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightRepositories.Utils
 {
-    /// <summary>
-    /// ISAM360Provider
-    /// </summary>
     public interface ISAM360Provider
     {
 

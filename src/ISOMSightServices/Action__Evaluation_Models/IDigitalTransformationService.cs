@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Action__Evaluation_Models
 {
-    /// <summary>
-    /// IDigitalTransformationService
-    /// </summary>
     public interface IDigitalTransformationService
     {
 

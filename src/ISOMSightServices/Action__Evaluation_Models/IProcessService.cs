@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Action__Evaluation_Models
 {
-    /// <summary>
-    /// IProcessService
-    /// </summary>
     public interface IProcessService
     {
 

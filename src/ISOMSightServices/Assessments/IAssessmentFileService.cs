@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Assessments
 {
-    /// <summary>
-    /// IAssessmentFileService
-    /// </summary>
     public interface IAssessmentFileService
     {
 

@@ -5,9 +5,6 @@ using SOMSightModels.SAMLive;
 
 namespace ISOMSightServices.Files
 {
-    /// <summary>
-    /// IFileManagerLocalStorageService
-    /// </summary>
     public interface IFileManagerLocalStorageService
     {
         Task SaveImageAsync(int pId, string pServerPath, FileDTO pFile, string pStandardFileName);

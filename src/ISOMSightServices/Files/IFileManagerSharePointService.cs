@@ -4,9 +4,6 @@ using SOMSightModels.Files;
 
 namespace ISOMSightServices.Files
 {
-    /// <summary>
-    /// IFileManagerSharePointService
-    /// </summary>
     public interface IFileManagerSharePointService
     {
         Task DeleteFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Paypal
 {
-    /// <summary>
-    /// IPaypalConnectionProvider
-    /// </summary>
     public interface IPaypalConnectionProvider
     {
 

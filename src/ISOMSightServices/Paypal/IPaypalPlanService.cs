@@ -3,9 +3,6 @@ using SOMSightModels.Payment;
 
 namespace ISOMSightServices.Paypal
 {
-    /// <summary>
-    /// IPaypalPlanService
-    /// </summary>
     public interface IPaypalPlanService
     {
         void CreatePaypalBillingPlan(PaypalPlanDTO pPlan);

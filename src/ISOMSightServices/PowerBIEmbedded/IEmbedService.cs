@@ -5,9 +5,6 @@ using SOMSightModels.Shared;
 
 namespace ISOMSightServices.PowerBIEmbedded
 {
-    /// <summary>
-    /// IEmbedService
-    /// </summary>
     public interface IEmbedService
     {
         Task<PowerBIResultDTO> EmbedReport(string pUserName, string pRoles);

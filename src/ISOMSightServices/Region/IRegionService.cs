@@ -5,9 +5,6 @@ using SOMSightModels.Region;
 
 namespace ISOMSightServices.Region
 {
-    /// <summary>
-    /// IRegionService
-    /// </summary>
     public interface IRegionService
     {
         Task<IEnumerable<RegionDTO>> GetAllRegionsAsync();

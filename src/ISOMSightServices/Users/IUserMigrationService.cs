@@ -3,9 +3,6 @@ using System.Threading.Tasks;
 
 namespace ISOMSightServices.Users
 {
-    /// <summary>
-    /// IUserMigrationService
-    /// </summary>
     public interface IUserMigrationService
     {
         Task UpdateLeads(string pLanguageId);

@@ -7,9 +7,6 @@ using SOMSightModels.Users;
 
 namespace ISOMSightServices.Users
 {
-    /// <summary>
-    /// IUserService
-    /// </summary>
     public interface IUserService
     {
         int CleanUser(Guid pUserId);

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Util
 {
-    /// <summary>
-    /// IEncryptionService
-    /// </summary>
     public interface IEncryptionService
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Util
 {
-    /// <summary>
-    /// IErrorLoggerUtility
-    /// </summary>
     public interface IErrorLoggerUtility
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace ISOMSightServices.Utils
 {
-    /// <summary>
-    /// ICodeGenerator
-    /// </summary>
     public interface ICodeGenerator
     {
 

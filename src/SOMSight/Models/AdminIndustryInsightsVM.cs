@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// AdminIndustryInsightsVM
-    /// </summary>
     public class AdminIndustryInsightsVM
     {
 

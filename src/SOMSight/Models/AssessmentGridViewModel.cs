@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// AssessmentGridViewModel
-    /// </summary>
     public class AssessmentGridViewModel
     {
         public bool IsIndustryInsights { get; set; }

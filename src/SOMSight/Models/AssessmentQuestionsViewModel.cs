@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// AssessmentQuestionsViewModel
-    /// </summary>
     public class AssessmentQuestionsViewModel
     {
         public int? SelectedMaturityLevelId { get; set; }

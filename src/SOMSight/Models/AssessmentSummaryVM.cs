@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// AssessmentSummaryVM
-    /// </summary>
     public class AssessmentSummaryVM
     {
         public bool DownloadPDF { get; set; }

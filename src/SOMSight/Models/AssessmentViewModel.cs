@@ -4,9 +4,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// AssessmentViewModel
-    /// </summary>
     public class AssessmentViewModel
     {
         public bool IsFinal { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// CreateProcessVM
-    /// </summary>
     public class CreateProcessVM
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// DigitalTransformationVM
-    /// </summary>
     public class DigitalTransformationVM
     {
 

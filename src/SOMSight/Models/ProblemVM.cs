@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// ProblemVM
-    /// </summary>
     public class ProblemVM
     {
 

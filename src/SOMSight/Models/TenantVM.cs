@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models
 {
-    /// <summary>
-    /// TenantVM
-    /// </summary>
     public class TenantVM
     {
         public Guid Id { get; set; }

@@ -3,9 +3,6 @@ using ISOMSightServices.Paypal;
 
 namespace SOMSight.Paypal
 {
-    /// <summary>
-    /// PaypalConnectionProvider
-    /// </summary>
     public class PaypalConnectionProvider : IPaypalConnectionProvider
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Assessments
 {
-    /// <summary>
-    /// AssessmentOptionsVM
-    /// </summary>
     public class AssessmentOptionsVM
     {
         public bool IsAdvanced { get; set; }

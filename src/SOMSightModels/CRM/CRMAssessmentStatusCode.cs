@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.CRM
 {
-    /// <summary>
-    /// CRMAssessmentStatusCode
-    /// </summary>
     public enum CRMAssessmentStatusCode
     {
         BulkAutoFill = 3,

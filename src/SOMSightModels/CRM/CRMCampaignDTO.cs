@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.CRM
 {
-    /// <summary>
-    /// CRMCampaignDTO
-    /// </summary>
     public class CRMCampaignDTO
     {
         public Guid Ownerid { get; set; }

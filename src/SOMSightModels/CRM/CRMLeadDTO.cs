@@ -3,9 +3,6 @@ using SOMSightModels.Email;
 
 namespace SOMSightModels.CRM
 {
-    /// <summary>
-    /// CRMLeadDTO
-    /// </summary>
     public class CRMLeadDTO
     {
         public Guid CampaignId { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.CRM
 {
-    /// <summary>
-    /// CRMSynchronizeType
-    /// </summary>
     public enum CRMSynchronizeType
     {
         UpdateUser = 1,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.CRM
 {
-    /// <summary>
-    /// CRMTask
-    /// </summary>
     public class CRMTask
     {
         public Guid LeadId { get; set; }

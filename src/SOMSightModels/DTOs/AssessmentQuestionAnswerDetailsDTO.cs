@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// AssessmentQuestionAnswerDetailsDTO
-    /// </summary>
     public class AssessmentQuestionAnswerDetailsDTO
     {
         public int AssessmentId { get; set; }

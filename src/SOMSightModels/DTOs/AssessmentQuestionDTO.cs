@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// AssessmentQuestionDTO
-    /// </summary>
     public class AssessmentQuestionDTO
     {
         public IEnumerable<AssessmentQuestionOptionsDTO> AssessmentQuestionOptions { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// AssessmentQuestionOptionsDTO
-    /// </summary>
     public class AssessmentQuestionOptionsDTO
     {
         public int Id { get; set; }

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// AssessmentRecommendationsDTO
-    /// </summary>
     public class AssessmentRecommendationsDTO
     {
         public List<RecommendationDTO> TextTranslationsIds { get; set; }

@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// AssessmentSummaryDTO
-    /// </summary>
     public class AssessmentSummaryDTO
     {
         public bool HasAdvancedRecommendations { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.DTOs
 {
-    /// <summary>
-    /// RecommendationDTO
-    /// </summary>
     public class RecommendationDTO
     {
         public string TextTranslationsTI { get; set; }

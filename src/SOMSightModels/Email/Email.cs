@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSightModels.Email
 {
-    /// <summary>
-    /// Email
-    /// </summary>
     public class Email
     {
         public Guid TenantId { get; set; }

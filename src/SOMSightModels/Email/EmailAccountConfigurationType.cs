@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Email
 {
-    /// <summary>
-    /// EmailAccountConfigurationType
-    /// </summary>
     public enum EmailAccountConfigurationType
     {
         AmazoneSes,

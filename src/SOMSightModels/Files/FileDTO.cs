@@ -3,9 +3,6 @@ using System.IO;
 
 namespace SOMSightModels.Files
 {
-    /// <summary>
-    /// FileDTO
-    /// </summary>
     public class FileDTO
     {
         public Stream InputStream { get; set; }

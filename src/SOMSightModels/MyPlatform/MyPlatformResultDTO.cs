@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.MyPlatform
 {
-    /// <summary>
-    /// MyPlatformResultDTO
-    /// </summary>
     public class MyPlatformResultDTO
     {
 

@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels.Payment
 {
-    /// <summary>
-    /// PaypalPaymentDefinitionDTO
-    /// </summary>
     public class PaypalPaymentDefinitionDTO
     {
         public int Cycles { get; set; }

@@ -4,9 +4,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSightModels.Payment
 {
-    /// <summary>
-    /// PaypalPlanDTO
-    /// </summary>
     public class PaypalPlanDTO
     {
         public bool Status { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Payment
 {
-    /// <summary>
-    /// RangePriceByPlanDTO
-    /// </summary>
     public class RangePriceByPlanDTO
     {
         public int Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Payment
 {
-    /// <summary>
-    /// SOMSightPlanDefinitionDTO
-    /// </summary>
     public class SOMSightPlanDefinitionDTO
     {
         public int PlanId { get; set; }

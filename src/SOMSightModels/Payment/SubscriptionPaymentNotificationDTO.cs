@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Payment
 {
-    /// <summary>
-    /// SubscriptionPaymentNotificationDTO
-    /// </summary>
     public class SubscriptionPaymentNotificationDTO
     {
         public string id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.PowerBIEmbedded
 {
-    /// <summary>
-    /// PowerBIResultDTO
-    /// </summary>
     public class PowerBIResultDTO
     {
         public bool HasReport { get; set; }

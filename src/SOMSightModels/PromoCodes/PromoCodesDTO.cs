@@ -4,9 +4,6 @@ using SOMSightModels;
 
 namespace SOMSightModels.PromoCodes
 {
-    /// <summary>
-    /// PromoCodesDTO
-    /// </summary>
     public class PromoCodesDTO
     {
         public int PromoDays { get; set; }

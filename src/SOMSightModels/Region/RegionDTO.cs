@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Region
 {
-    /// <summary>
-    /// RegionDTO
-    /// </summary>
     public class RegionDTO
     {
         public int? Id { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.SAMLive
 {
-    /// <summary>
-    /// DownloadFileDTO
-    /// </summary>
     public class DownloadFileDTO
     {
         public byte[] ByteArray { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// ActivityProcess
-    /// </summary>
     public enum ActivityProcess
     {
         Deactivated_User = 1,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// AssessmentMode
-    /// </summary>
     public enum AssessmentMode
     {
         Basic = 0,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// AssessmentTypeId
-    /// </summary>
     public enum AssessmentTypeId
     {
         BeaconOfPerformance = 1,

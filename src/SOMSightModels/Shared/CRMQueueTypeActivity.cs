@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// CRMQueueTypeActivity
-    /// </summary>
     public enum CRMQueueTypeActivity
     {
         BeaconOfPerformanceFinalized = 3,

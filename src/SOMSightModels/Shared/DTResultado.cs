@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// DTResultado
-    /// </summary>
     public class DTResultado<T>
     {
         public bool Resultado { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// MeasureMyPlatformClients
-    /// </summary>
     public enum MeasureMyPlatformClients
     {
         SAMLiveAgent = 1,

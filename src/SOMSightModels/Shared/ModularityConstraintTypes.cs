@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// ModularityConstraintTypes
-    /// </summary>
     public enum ModularityConstraintTypes
     {
         Available = 0,

@@ -4,9 +4,6 @@ using SOMSightModels.Users;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// ModularityZone
-    /// </summary>
     public enum ModularityZone
     {
         User = 1,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// ModuleZoneEnum
-    /// </summary>
     public enum ModuleZoneEnum
     {
         ByUser = 1,

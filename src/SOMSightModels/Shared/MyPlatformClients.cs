@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// MyPlatformClients
-    /// </summary>
     public enum MyPlatformClients
     {
         SamLive = 1,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaymentTimeCycle
-    /// </summary>
     public enum PaymentTimeCycle
     {
         Monthly = 1,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaypalAutoBillAmount
-    /// </summary>
     public enum PaypalAutoBillAmount
     {
         YES

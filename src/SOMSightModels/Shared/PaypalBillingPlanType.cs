@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaypalBillingPlanType
-    /// </summary>
     public enum PaypalBillingPlanType
     {
         INFINITE

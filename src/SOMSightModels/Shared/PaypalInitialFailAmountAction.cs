@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaypalInitialFailAmountAction
-    /// </summary>
     public enum PaypalInitialFailAmountAction
     {
         CONTINUE

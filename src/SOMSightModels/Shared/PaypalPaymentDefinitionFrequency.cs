@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaypalPaymentDefinitionFrequency
-    /// </summary>
     public enum PaypalPaymentDefinitionFrequency
     {
         DAY,

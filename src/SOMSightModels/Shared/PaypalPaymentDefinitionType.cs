@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PaypalPaymentDefinitionType
-    /// </summary>
     public enum PaypalPaymentDefinitionType
     {
         Regular,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// PowerBIReport
-    /// </summary>
     public enum PowerBIReport
     {
         LeadNurturingDetailView,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// RealLifeModuleValueVisibilityMode
-    /// </summary>
     public enum RealLifeModuleValueVisibilityMode
     {
         NotVisible = 0,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// RealLifeModuleVisibilityMode
-    /// </summary>
     public enum RealLifeModuleVisibilityMode
     {
         NotApplicable = 0,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// SOMSightPlanStatus
-    /// </summary>
     public enum SOMSightPlanStatus
     {
         Basic = 0,

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// SOMSightTicketStatus
-    /// </summary>
     public enum SOMSightTicketStatus
     {
         Open = 0,

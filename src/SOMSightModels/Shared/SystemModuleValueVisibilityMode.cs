@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Shared
 {
-    /// <summary>
-    /// SystemModuleValueVisibilityMode
-    /// </summary>
     public enum SystemModuleValueVisibilityMode
     {
         NotVisible = 0,

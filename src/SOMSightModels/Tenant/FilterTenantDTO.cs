@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Tenant
 {
-    /// <summary>
-    /// FilterTenantDTO
-    /// </summary>
     public class FilterTenantDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Translator
 {
-    /// <summary>
-    /// NS_tblTranslatorLanguageMongoNotIdDTO
-    /// </summary>
     public class NS_tblTranslatorLanguageMongoNotIdDTO
     {
         public bool Status { get; set; }

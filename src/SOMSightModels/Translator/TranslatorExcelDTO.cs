@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Translator
 {
-    /// <summary>
-    /// TranslatorExcelDTO
-    /// </summary>
     public class TranslatorExcelDTO
     {
         public int Fila { get; set; }

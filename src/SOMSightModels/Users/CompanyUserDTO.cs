@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Users
 {
-    /// <summary>
-    /// CompanyUserDTO
-    /// </summary>
     public class CompanyUserDTO
     {
 

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Users
 {
-    /// <summary>
-    /// FilterCompanyGridDTO
-    /// </summary>
     public class FilterCompanyGridDTO
     {
 

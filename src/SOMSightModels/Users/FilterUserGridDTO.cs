@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightModels.Users
 {
-    /// <summary>
-    /// FilterUserGridDTO
-    /// </summary>
     public class FilterUserGridDTO
     {
 

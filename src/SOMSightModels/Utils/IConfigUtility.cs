@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace SOMSightModels.Utils
 {
-    /// <summary>
-    /// IConfigUtility
-    /// </summary>
     public interface IConfigUtility
     {
         List<string> GetConsultantEmailCCo();

@@ -3,9 +3,6 @@ using ISOMSightRepositories.Common;
 
 namespace SOMSightRepositories.Common
 {
-    /// <summary>
-    /// UnitOfWork
-    /// </summary>
     public class UnitOfWork : IUnitOfWork
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories.Paypal;
 
 namespace SOMSightRepositories.Paypal
 {
-    /// <summary>
-    /// PayPalPlanRepository
-    /// </summary>
     public class PayPalPlanRepository : IPayPalPlanRepository
     {
 

@@ -6,9 +6,6 @@ using SOMSightRepositories.Common;
 
 namespace SOMSightRepositories.Users
 {
-    /// <summary>
-    /// TempUsersRepository
-    /// </summary>
     public class TempUsersRepository : BaseRepository, ITempUsersRepository
     {
         public TempUsersRepository(DbContext pContext) : base(pContext)

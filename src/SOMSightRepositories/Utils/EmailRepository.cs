@@ -3,9 +3,6 @@ using ISOMSightRepositories.Utils;
 
 namespace SOMSightRepositories.Utils
 {
-    /// <summary>
-    /// EmailRepository
-    /// </summary>
     public class EmailRepository : IEmailRepository
     {
 

@@ -3,9 +3,6 @@ using ISOMSightRepositories.Sharepoint;
 
 namespace SOMSightRepositories.Utils
 {
-    /// <summary>
-    /// SharePointProvider
-    /// </summary>
     public class SharePointProvider : ISharePointProvider
     {
 

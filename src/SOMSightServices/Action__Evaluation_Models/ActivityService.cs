@@ -3,9 +3,6 @@ using ISOMSightServices.Action__Evaluation_Models;
 
 namespace SOMSightServices.Action__Evaluation_Models
 {
-    /// <summary>
-    /// ActivityService
-    /// </summary>
     public class ActivityService : IActivityService
     {
 

@@ -3,9 +3,6 @@ using ISOMSightServices.Assessments;
 
 namespace SOMSightServices.Assessmets
 {
-    /// <summary>
-    /// AssessmentFileService
-    /// </summary>
     public class AssessmentFileService : IAssessmentFileService
     {
 

@@ -3,9 +3,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices.CRM
 {
-    /// <summary>
-    /// CRMQueueService
-    /// </summary>
     public class CRMQueueService : ICRMQueueService
     {
 

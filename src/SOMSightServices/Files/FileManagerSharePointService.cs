@@ -5,9 +5,6 @@ using SOMSightModels.Files;
 
 namespace SOMSightServices.Files
 {
-    /// <summary>
-    /// FileManagerSharePointService
-    /// </summary>
     public class FileManagerSharePointService : IFileManagerSharePointService
     {
         public Task DeleteFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)

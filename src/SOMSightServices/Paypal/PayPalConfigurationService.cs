@@ -4,9 +4,6 @@ using ISOMSightServices;
 
 namespace SOMSightServices.Paypal
 {
-    /// <summary>
-    /// PayPalConfigurationService
-    /// </summary>
     public class PayPalConfigurationService : IPayPalConfigurationService
     {
         public APIContext GetAPIContext(string pAccessToken)

@@ -4,9 +4,6 @@ using ISOMSightServices.Users;
 
 namespace SOMSightServices.Users
 {
-    /// <summary>
-    /// TempUsersService
-    /// </summary>
     public class TempUsersService : ITempUsersService
     {
         private readonly ITempUsersRepository tempUsersRepository;

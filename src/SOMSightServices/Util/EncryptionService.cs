@@ -3,9 +3,6 @@ using ISOMSightServices.Util;
 
 namespace SOMSightServices.Util
 {
-    /// <summary>
-    /// EncryptionService
-    /// </summary>
     public class EncryptionService : IEncryptionService
     {
 

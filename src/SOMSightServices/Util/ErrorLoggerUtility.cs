@@ -3,9 +3,6 @@ using ISOMSightServices.Util;
 
 namespace SOMSightServices.Util
 {
-    /// <summary>
-    /// ErrorLoggerUtility
-    /// </summary>
     public class ErrorLoggerUtility : IErrorLoggerUtility
     {
 

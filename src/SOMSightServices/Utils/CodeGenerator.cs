@@ -3,9 +3,6 @@ using ISOMSightServices.Utils;
 
 namespace SOMSightServices.Utils
 {
-    /// <summary>
-    /// CodeGenerator
-    /// </summary>
     public class CodeGenerator : ICodeGenerator
     {
 

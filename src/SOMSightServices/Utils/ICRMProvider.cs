@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSightServices.Utils
 {
-    /// <summary>
-    /// ICRMProvider
-    /// </summary>
     public interface ICRMProvider
     {
         string GetCRMconnectionStrings();

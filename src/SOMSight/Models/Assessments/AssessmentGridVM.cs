@@ -5,9 +5,6 @@ using SOMSight.Utils.Helpers;
 
 namespace SOMSight.Models.Assessments
 {
-    /// <summary>
-    /// AssessmentGridVM
-    /// </summary>
     public class AssessmentGridVM<T>
     {
         public IEnumerable<T> Details { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Assessments
 {
-    /// <summary>
-    /// AssessmentQuestionsVM
-    /// </summary>
     public class AssessmentQuestionsVM
     {
         public int Id { get; set; }

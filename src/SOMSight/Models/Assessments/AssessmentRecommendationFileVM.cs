@@ -3,9 +3,6 @@ using SOMSightModels.Shared;
 
 namespace SOMSight.Models.Assessments
 {
-    /// <summary>
-    /// AssessmentRecommendationFileVM
-    /// </summary>
     public class AssessmentRecommendationFileVM
     {
         public int AssessmentTypeId { get; set; }

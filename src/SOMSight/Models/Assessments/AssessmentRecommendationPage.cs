@@ -3,9 +3,6 @@ using SOMSightModels.DTOs;
 
 namespace SOMSight.Models.Assessments
 {
-    /// <summary>
-    /// AssessmentRecommendationPage
-    /// </summary>
     public class AssessmentRecommendationPage
     {
         public AssessmentRecommendationsDTO Recomendations { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Assessments
 {
-    /// <summary>
-    /// AssessmentTypeVM
-    /// </summary>
     public class AssessmentTypeVM
     {
         public bool IsFree { get; set; }

@@ -5,9 +5,6 @@ using SOMSight.Utils.Helpers;
 
 namespace SOMSight.Models.Company
 {
-    /// <summary>
-    /// AdminCompanyGridVM
-    /// </summary>
     public class AdminCompanyGridVM
     {
         public IEnumerable<AssessmentGridVM> Details { get; set; }

@@ -4,9 +4,6 @@ using SOMSight.Models;
 
 namespace SOMSight.Models.Company
 {
-    /// <summary>
-    /// AssessmentResultVM
-    /// </summary>
     public class AssessmentResultVM
     {
         public Guid UserId { get; set; }

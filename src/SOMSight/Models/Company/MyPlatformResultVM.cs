@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Company
 {
-    /// <summary>
-    /// MyPlatformResultVM
-    /// </summary>
     public class MyPlatformResultVM
     {
 

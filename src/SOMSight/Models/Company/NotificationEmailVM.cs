@@ -3,9 +3,6 @@ using SOMSight.Models.Account;
 
 namespace SOMSight.Models.Company
 {
-    /// <summary>
-    /// NotificationEmailVM
-    /// </summary>
     public class NotificationEmailVM
     {
         public string FinalText { get; set; }

@@ -4,9 +4,6 @@ using SOMSight.Utils.Helpers;
 
 namespace SOMSight.Models.Countries
 {
-    /// <summary>
-    /// CountriesGridVM
-    /// </summary>
     public class CountriesGridVM
     {
         public List<CountryVM> Details { get; set; }

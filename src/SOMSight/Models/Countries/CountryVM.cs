@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Countries
 {
-    /// <summary>
-    /// CountryVM
-    /// </summary>
     public class CountryVM
     {
         public int Id { get; set; }

@@ -3,9 +3,6 @@ using System.Web.Mvc;
 
 namespace SOMSight.Models.Countries
 {
-    /// <summary>
-    /// EditCountryVM
-    /// </summary>
     public class EditCountryVM
     {
         public int Id { get; set; }

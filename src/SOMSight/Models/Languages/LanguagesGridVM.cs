@@ -4,9 +4,6 @@ using SOMSight.Utils.Helpers;
 
 namespace SOMSight.Models.Languages
 {
-    /// <summary>
-    /// LanguagesGridVM
-    /// </summary>
     public class LanguagesGridVM
     {
         public List<LanguagesGridVMDetail> Details { get; set; }

@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Languages
 {
-    /// <summary>
-    /// LanguagesGridVMDetail
-    /// </summary>
     public class LanguagesGridVMDetail
     {
         public Guid Id { get; set; }

@@ -5,9 +5,6 @@ using SOMSightModels.Payment;
 
 namespace SOMSight.Models.Paypal
 {
-    /// <summary>
-    /// SOMSightPlanDefinitionAndRanges
-    /// </summary>
     public class SOMSightPlanDefinitionAndRanges
     {
         public IEnumerable<DevicesByRangeDTO> Ranges { get; set; }

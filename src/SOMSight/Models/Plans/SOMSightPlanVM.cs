@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Plans
 {
-    /// <summary>
-    /// SOMSightPlanVM
-    /// </summary>
     public class SOMSightPlanVM
     {
         public bool IsHighestPlan { get; set; }

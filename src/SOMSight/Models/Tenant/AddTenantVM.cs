@@ -2,9 +2,6 @@ using System;
 
 namespace SOMSight.Models.Tenant
 {
-    /// <summary>
-    /// AddTenantVM
-    /// </summary>
     public class AddTenantVM
     {
 

@@ -5,9 +5,6 @@ using SOMSightModels.Email;
 
 namespace SOMSight.Models.Users
 {
-    /// <summary>
-    /// CreateUserVM
-    /// </summary>
     public class CreateUserVM
     {
         public IEnumerable<SelectListItem> UserRole { get; set; }
