@@ -71,6 +71,8 @@ stop_site() {
       pid=$(cat "$RUN/$p.pid")
       pkill -P "$pid" 2>/dev/null || true
       kill "$pid" 2>/dev/null || true
+      for _ in $(seq 1 20); do kill -0 "$pid" 2>/dev/null || break; sleep 0.5; done
+      kill -9 "$pid" 2>/dev/null || true
       rm -f "$RUN/$p.pid"
     fi
   done
