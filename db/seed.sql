@@ -43,3 +43,9 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Tenants, users and accounts: a few countries and states for the registration form while the table is empty
+insert into NS_TblCountry (CountryName) select x from unnest(array['Spain', 'United Kingdom', 'United States']) x
+where not exists (select 1 from NS_TblCountry);
+insert into NS_TblStates (CountryId, Name) select c.Id, s from NS_TblCountry c, unnest(array['Madrid', 'Barcelona']) s
+where c.CountryName = 'Spain' and not exists (select 1 from NS_TblStates);

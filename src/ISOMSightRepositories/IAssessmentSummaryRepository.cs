@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels.DTOs;
 
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// IAssessmentSummaryRepository
+    /// IAssessmentSummaryRepository: the assessments of the users (NS_TblAssessmentSummary)
     /// </summary>
     public interface IAssessmentSummaryRepository
     {
-
+        Task<IEnumerable<AssessmentSummaryDTO>> GetByUserAsync(Guid pTenantId, Guid pUserId);
     }
 }

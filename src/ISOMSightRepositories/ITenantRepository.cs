@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using SOMSightModels;
+using SOMSightModels.Tenant;
 
 namespace ISOMSightRepositories
 {
@@ -22,5 +24,18 @@ namespace ISOMSightRepositories
         NS_TblTenant GetById(Guid pId);
 
         Task<NS_TblTenant> GetByIdAsync(Guid pId);
+
+        Task<IEnumerable<NS_TblTenant>> GetAllAsync();
+
+        /// <summary>
+        /// A page of the tenants the filter keeps (the selected tenant unless AllTenant), by name
+        /// </summary>
+        Task<IEnumerable<NS_TblTenant>> GetAllAsync(FilterTenantDTO pFilter, int pPage, int pPageSize);
+
+        Task<int> CountAsync(FilterTenantDTO pFilter);
+
+        Task InsertAsync(TenantDTO pTenant);
+
+        Task UpdateAsync(TenantDTO pTenant);
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories;
 using SOMSightModels;
+using SOMSightModels.Tenant;
 using SOMSightRepositories.Common;
 
 namespace SOMSightRepositories
@@ -19,6 +21,11 @@ namespace SOMSightRepositories
         private const string BY_SUBDOMAIN = SELECT + "where lower(@pSubdomain) = any(regexp_split_to_array(lower(trim(TenantSubdomain)), '\\s*[|]\\s*')) order by Status desc, CreatedDate limit 1";
 
         private const string BY_ID = SELECT + "where Id = @pId";
+
+        // the selected tenant unless AllTenant; each text of the filter is contained, case-insensitive
+        private const string FILTER = @"where (@AllTenant or Id = @SelectedTenantId) and Name ilike '%' || coalesce(@Name, '') || '%'
+    and TenantSubdomain ilike '%' || coalesce(@TenantSubdomain, '') || '%' and coalesce(TenantContactName, '') ilike '%' || coalesce(@TenantContactName, '') || '%'
+    and coalesce(TenantContactEmail1, '') ilike '%' || coalesce(@TenantContactEmail1, '') || '%' ";
 
         public TenantRepository(DbContext pContext) : base(pContext)
         {
@@ -42,6 +49,33 @@ namespace SOMSightRepositories
         public Task<NS_TblTenant> GetByIdAsync(Guid pId)
         {
             return Connection.QueryFirstOrDefaultAsync<NS_TblTenant>(BY_ID, new { pId });
+        }
+
+        public Task<IEnumerable<NS_TblTenant>> GetAllAsync()
+        {
+            return Connection.QueryAsync<NS_TblTenant>(SELECT + "order by Name");
+        }
+
+        public Task<IEnumerable<NS_TblTenant>> GetAllAsync(FilterTenantDTO pFilter, int pPage, int pPageSize)
+        {
+            return Connection.QueryAsync<NS_TblTenant>(SELECT + FILTER + "order by Name limit " + pPageSize + " offset " + (pPage - 1) * pPageSize, pFilter);
+        }
+
+        public Task<int> CountAsync(FilterTenantDTO pFilter)
+        {
+            return Connection.ExecuteScalarAsync<int>("select count(*) from NS_TblTenant " + FILTER, pFilter);
+        }
+
+        public Task InsertAsync(TenantDTO pTenant)
+        {
+            return Connection.ExecuteAsync(@"insert into NS_TblTenant (Id, Name, Description, TenantSubdomain, Status, TenantContactName, TenantContactEmail1, TenantContactTel1, ShowUpgradeOption, CreatedDate, CreatedById)
+values (@Id, @Name, @Description, @TenantSubdomain, @Status, @TenantContactName, @TenantContactEmail1, @TenantContactTel1, @ShowUpgradeOption, now(), @CreatedById)", pTenant);
+        }
+
+        public Task UpdateAsync(TenantDTO pTenant)
+        {
+            return Connection.ExecuteAsync(@"update NS_TblTenant set Name = @Name, Description = @Description, TenantSubdomain = @TenantSubdomain, Status = @Status, TenantContactName = @TenantContactName,
+    TenantContactEmail1 = @TenantContactEmail1, TenantContactTel1 = @TenantContactTel1, ShowUpgradeOption = @ShowUpgradeOption, UpdatedDate = now(), UpdatedById = @UpdatedById where Id = @Id", pTenant);
         }
     }
 }

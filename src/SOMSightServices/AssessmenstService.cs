@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -13,6 +14,13 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmenstService : IAssessmentService
     {
+        private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+
+        public AssessmenstService(IAssessmentSummaryRepository pAssessmentSummaryRepository)
+        {
+            assessmentSummaryRepository = pAssessmentSummaryRepository;
+        }
+
         public AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
         {
             throw new NotImplementedException();
@@ -115,7 +123,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<AssessmentSummaryDTO>> GetAssessmentsSummaryAsync(Guid pTenantId, Guid pUserId, bool pIsFree)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.GetByUserAsync(pTenantId, pUserId);
         }
 
         public Task<IEnumerable<NS_TblAssessmentQuestion>> GetAssessmentsQuestions(int pPage, int pPageSize, int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)

@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -11,6 +12,13 @@ namespace SOMSightServices
     /// </summary>
     public class ModuleService : IModuleService
     {
+        private readonly IModuleRepository moduleRepository;
+
+        public ModuleService(IModuleRepository pModuleRepository)
+        {
+            moduleRepository = pModuleRepository;
+        }
+
         public ModuleDTO Get(int pModuleId)
         {
             throw new NotImplementedException();
@@ -23,7 +31,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<ModuleDTO>> GetAllByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.GetAllAsync();
         }
 
         public Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)

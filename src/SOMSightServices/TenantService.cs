@@ -26,27 +26,30 @@ namespace SOMSightServices
 
         public Task CreateAsync(TenantDTO pTenant, Guid pUserId)
         {
-            throw new NotImplementedException();
+            pTenant.Id = Guid.NewGuid();
+            pTenant.CreatedById = pUserId;
+            return tenantRepository.InsertAsync(pTenant);
         }
 
         public Task UpdateTenant(TenantDTO pTenant, Guid pUserId)
         {
-            throw new NotImplementedException();
+            pTenant.UpdatedById = pUserId;
+            return tenantRepository.UpdateAsync(pTenant);
         }
 
-        public Task<IEnumerable<TenantDTO>> GetAllAsync()
+        public async Task<IEnumerable<TenantDTO>> GetAllAsync()
         {
-            throw new NotImplementedException();
+            return Mapper.Map<IEnumerable<NS_TblTenant>, List<TenantDTO>>(await tenantRepository.GetAllAsync());
         }
 
-        public Task<IEnumerable<TenantDTO>> GetAllAsync(FilterTenantDTO pFilter, int pPage, int pPageSize)
+        public async Task<IEnumerable<TenantDTO>> GetAllAsync(FilterTenantDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return Mapper.Map<IEnumerable<NS_TblTenant>, List<TenantDTO>>(await tenantRepository.GetAllAsync(pFilter, pPage, pPageSize));
         }
 
         public Task<int> GetAllNumberOfItemsAsync(FilterTenantDTO pFilter)
         {
-            throw new NotImplementedException();
+            return tenantRepository.CountAsync(pFilter);
         }
 
         public async Task<TenantDTO> GetTenantByIdAsync(Guid pId)

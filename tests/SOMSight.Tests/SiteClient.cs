@@ -38,6 +38,11 @@ namespace SOMSight.Tests
             return SendAsync(HttpMethod.Post, pPath, new FormUrlEncodedContent(pForm));
         }
 
+        public Task<string> PostAsync(string pPath, HttpContent pContent)
+        {
+            return SendAsync(HttpMethod.Post, pPath, pContent);
+        }
+
         /// <summary>
         /// Posts a form of the page at pPath with its anti-forgery token
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using SOMSightModels.Users;
 
@@ -23,5 +24,29 @@ namespace ISOMSightRepositories.Users
         /// The user of that id; null if none
         /// </summary>
         Task<UserDTO> GetByIdAsync(Guid pUserId);
+    
+        Task<IEnumerable<UserDTO>> GetAllAsync();
+
+        /// <summary>
+        /// A page of the users the filter keeps, the newest first
+        /// </summary>
+        Task<IEnumerable<UserDTO>> GetAllAsync(FilterUserGridDTO pFilter, int pPage, int pPageSize);
+
+        Task<int> CountAsync(FilterUserGridDTO pFilter);
+
+        /// <summary>
+        /// Saves the profile of the user; a null Email, SOMSightPlanId or UserRoleId (role name) keeps the stored one
+        /// </summary>
+        Task UpdateAsync(UserDTO pUser);
+
+        /// <summary>
+        /// Removes what the user did (assessments, measures, trial requests) and keeps the user
+        /// </summary>
+        void Clean(Guid pUserId);
+
+        /// <summary>
+        /// Removes what the user did and the user
+        /// </summary>
+        void Remove(Guid pUserId);
     }
 }

@@ -45,6 +45,18 @@ namespace ISOMSightServices.Users
         Task<UserDTO> GetbyUserNameAsync(string pUserName);
 
         /// <summary>
+        /// The user of that e-mail in that tenant; null if none
+        /// </summary>
+        Task<UserDTO> GetbyEmailAsync(string pEmail, Guid pTenantId);
+
+        Task<string> GeneratePasswordResetTokenAsync(Guid pUserId);
+
+        /// <summary>
+        /// Sets the password when pCode is a reset token of the user still valid
+        /// </summary>
+        Task<IdentityResult> ResetPasswordAsync(Guid pUserId, string pCode, string pPassword);
+
+        /// <summary>
         /// Signs in the user of that e-mail in that tenant (issues the sign-in cookie); the user, or null when the
         /// e-mail is unknown in the tenant or the password is wrong
         /// </summary>

@@ -1,5 +1,6 @@
 using AutoMapper;
 using SOMSight.Models;
+using SOMSight.Models.Account;
 using SOMSight.Models.Assessments;
 using SOMSight.Models.Campaign;
 using SOMSight.Models.Company;
@@ -48,8 +49,19 @@ namespace SOMSight.Automapper
             CreateMap<NS_tblTranslatorLanguageMongoDTO, EditLanguageVM>();
             CreateMap<NS_tblTranslatorLanguageMongoDTO, LanguagesGridVMDetail>();
 
-            CreateMap<UserDTO, UsersGridVMDetail>();
-            CreateMap<UserDTO, EditUserVM>().ForMember(dest => dest.UserRole, options => options.Ignore());
+            CreateMap<UserDTO, UsersGridVMDetail>().ForMember(dest => dest.CreatedOn, options => options.MapFrom(src => src.CreatedDate));
+            CreateMap<UserDTO, EditUserVM>().ForMember(dest => dest.UserRole, options => options.Ignore())
+                .ForMember(dest => dest.Phone, options => options.MapFrom(src => src.Telephone))
+                .ForMember(dest => dest.NumberOfDevices, options => options.MapFrom(src => src.NroDevices))
+                .ForMember(dest => dest.UserRoleId, options => options.MapFrom(src => src.NameRol));
+            CreateMap<UserDTO, EditProfileVM>()
+                .ForMember(dest => dest.Phone, options => options.MapFrom(src => src.Telephone))
+                .ForMember(dest => dest.NumberOfDevices, options => options.MapFrom(src => src.NroDevices))
+                .ForMember(dest => dest.NumberOfEmployees, options => options.MapFrom(src => src.NroOfEmployees));
+            CreateMap<RegisterVM, UserDTO>()
+                .ForMember(dest => dest.Telephone, options => options.MapFrom(src => src.Phone))
+                .ForMember(dest => dest.NroDevices, options => options.MapFrom(src => src.NumberOfDevices))
+                .ForMember(dest => dest.NroOfEmployees, options => options.MapFrom(src => src.NumberOfEmployees));
             CreateMap<FilterCompanyGridVM, FilterCompanyGridDTO>();
             CreateMap<CompanyUserDTO, Models.Company.AssessmentGridVM>();
             CreateMap<MyPlatformResultDTO, MyPlatformResultVM>();

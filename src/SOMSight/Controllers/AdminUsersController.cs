@@ -120,7 +120,7 @@ namespace SOMSight.Controllers
             AddErrors(result);
 
             pModel.UserRole = RolesDef.GetRoles().Select(x => new SelectListItem { Text = x, Value = x, Selected = x.Equals(_currentUser.NameRol) });
-            return PartialView("_edit", pModel);
+            return PartialView("_editUser", pModel);
         }
 
 
@@ -175,7 +175,7 @@ namespace SOMSight.Controllers
             UserSession userSession = Session.GetCurrentUser();
             IEnumerable<AssessmentGridViewModel> _assessmentsList = Mapper.Map<IEnumerable<AssessmentSummaryDTO>, IEnumerable<AssessmentGridViewModel>>(
               await assessmentService.GetAssessmentsSummaryAsync(userSession.TenantId, pUserId, false));
-            _assessmentsList = _assessmentsList.OrderBy(x => x.AssessmentTypeId).OrderBy(x => x.AssessmentMode).OrderByDescending(x => x.IsIndustryInsights);
+            _assessmentsList = _assessmentsList.OrderBy(x => x.AssessmentTypeId).ThenBy(x => x.AssessmentMode).ThenByDescending(x => x.IsIndustryInsights);
             return PartialView("_userAssessmentsGrid", _assessmentsList);
         }
 
@@ -206,7 +206,7 @@ namespace SOMSight.Controllers
             if (_user.SAM360UserId.HasValue)
             {
                 await chooseAnActionService.DeactivateSAM360Organisation(_user.SAM360OrganisationId.Value);
-                await chooseAnActionService.DeactivateSAM360User(_user.SAM360OrganisationId.Value);
+                await chooseAnActionService.DeactivateSAM360User(_user.SAM360UserId.Value);
             }
 
             if (userService.RemoveUserOfSomsight(pUserId) > 0)
@@ -227,7 +227,7 @@ namespace SOMSight.Controllers
             if (_user.SAM360UserId.HasValue)
             {
                 await chooseAnActionService.DeactivateSAM360Organisation(_user.SAM360OrganisationId.Value);
-                await chooseAnActionService.DeactivateSAM360User(_user.SAM360OrganisationId.Value);
+                await chooseAnActionService.DeactivateSAM360User(_user.SAM360UserId.Value);
             }
 
             if (userService.CleanUser(pUserId) > 0)
@@ -255,7 +255,7 @@ namespace SOMSight.Controllers
                     if (user.SAM360UserId.HasValue)
                     {
                         await chooseAnActionService.DeactivateSAM360Organisation(user.SAM360OrganisationId.Value);
-                        await chooseAnActionService.DeactivateSAM360User(user.SAM360OrganisationId.Value);
+                        await chooseAnActionService.DeactivateSAM360User(user.SAM360UserId.Value);
                     }
 
                     if (userService.RemoveUserOfSomsight(user.Id) == 0)

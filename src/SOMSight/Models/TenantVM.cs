@@ -8,5 +8,9 @@ namespace SOMSight.Models
     public class TenantVM
     {
         public Guid Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string TenantSubdomain { get; set; }
     }
 }

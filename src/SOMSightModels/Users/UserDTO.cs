@@ -113,5 +113,19 @@ namespace SOMSightModels.Users
         public string UserRole { get; set; }
 
         public string Youtube { get; set; }
+    
+        public int? SOMSightPlanId { get; set; }
+
+        public bool IsCorporate { get; set; }
+
+        /// <summary>
+        /// The role name chosen in the user forms
+        /// </summary>
+        public string UserRoleId { get; set; }
+
+        /// <summary>
+        /// The new password an administrator gives in the edit-user form
+        /// </summary>
+        public string ResetPassword { get; set; }
     }
 }

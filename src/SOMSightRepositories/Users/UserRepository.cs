@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using Dapper;
@@ -17,11 +19,23 @@ namespace SOMSightRepositories.Users
     u.CompanyName, u.ContactName, u.ContactLastName, u.PhoneNumber, u.Telephone, u.JobPosition, u.City, u.CountryId, u.StateId, u.CampaignId, u.IdIndustry_Id,
     u.NroDevices, u.NroOfEmployees, u.NumTrialRequerest, u.HasAssessmentBasic, u.HasAssessmentAdvanced, u.SAM360OrganisationId, u.SAM360UserId,
     u.HasDownloadedSAMLiveAgent, u.HasDownloadedSAM360Agent, u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google,
-    u.PersonalMail1, u.PersonalMail2, u.PersonalMail3, u.CreatedDate,
+    u.PersonalMail1, u.PersonalMail2, u.PersonalMail3, u.CreatedDate, u.SOMSightPlanId, u.IsCorporate,
     t.Name as TenantName, trim(split_part(t.TenantSubdomain, '|', 1)) as TenantSubdomain, t.TenantContactEmail1 as TenantContactEmail, t.TenantContactTel1, t.ShowUpgradeOption
 from NS_TblUser u
 join NS_TblTenant t on t.Id = u.TenantId
 left join NS_TblRole r on r.Id = u.RoleId ";
+
+        // the selected tenant unless AllTenant; texts contained, case-insensitive; registered between the dates
+        // (both days included); Client: the company users only
+        private const string FILTER = @"where (@AllTenant or u.TenantId = @SelectedTenantId) and u.Email ilike '%' || coalesce(@Email, '') || '%'
+    and coalesce(u.CompanyName, '') ilike '%' || coalesce(@CompanyName, '') || '%' and coalesce(u.ContactName, '') ilike '%' || coalesce(@ContactName, '') || '%'
+    and coalesce(u.ContactLastName, '') ilike '%' || coalesce(@ContactLastName, '') || '%' and u.CreatedDate >= coalesce(cast(@RegisterOnInit as date), '-infinity')
+    and u.CreatedDate < coalesce(cast(@RegisterOnEnd as date) + 1, 'infinity') and (not @Client or r.Name = 'Company') and coalesce(u.CampaignId, 0) = coalesce(cast(@CampaignId as int), u.CampaignId, 0) ";
+
+        // what the user did in the site: assessments, measures, trial requests
+        private const string CLEAN = @"delete from NS_TblAssessmentSummary where UserId = @pUserId;
+update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false, SAM360OrganisationId = null, SAM360UserId = null,
+    HasDownloadedSAMLiveAgent = false, HasDownloadedSAM360Agent = false, NumTrialRequerest = 0 where Id = @pUserId;";
 
         public UserRepository(DbContext pContext) : base(pContext)
         {
@@ -40,6 +54,52 @@ left join NS_TblRole r on r.Id = u.RoleId ";
         public Task<UserDTO> GetByIdAsync(Guid pUserId)
         {
             return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
+        }
+    
+        public Task<IEnumerable<UserDTO>> GetAllAsync()
+        {
+            return Connection.QueryAsync<UserDTO>(SELECT);
+        }
+
+        public Task<IEnumerable<UserDTO>> GetAllAsync(FilterUserGridDTO pFilter, int pPage, int pPageSize)
+        {
+            return Connection.QueryAsync<UserDTO>(SELECT + FILTER + "order by u.CreatedDate desc limit " + pPageSize + " offset " + (pPage - 1) * pPageSize, pFilter);
+        }
+
+        public Task<int> CountAsync(FilterUserGridDTO pFilter)
+        {
+            return Connection.ExecuteScalarAsync<int>("select count(*) from NS_TblUser u left join NS_TblRole r on r.Id = u.RoleId " + FILTER, pFilter);
+        }
+
+        public Task UpdateAsync(UserDTO pUser)
+        {
+            return Connection.ExecuteAsync(@"update NS_TblUser set CompanyName = @CompanyName, ContactName = @ContactName, ContactLastName = @ContactLastName, Email = coalesce(@Email, Email),
+    Telephone = @Telephone, JobPosition = @JobPosition, City = @City, CountryId = @CountryId, StateId = @StateId, CampaignId = @CampaignId, NroDevices = @NroDevices,
+    NroOfEmployees = @NroOfEmployees, Linkedin = @Linkedin, Facebook = @Facebook, Instagram = @Instagram, Youtube = @Youtube, Twitter = @Twitter, Google = @Google,
+    PersonalMail1 = @PersonalMail1, PersonalMail2 = @PersonalMail2, PersonalMail3 = @PersonalMail3, IsCorporate = @IsCorporate, EmailConfirmed = EmailConfirmed or @EmailConfirmed,
+    SOMSightPlanId = coalesce(@SOMSightPlanId, SOMSightPlanId), RoleId = coalesce((select Id from NS_TblRole where Name = @UserRoleId), RoleId), UpdatedDate = now()
+where Id = @Id", pUser);
+        }
+
+        public void Clean(Guid pUserId)
+        {
+            Execute(CLEAN, pUserId);
+        }
+
+        public void Remove(Guid pUserId)
+        {
+            Execute(CLEAN + "delete from NS_TblUser where Id = @pUserId;", pUserId);
+        }
+
+        private void Execute(string pSql, Guid pUserId)
+        {
+            if (Connection.State != ConnectionState.Open)
+                Connection.Open();
+            using (var _transaction = Connection.BeginTransaction())
+            {
+                Connection.Execute(pSql, new { pUserId }, _transaction);
+                _transaction.Commit();
+            }
         }
     }
 }

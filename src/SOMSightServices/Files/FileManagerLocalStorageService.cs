@@ -9,7 +9,7 @@ namespace SOMSightServices.Files
 {
     /// <summary>
     /// FileManagerLocalStorageService: files kept under the web root; a tenant's images are
-    /// Content/Tenants/&lt;tenant id&gt;/mainlogo.png, secondarylogo.png, favicon.ico, and the site's defaults Content/images/&lt;same name&gt;
+    /// Content/Tenants/&lt;tenant id&gt;/mainlogo.png, secondarylogo.png, favicon.ico, module_&lt;module id&gt;.png, and the site's defaults Content/images/&lt;same name&gt;
     /// </summary>
     public class FileManagerLocalStorageService : IFileManagerLocalStorageService
     {
@@ -26,17 +26,17 @@ namespace SOMSightServices.Files
 
         public Task SaveModuleImageAsync(Guid pTenantId, string pServerPath, FileDTO pFile, int pModuleId)
         {
-            throw new NotImplementedException();
+            return SaveTenantFileAsync(pTenantId, pServerPath, pFile, ModuleImage(pModuleId));
         }
 
         public Task SaveTenantFaviconAsync(Guid pTenantId, string pServerPath, FileDTO pFile)
         {
-            throw new NotImplementedException();
+            return SaveTenantFileAsync(pTenantId, pServerPath, pFile, FAVICON);
         }
 
         public Task SaveTenantMainLogoAsync(Guid pTenantId, string pServerPath, FileDTO pFile)
         {
-            throw new NotImplementedException();
+            return SaveTenantFileAsync(pTenantId, pServerPath, pFile, MAIN_LOGO);
         }
 
         public Task<DownloadFileDTO> GetDataProtectionByTenantAndLaguageAsync(Guid pTenantId, string pServerPath, string pLanguageId)
@@ -66,12 +66,28 @@ namespace SOMSightServices.Files
 
         public Task<string> GetTenantModuleLogoPathAsync(Guid pTenantId, int pModuleId, string pServerPath, string pSubdomain)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, ModuleImage(pModuleId)));
         }
 
         public Task<string> GetTenantSecondaryLogoUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)
         {
             return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, SECONDARY_LOGO));
+        }
+
+        private static string ModuleImage(int pModuleId)
+        {
+            return "module_" + pModuleId + ".png";
+        }
+
+        /// <summary>
+        /// Writes the file as the tenant's file of that name, replacing the one there
+        /// </summary>
+        private static async Task SaveTenantFileAsync(Guid pTenantId, string pServerPath, FileDTO pFile, string pFileName)
+        {
+            string _folder = Path.Combine(pServerPath, TENANTS_FOLDER.Replace('/', Path.DirectorySeparatorChar), pTenantId.ToString());
+            Directory.CreateDirectory(_folder);
+            using (var _output = File.Create(Path.Combine(_folder, pFileName)))
+                await pFile.InputStream.CopyToAsync(_output);
         }
 
         /// <summary>

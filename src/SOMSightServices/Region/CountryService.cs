@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories.Region;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -12,9 +13,16 @@ namespace SOMSightServices.Region
     /// </summary>
     public class CountryService : ICountryService
     {
+        private readonly ICountryRepository countryRepository;
+
+        public CountryService(ICountryRepository pCountryRepository)
+        {
+            countryRepository = pCountryRepository;
+        }
+
         public IEnumerable<CountryDTO> GetAllCountries()
         {
-            throw new NotImplementedException();
+            return countryRepository.GetAll();
         }
 
         public Task SyncronizeCRIM()

@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories.Region;
 using SOMSightModels;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,6 +12,13 @@ namespace SOMSightServices.Region
     /// </summary>
     public class StatesService : IStatesService
     {
+        private readonly IStatesRepository statesRepository;
+
+        public StatesService(IStatesRepository pStatesRepository)
+        {
+            statesRepository = pStatesRepository;
+        }
+
         public Task SyncronizeCRM()
         {
             throw new NotImplementedException();
@@ -23,7 +31,7 @@ namespace SOMSightServices.Region
 
         public Task<IEnumerable<StatesDTO>> GetStatesByCountryIdAsync(int pCountryId)
         {
-            throw new NotImplementedException();
+            return statesRepository.GetByCountryIdAsync(pCountryId);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace SOMSightServices.Users
 
         public int CleanUser(Guid pUserId)
         {
-            throw new NotImplementedException();
+            return Run(() => userRepository.Clean(pUserId));
         }
 
         public int GetDataItemsCount(List<CompanyUserDTO> pCompanies)
@@ -39,7 +39,7 @@ namespace SOMSightServices.Users
 
         public int RemoveUserOfSomsight(Guid pUserId)
         {
-            throw new NotImplementedException();
+            return Run(() => userRepository.Remove(pUserId));
         }
 
         public List<CompanyUserDTO> GetAssessmentUserByCompany(FilterCompanyGridDTO pFilter, int? pPage, int? pPageSize)
@@ -64,27 +64,44 @@ namespace SOMSightServices.Users
 
         public Task UpdateUserAsync(UserDTO pUser)
         {
-            throw new NotImplementedException();
+            return userRepository.UpdateAsync(pUser);
         }
 
-        public Task<IdentityResult> UpdateUserAdmin(UserDTO pUser, string pCurrentRole)
+        /// <summary>
+        /// Saves the user's profile, the new password when one is given and, when an Administrator edits, the role
+        /// </summary>
+        public async Task<IdentityResult> UpdateUserAdmin(UserDTO pUser, string pCurrentRole)
         {
-            throw new NotImplementedException();
+            var _current = await userRepository.GetByIdAsync(pUser.Id);
+            if (!string.IsNullOrWhiteSpace(pUser.Email) && await userRepository.GetUserNameByEmailAsync(pUser.Email, _current.TenantId) is string _other && _other != _current.UserName)
+                return IdentityResult.Failed(EmailInUse(pUser.Email));
+
+            if (!string.IsNullOrEmpty(pUser.ResetPassword))
+            {
+                var _result = await signInManager.UserManager.ResetPasswordAsync(pUser.Id, await signInManager.UserManager.GeneratePasswordResetTokenAsync(pUser.Id), pUser.ResetPassword);
+                if (!_result.Succeeded)
+                    return _result;
+            }
+
+            if (pCurrentRole != RolesDef.Administrator)
+                pUser.UserRoleId = null;
+            await userRepository.UpdateAsync(pUser);
+            return IdentityResult.Success;
         }
 
         public Task<IEnumerable<UserDTO>> GetAllUsersAsync()
         {
-            throw new NotImplementedException();
+            return userRepository.GetAllAsync();
         }
 
         public Task<IEnumerable<UserDTO>> GetAllUsersAsync(FilterUserGridDTO pFilter, int pPage, int pPageSize)
         {
-            throw new NotImplementedException();
+            return userRepository.GetAllAsync(pFilter, pPage, pPageSize);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(FilterUserGridDTO pFilter)
         {
-            throw new NotImplementedException();
+            return userRepository.CountAsync(pFilter);
         }
 
         public Task<MyPlatformResultDTO> GetSAMClientByUserIdAsync(Guid pUserId)
@@ -92,9 +109,42 @@ namespace SOMSightServices.Users
             throw new NotImplementedException();
         }
 
-        public Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag)
+        /// <summary>
+        /// Creates the user in pUser.TenantId with the hashed password, its profile, the role UserRoleId (else Company)
+        /// and the plan; pFlag: the e-mail counts as confirmed (a user an administrator creates)
+        /// </summary>
+        public async Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag)
         {
-            throw new NotImplementedException();
+            if (await userRepository.GetUserNameByEmailAsync(pUser.Email, pUser.TenantId) != null)
+                return new RegisterUserResultDTO { RegisterResult = IdentityResult.Failed(EmailInUse(pUser.Email)) };
+
+            var _user = new User { Id = Guid.NewGuid(), Email = pUser.Email.Trim(), TenantId = pUser.TenantId, CompanyName = pUser.CompanyName };
+            _user.UserName = _user.Id.ToString();
+            var _result = await signInManager.UserManager.CreateAsync(_user, pPassword);
+            if (_result.Succeeded)
+            {
+                pUser.Id = _user.Id;
+                pUser.EmailConfirmed = pFlag;
+                pUser.UserRoleId = pUser.UserRoleId ?? RolesDef.Company;
+                await userRepository.UpdateAsync(pUser);
+            }
+            return new RegisterUserResultDTO { RegisterResult = _result };
+        }
+
+        public async Task<UserDTO> GetbyEmailAsync(string pEmail, Guid pTenantId)
+        {
+            string _userName = await userRepository.GetUserNameByEmailAsync(pEmail, pTenantId);
+            return _userName == null ? null : await GetbyUserNameAsync(_userName);
+        }
+
+        public Task<string> GeneratePasswordResetTokenAsync(Guid pUserId)
+        {
+            return signInManager.UserManager.GeneratePasswordResetTokenAsync(pUserId);
+        }
+
+        public Task<IdentityResult> ResetPasswordAsync(Guid pUserId, string pCode, string pPassword)
+        {
+            return signInManager.UserManager.ResetPasswordAsync(pUserId, pCode, pPassword);
         }
 
         public Task<UserDTO> GetbyUserIdAsync(Guid pUserId)
@@ -133,6 +183,27 @@ namespace SOMSightServices.Users
         public void SignOut(string pAuthenticationType)
         {
             authenticationManager.SignOut(pAuthenticationType);
+        }
+
+        private static string EmailInUse(string pEmail)
+        {
+            return "The e-mail " + pEmail + " is already in use.";
+        }
+
+        /// <summary>
+        /// 0 when the removal went through, 1 when it failed
+        /// </summary>
+        private static int Run(Action pAction)
+        {
+            try
+            {
+                pAction();
+                return 0;
+            }
+            catch (Exception)
+            {
+                return 1;
+            }
         }
     }
 }

@@ -3,10 +3,10 @@ using System;
 namespace SOMSight.Models.Tenant
 {
     /// <summary>
-    /// EditTenantVM
+    /// EditTenantVM: the tenant's form with its id
     /// </summary>
-    public class EditTenantVM
+    public class EditTenantVM : AddTenantVM
     {
-
+        public Guid Id { get; set; }
     }
 }

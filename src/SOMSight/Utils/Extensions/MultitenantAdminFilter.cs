@@ -21,7 +21,7 @@ namespace SOMSight.Utils.Extensions
         {
             object selectedTenant = _sessionState.Get(ConstantHelpers.SESSION.SELECTED_TENANT);
 
-            // The requested URL is passed on as rawUrl, so the selection page can return the user
+            // The requested URL is passed on as redirectUrl, so the selection page can return the user
             // to it after a tenant is picked.
             string rawUrl = filterContext.HttpContext.Request.RawUrl;
 
@@ -30,7 +30,7 @@ namespace SOMSight.Utils.Extensions
                 filterContext.Result = new RedirectToRouteResult(new RouteValueDictionary {
                 { "action", "Index" },
                 { "controller", "AdminChooseATenant" },
-                { "rawUrl", rawUrl.ToString() } });
+                { "redirectUrl", rawUrl.ToString() } });
                 return;
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -11,6 +12,13 @@ namespace SOMSightServices.Action__Evaluation_Models.Campaigns
     /// </summary>
     public class CampaignService : ICampaignService
     {
+        private readonly ICampaignRepository campaignRepository;
+
+        public CampaignService(ICampaignRepository pCampaignRepository)
+        {
+            campaignRepository = pCampaignRepository;
+        }
+
         public Task DeleteCampaingsFromCRM()
         {
             throw new NotImplementedException();
@@ -38,7 +46,7 @@ namespace SOMSightServices.Action__Evaluation_Models.Campaigns
 
         public Task<IEnumerable<CampaignDTO>> GetAllCampaignsAsync()
         {
-            throw new NotImplementedException();
+            return campaignRepository.GetAllAsync(null);
         }
 
         public Task<IEnumerable<CampaignDTO>> GetAllCampaignsAsync(FilterCampaignDTO pFilter, int pPage, int pPageSize)
@@ -48,7 +56,7 @@ namespace SOMSightServices.Action__Evaluation_Models.Campaigns
 
         public Task<IEnumerable<CampaignDTO>> GetAllCampaignsByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return campaignRepository.GetAllAsync(pTenantId);
         }
 
         public Task<int> GetAllNumberOfItemsAsync(FilterCampaignDTO pFilter)
