@@ -1,9 +1,9 @@
 // Loads the partial views that the admin pages fetch with POST (grids, filters, edit forms):
 // an element with data-load="url" is filled with what url answers; a form or link with
-// data-target="#id" is posted and its answer replaces the content of #id.
+// data-target="#id" is posted (a link with data-method="get" is fetched) and its answer replaces the content of #id.
 (function () {
-    function post(url, body, target) {
-        return fetch(url, { method: 'POST', body: body, credentials: 'same-origin', headers: { 'X-Requested-With': 'XMLHttpRequest' } })
+    function post(url, body, target, method) {
+        return fetch(url, { method: method || 'POST', body: body, credentials: 'same-origin', headers: { 'X-Requested-With': 'XMLHttpRequest' } })
             .then(function (r) { return r.text(); })
             .then(function (html) { var el = document.querySelector(target); el.innerHTML = html; bind(el); });
     }
@@ -17,7 +17,7 @@
             f.addEventListener('submit', function (e) { e.preventDefault(); post(f.action, new FormData(f), f.getAttribute('data-target')); });
         });
         root.querySelectorAll('a[data-target]').forEach(function (a) {
-            a.addEventListener('click', function (e) { e.preventDefault(); post(a.href, null, a.getAttribute('data-target')); });
+            a.addEventListener('click', function (e) { e.preventDefault(); post(a.href, null, a.getAttribute('data-target'), a.getAttribute('data-method')); });
         });
     }
     window.somsight = { post: post, bind: bind };
