@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using SOMSightModels;
 
 namespace ISOMSightRepositories
@@ -8,5 +10,7 @@ namespace ISOMSightRepositories
         ModuleDTO GetByAssessmentId(int pAssessmentTypeId);
 
         void UpdateTextIdents(ModuleDTO pModule);
+
+        Task<IEnumerable<ModuleDTO>> GetAllAsync();
     }
 }

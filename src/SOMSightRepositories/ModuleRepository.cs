@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
+using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories;
 using SOMSightModels;
@@ -26,6 +28,11 @@ namespace SOMSightRepositories
         {
             Connection.Execute("update NS_tblModule set TraslatorAdministrator_NameTextIdent = @TraslatorAdministrator_NameTextIdent, " +
                 "TraslatorAdministrator_DescriptionTextIdent = @TraslatorAdministrator_DescriptionTextIdent where Id = @Id", pModule);
+        }
+
+        public Task<IEnumerable<ModuleDTO>> GetAllAsync()
+        {
+            return Connection.QueryAsync<ModuleDTO>("select Id, TraslatorAdministrator_NameTextIdent, TraslatorAdministrator_DescriptionTextIdent, Controller, Action, IsAssessment, IsMeasureMyPlatform, AssessmentTypeId from NS_tblModule order by Id");
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Linq;

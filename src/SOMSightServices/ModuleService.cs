@@ -1,4 +1,5 @@
 using System;
+using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ISOMSightRepositories;
@@ -28,7 +29,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<ModuleDTO>> GetAllByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.GetAllAsync();
         }
 
         public Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using SOMSightModels.CRM;
@@ -40,5 +41,30 @@ namespace ISOMSightRepositories.Users
         /// Sets one of the user's flags (HasDownloadedSAMLiveAgent, HasDownloadedSAM360Agent, HasAssessmentBasic)
         /// </summary>
         Task SetFlagAsync(Guid pUserId, string pFlag);
+
+    
+        Task<IEnumerable<UserDTO>> GetAllAsync();
+
+        /// <summary>
+        /// A page of the users the filter keeps, the newest first
+        /// </summary>
+        Task<IEnumerable<UserDTO>> GetAllAsync(FilterUserGridDTO pFilter, int pPage, int pPageSize);
+
+        Task<int> CountAsync(FilterUserGridDTO pFilter);
+
+        /// <summary>
+        /// Saves the profile of the user; a null Email, SOMSightPlanId or UserRoleId (role name) keeps the stored one
+        /// </summary>
+        Task UpdateAsync(UserDTO pUser);
+
+        /// <summary>
+        /// Removes what the user did (assessments, measures, trial requests) and keeps the user
+        /// </summary>
+        void Clean(Guid pUserId);
+
+        /// <summary>
+        /// Removes what the user did and the user
+        /// </summary>
+        void Remove(Guid pUserId);
     }
 }

@@ -13,5 +13,7 @@ namespace SOMSight.Models
         public string TenantContactEmail1 { get; set; }
 
         public string TenantContactTel1 { get; set; }
+
+        public string TenantSubdomain { get; set; }
     }
 }

@@ -117,5 +117,20 @@ namespace SOMSightModels.Users
         public SOMSightPlanDTO UserPlan { get; set; }
         public SOMSightModels.Shared.SOMSightPlanStatus Status { get; set; }
         public SOMSightModels.Payment.RangePriceByPlanDTO FirstRangePriceByPlan { get; set; }
+
+    
+        public int? SOMSightPlanId { get; set; }
+
+        public bool IsCorporate { get; set; }
+
+        /// <summary>
+        /// The role name chosen in the user forms
+        /// </summary>
+        public string UserRoleId { get; set; }
+
+        /// <summary>
+        /// The new password an administrator gives in the edit-user form
+        /// </summary>
+        public string ResetPassword { get; set; }
     }
 }

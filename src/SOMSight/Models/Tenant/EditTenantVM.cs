@@ -2,8 +2,11 @@ using System;
 
 namespace SOMSight.Models.Tenant
 {
-    public class EditTenantVM
+    /// <summary>
+    /// EditTenantVM: the tenant's form with its id
+    /// </summary>
+    public class EditTenantVM : AddTenantVM
     {
-
+        public Guid Id { get; set; }
     }
 }
