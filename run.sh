@@ -9,6 +9,7 @@ cd "$(dirname "$0")"
 ROOT=$(pwd)
 PORT=${SOMSIGHT_PORT:-8080}
 FASTCGI_PORT=${SOMSIGHT_FASTCGI_PORT:-9000}
+export SAM360_PORT=${SAM360_PORT:-3100}
 export SOMSIGHT_URL=${SOMSIGHT_URL:-http://127.0.0.1:$PORT}
 RUN=${SOMSIGHT_RUN:-/tmp/somsight-run}
 WEB=$ROOT/src/SOMSight
@@ -52,6 +53,14 @@ start_site() {
   MONGO_DATA="$WEB/App_Data/mongo.json" MONGO_SEED="$ROOT/db/mongo-seed.json" \
     nohup node stubs/mongo/server.js >"$RUN/mongo.log" 2>&1 &
   echo $! >"$RUN/mongo.pid"
+  nohup node stubs/sam360/server.js >"$RUN/sam360.log" 2>&1 &
+  echo $! >"$RUN/sam360.pid"
+  # the measuring agents and manuals MyPlatform hands out: blank placeholders (an empty zip, an empty file)
+  mkdir -p "$WEB/App_Data/Agents" "$WEB/App_Data/Manuals"
+  for f in Agents/SAMLiveAgent.zip Agents/SAM360Agent.zip; do
+    [ -s "$WEB/App_Data/$f" ] || printf 'PK\005\006%018d' 0 | tr 0 '\000' >"$WEB/App_Data/$f"
+  done
+  for f in Manuals/Manual_1.pdf Manuals/Manual_2.pdf; do [ -f "$WEB/App_Data/$f" ] || : >"$WEB/App_Data/$f"; done
   build
   (cd "$WEB" && nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FASTCGI_PORT >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
   sed "s#@WEB@#$WEB#g; s#@RUN@#$RUN#g; s#@PORT@#$PORT#g; s#@FASTCGI_PORT@#$FASTCGI_PORT#g" deploy/nginx.conf >"$RUN/nginx.conf"
@@ -66,7 +75,7 @@ start_site() {
 }
 
 stop_site() {
-  for p in nginx fastcgi mongo; do
+  for p in nginx fastcgi mongo sam360; do
     if [ -f "$RUN/$p.pid" ]; then kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true; rm -f "$RUN/$p.pid"; fi
   done
 }

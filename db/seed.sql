@@ -43,3 +43,33 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Modules and the platform: the modules (one per assessment type, the measure-my-platform clients), the www
+-- tenant's plan offering them all, and each module allowed to that plan
+insert into NS_TblSOMSightPlan (Id, TenantId, PlanName, DisplayOrder) values (1, '00000000-0000-0000-0000-000000000001', 'Basic', 1)
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblsomsightplan', 'id'), (select max(Id) from NS_TblSOMSightPlan));
+insert into NS_tblModule (Id, TraslatorAdministrator_NameTextIdent, TraslatorAdministrator_DescriptionTextIdent, Controller, Action, IsAssessment, IsMeasureMyPlatform, AssessmentTypeId) values
+    (1, 'BeaconOfPerformance', 'module_beacon_description', 'AssessmentBoard', 'Index', true, false, 1),
+    (2, 'CrystalOfInnovation', 'module_crystal_description', 'AssessmentBoard', 'Index', true, false, 2),
+    (3, 'EyeOfTeam', 'module_eye_description', 'AssessmentBoard', 'Index', true, false, 3),
+    (4, 'module_measure_my_platform', 'module_measure_my_platform_description', 'MyPlatform', 'Index', false, true, null)
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmodule', 'id'), (select max(Id) from NS_tblModule));
+insert into NS_tblSubModule (Id, ModuleId, TraslatorAdministrator_NameTextIdent) values (1, 4, 'submodule_samlive'), (2, 4, 'submodule_sam360')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblsubmodule', 'id'), (select max(Id) from NS_tblSubModule));
+insert into NS_tblModuleDefaultSubModule (Id, ModuleId, TenantId, DefaultSubModuleId) values (1, 4, '00000000-0000-0000-0000-000000000001', 2)
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmoduledefaultsubmodule', 'id'), (select max(Id) from NS_tblModuleDefaultSubModule));
+insert into NS_tblModuleConstraint (ModuleId, ZoneId, TenantId, Value, IsAllowed)
+select m.Id, 4, '00000000-0000-0000-0000-000000000001', '1', true from NS_tblModule m
+where m.Id <= 4 and not exists (select 1 from NS_tblModuleConstraint c where c.ModuleId = m.Id);
+insert into NS_TblSOMSightOfferedModule (Id, TenantId, ReferedModuleId, AssessmentModeId, TraslatorAdministrator_NameTextIdent) values
+    (1, null, 1, 0, 'offered_beacon_basic'), (2, null, 1, 1, 'offered_beacon_advanced'), (3, null, 2, 0, 'offered_crystal_basic'),
+    (4, null, 2, 1, 'offered_crystal_advanced'), (5, null, 3, 0, 'offered_eye_basic'), (6, null, 3, 1, 'offered_eye_advanced'), (7, null, 4, 2, 'module_measure_my_platform')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblsomsightofferedmodule', 'id'), (select max(Id) from NS_TblSOMSightOfferedModule));
+insert into NS_TblSOMSightPlanModularity (TenantId, SOMSightPlanId, SOMSightOferedModuleId, Value)
+select '00000000-0000-0000-0000-000000000001', 1, m.Id, '1' from NS_TblSOMSightOfferedModule m
+where m.Id <= 7 and not exists (select 1 from NS_TblSOMSightPlanModularity);

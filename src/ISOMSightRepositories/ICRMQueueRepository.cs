@@ -1,12 +1,13 @@
-using System;
+using System.Threading.Tasks;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// ICRMQueueRepository
+    /// ICRMQueueRepository: the activities waiting to be sent to the CRM
     /// </summary>
     public interface ICRMQueueRepository
     {
-
+        Task InsertAsync(CRMQueueDTO pQueueItem);
     }
 }

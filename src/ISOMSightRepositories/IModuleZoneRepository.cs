@@ -1,12 +1,13 @@
-using System;
+using System.Collections.Generic;
+using SOMSightModels;
 
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// IModuleZoneRepository
+    /// IModuleZoneRepository: the zones of the module constraints
     /// </summary>
     public interface IModuleZoneRepository
     {
-
+        IEnumerable<ModuleZoneDTO> GetAll();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SOMSightModels
 {
@@ -7,6 +8,12 @@ namespace SOMSightModels
     /// </summary>
     public class EditSubModularitySubmitDTO
     {
-
+        public int ModuleID { get; set; }
+        public int DefaultSubModuleId { get; set; }
+        public Guid TenantId { get; set; }
+        public List<SubModuleItemDTO> SubModulePlanData { get; set; }
+        public List<SubModuleItemDTO> SubModuleCountryData { get; set; }
+        public List<SubModuleItemDTO> SubModuleCampaignData { get; set; }
+        public List<SubModuleItemDTO> SubModuleUserData { get; set; }
     }
 }

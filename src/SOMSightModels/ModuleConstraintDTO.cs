@@ -7,6 +7,8 @@ namespace SOMSightModels
     /// </summary>
     public class ModuleConstraintDTO
     {
+        public int ZoneId { get; set; }
+
         public bool? IsAllowed { get; set; }
 
         public string Value { get; set; }

@@ -7,6 +7,7 @@ namespace SOMSightModels
     /// </summary>
     public class ModuleOrderDTO
     {
-
+        public int ModuleId { get; set; }
+        public int Order { get; set; }
     }
 }

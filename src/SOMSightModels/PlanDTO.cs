@@ -7,6 +7,7 @@ namespace SOMSightModels
     /// </summary>
     public class PlanDTO
     {
-
+        public int Id { get; set; }
+        public string PlanName { get; set; }
     }
 }

@@ -9,6 +9,9 @@ namespace SOMSightModels
     {
         public ResponseMessage(T pValue)
         {
+            Value = pValue;
         }
+
+        public T Value { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace SOMSightModels
     /// </summary>
     public class SOMSightOfferedModuleOrderDTO
     {
-
+        public int SOMSightOfferedModuleId { get; set; }
+        public int Order { get; set; }
     }
 }

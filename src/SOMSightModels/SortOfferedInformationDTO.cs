@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SOMSightModels
 {
@@ -7,6 +8,7 @@ namespace SOMSightModels
     /// </summary>
     public class SortOfferedInformationDTO
     {
-
+        public IEnumerable<SOMSightOfferedModuleOrderDTO> ModuleOrderList { get; set; }
+        public Guid TenantId { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace SOMSightModels
     /// </summary>
     public class SubModuleConstraintDTO
     {
+        public int ZoneId { get; set; }
+
         public int SubModuleId { get; set; }
 
         public string Value { get; set; }

@@ -7,6 +7,7 @@ namespace SOMSightModels
     /// </summary>
     public class SubModuleItemDTO
     {
-
+        public int SubModuleId { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -10,9 +11,16 @@ namespace SOMSightServices
     /// </summary>
     public class ModuleDefaulSubModuleService : IModuleDefaulSubModuleService
     {
+        private readonly IModuleDefaulSubModuleRepository moduleDefaulSubModuleRepository;
+
+        public ModuleDefaulSubModuleService(IModuleDefaulSubModuleRepository pModuleDefaulSubModuleRepository)
+        {
+            moduleDefaulSubModuleRepository = pModuleDefaulSubModuleRepository;
+        }
+
         public Task<ModuleDefaultSubModuleDTO> GetByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return moduleDefaulSubModuleRepository.GetAsync(pModuleId, pTenantId);
         }
     }
 }

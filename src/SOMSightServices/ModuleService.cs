@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,9 +12,16 @@ namespace SOMSightServices
     /// </summary>
     public class ModuleService : IModuleService
     {
+        private readonly IModuleRepository moduleRepository;
+
+        public ModuleService(IModuleRepository pModuleRepository)
+        {
+            moduleRepository = pModuleRepository;
+        }
+
         public ModuleDTO Get(int pModuleId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.Get(pModuleId);
         }
 
         public ModuleDTO GetByAssessmentId(int pAssessmentTypeId)
@@ -23,12 +31,13 @@ namespace SOMSightServices
 
         public Task<IEnumerable<ModuleDTO>> GetAllByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
-        public Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)
+        public async Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)
         {
-            throw new NotImplementedException();
+            await moduleRepository.UpdateOrderAsync(pSortInformation.TenantId, pSortInformation.ModuleOrderList ?? new ModuleOrderDTO[0]);
+            return string.Empty;
         }
 
         public void EditModule(ModuleDTO pModule)

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using ISOMSightServices;
@@ -10,9 +11,16 @@ namespace SOMSightServices
     /// </summary>
     public class ModuleZoneService : IModuleZoneService
     {
+        private readonly IModuleZoneRepository moduleZoneRepository;
+
+        public ModuleZoneService(IModuleZoneRepository pModuleZoneRepository)
+        {
+            moduleZoneRepository = pModuleZoneRepository;
+        }
+
         public IEnumerable<ModuleZoneDTO> GetAll()
         {
-            throw new NotImplementedException();
+            return moduleZoneRepository.GetAll();
         }
     }
 }

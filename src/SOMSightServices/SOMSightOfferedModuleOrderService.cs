@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -9,14 +10,21 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightOfferedModuleOrderService : ISOMSightOfferedModuleOrderService
     {
+        private readonly ISOMSightOfferedModuleOrderRepository offeredModuleOrderRepository;
+
+        public SOMSightOfferedModuleOrderService(ISOMSightOfferedModuleOrderRepository pOfferedModuleOrderRepository)
+        {
+            offeredModuleOrderRepository = pOfferedModuleOrderRepository;
+        }
+
         public Task DeleteSOMSightOfferedModuleOrdernAsync(Guid pTenantId, int pOfferedModuleId)
         {
-            throw new NotImplementedException();
+            return offeredModuleOrderRepository.DeleteAsync(pTenantId, pOfferedModuleId);
         }
 
         public Task<int> GetOrderMaxAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return offeredModuleOrderRepository.GetOrderMaxAsync(pTenantId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,6 +12,15 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightOfferedModuleService : ISOMSightOfferedModuleService
     {
+        private readonly ISOMSightOfferedModuleRepository offeredModuleRepository;
+        private readonly ISOMSightOfferedModuleOrderRepository offeredModuleOrderRepository;
+
+        public SOMSightOfferedModuleService(ISOMSightOfferedModuleRepository pOfferedModuleRepository, ISOMSightOfferedModuleOrderRepository pOfferedModuleOrderRepository)
+        {
+            offeredModuleRepository = pOfferedModuleRepository;
+            offeredModuleOrderRepository = pOfferedModuleOrderRepository;
+        }
+
         public List<SOMSightOfferedModuleDTO> GetOfferedModulesByModule(int pModuleId)
         {
             throw new NotImplementedException();
@@ -18,27 +28,28 @@ namespace SOMSightServices
 
         public Task DeleteSOMSightOfferedModuleByIdAsync(int pOfferedModuleId)
         {
-            throw new NotImplementedException();
+            return offeredModuleRepository.DeleteAsync(pOfferedModuleId);
         }
 
         public Task InsertSOMSightOfferedModuleAsync(SOMSightOfferedModuleDTO pOfferedModule, int pOrder, List<int> pPlanIds)
         {
-            throw new NotImplementedException();
+            return offeredModuleRepository.InsertAsync(pOfferedModule, pOrder, pPlanIds);
         }
 
         public Task UpdateSOMSightOfferedModuleNameTextIdentAsync(List<SOMSightOfferedModuleDTO> pOfferedModules, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return offeredModuleRepository.UpdateNamesAsync(pOfferedModules, pTenantId);
         }
 
         public Task<IEnumerable<SOMSightOfferedModuleDTO>> GetAllSOMSightOfferedModuleByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return offeredModuleRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
-        public Task<string> UpdateModuleOrderAsync(SortOfferedInformationDTO pSortInformation)
+        public async Task<string> UpdateModuleOrderAsync(SortOfferedInformationDTO pSortInformation)
         {
-            throw new NotImplementedException();
+            await offeredModuleOrderRepository.UpdateOrderAsync(pSortInformation.TenantId, pSortInformation.ModuleOrderList ?? new SOMSightOfferedModuleOrderDTO[0]);
+            return string.Empty;
         }
 
         public void EditOfferedModule(List<SOMSightOfferedModuleDTO> pOfferedModules)

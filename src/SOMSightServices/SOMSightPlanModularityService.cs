@@ -1,3 +1,5 @@
+using ISOMSightRepositories;
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -13,6 +15,13 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightPlanModularityService : ISOMSightPlanModularityService
     {
+        private readonly ISOMSightPlanModularityRepository planModularityRepository;
+
+        public SOMSightPlanModularityService(ISOMSightPlanModularityRepository pPlanModularityRepository)
+        {
+            planModularityRepository = pPlanModularityRepository;
+        }
+
         public IEnumerable<SOMSightPlanDefinitionDTO> GetPlansDefinition(Guid pTenantId, PaymentTimeCycle pPaymentTimeCycle, int pPlanRange, string pLanguageId)
         {
             throw new NotImplementedException();
@@ -20,23 +29,23 @@ namespace SOMSightServices
 
         public Task DeleteSOMSightPlanModulariByTenantIdyAndOferedModuleIdAsync(Guid pTenantId, int pOfferedModuleId)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.DeleteAsync(pTenantId, pOfferedModuleId);
         }
 
         public Task DeleteSOMSightPlanModularitByTenantIdyAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.DeleteAsync(pTenantId, null);
         }
 
         public Task InsertSOMSightPlanModularityAsync(List<SOMSightPlanModularityDTO> pPlanModularity)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.InsertAsync(pPlanModularity);
         }
 
 
-        public Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null)
+        public async Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null)
         {
-            throw new NotImplementedException();
+            return (await planModularityRepository.GetAllAsync(pTenantId, pSOMSightPlanId)).ToList();
         }
 
         public Task<SOMSightPlanDefinitionDTO> GetPlanDefinitionByPlan(Guid pTenantId, int pSOMSightPlanId)

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,6 +12,13 @@ namespace SOMSightServices
     /// </summary>
     public class SOMSightPlanService : ISOMSightPlanService
     {
+        private readonly ISOMSightPlanRepository planRepository;
+
+        public SOMSightPlanService(ISOMSightPlanRepository pPlanRepository)
+        {
+            planRepository = pPlanRepository;
+        }
+
         public Task InsertSOMSightPlanAsync(SOMSightPlanDTO pPlan)
         {
             throw new NotImplementedException();
@@ -28,7 +36,7 @@ namespace SOMSightServices
 
         public Task UpdateSOMSightPlanAsync(List<SOMSightPlanDTO> pPlans, Guid pTenantId, string pSource)
         {
-            throw new NotImplementedException();
+            return planRepository.UpdateFlagsAsync(pPlans, pTenantId);
         }
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(FilterSOMSightPlanDTO pFilter, int pPage, int pPageSize)
@@ -38,7 +46,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<SOMSightPlanDTO>> GetAllSOMSightPlanByTenantIdAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return planRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
         public Task<IEnumerable<SOMSightPlanPricesByRangeDTO>> GetPricesByRange(Guid pTenantId, int pPlanId)

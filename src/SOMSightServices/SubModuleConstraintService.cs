@@ -1,3 +1,6 @@
+using SOMSightModels.Shared;
+using ISOMSightRepositories;
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -12,39 +15,57 @@ namespace SOMSightServices
     /// </summary>
     public class SubModuleConstraintService : ISubModuleConstraintService
     {
-        public Task SaveSubModuleConstrainsAsync(EditSubModularitySubmitDTO pData)
+        private readonly ISubModuleConstraintRepository subModuleConstraintRepository;
+        private readonly IModuleConstraintRepository moduleConstraintRepository;
+        private readonly IModuleDefaulSubModuleRepository moduleDefaulSubModuleRepository;
+
+        public SubModuleConstraintService(ISubModuleConstraintRepository pSubModuleConstraintRepository, IModuleConstraintRepository pModuleConstraintRepository, IModuleDefaulSubModuleRepository pModuleDefaulSubModuleRepository)
         {
-            throw new NotImplementedException();
+            subModuleConstraintRepository = pSubModuleConstraintRepository;
+            moduleConstraintRepository = pModuleConstraintRepository;
+            moduleDefaulSubModuleRepository = pModuleDefaulSubModuleRepository;
+        }
+
+        public async Task SaveSubModuleConstrainsAsync(EditSubModularitySubmitDTO pData)
+        {
+            var _constraints = new List<SubModuleConstraintDTO>();
+            Action<List<SubModuleItemDTO>, ModuleZoneEnum> _add = (pList, pZone) => _constraints.AddRange((pList ?? new List<SubModuleItemDTO>()).Where(x => !string.IsNullOrEmpty(x.Value) && x.SubModuleId > 0).Select(x => new SubModuleConstraintDTO { ZoneId = (int)pZone, SubModuleId = x.SubModuleId, Value = x.Value }));
+            _add(pData.SubModuleUserData, ModuleZoneEnum.ByUser);
+            _add(pData.SubModuleCampaignData, ModuleZoneEnum.ByCampaign);
+            _add(pData.SubModuleCountryData, ModuleZoneEnum.ByCountry);
+            _add(pData.SubModulePlanData, ModuleZoneEnum.BySOMSightPlan);
+            await subModuleConstraintRepository.SaveAsync(pData.ModuleID, pData.TenantId, _constraints);
+            await moduleDefaulSubModuleRepository.SaveAsync(pData.ModuleID, pData.TenantId, pData.DefaultSubModuleId);
         }
 
         public Task<IEnumerable<SubModuleConstraintDTO>> GetByModuleIdAndZoneIdAndTenantIdAsync(int pModuleId, int pZoneId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return subModuleConstraintRepository.GetAsync(pModuleId, pZoneId, pTenantId);
         }
 
-        public Task<List<CampaignDTO>> GetAvailableCampaignSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
+        public async Task<List<CampaignDTO>> GetAvailableCampaignSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return (await moduleConstraintRepository.GetCampaignsAsync(pTenantId)).ToList();
         }
 
-        public Task<List<CountryDTO>> GetAvailableCountrySubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
+        public async Task<List<CountryDTO>> GetAvailableCountrySubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return (await moduleConstraintRepository.GetCountriesAsync()).ToList();
         }
 
-        public Task<List<PlanDTO>> GetAvailablePlanSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
+        public async Task<List<PlanDTO>> GetAvailablePlanSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return (await moduleConstraintRepository.GetPlansAsync(pTenantId)).ToList();
         }
 
-        public Task<List<SubModuleItemDTO>> GetSubModuleDataByModuleIdAndZoneIDAndTenantIdAsync(int pModuleId, int pZoneId, Guid pTenantId)
+        public async Task<List<SubModuleItemDTO>> GetSubModuleDataByModuleIdAndZoneIDAndTenantIdAsync(int pModuleId, int pZoneId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return (await subModuleConstraintRepository.GetAsync(pModuleId, pZoneId, pTenantId)).Select(x => new SubModuleItemDTO { SubModuleId = x.SubModuleId, Value = x.Value }).ToList();
         }
 
-        public Task<List<User>> GetAvailableUserSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
+        public async Task<List<User>> GetAvailableUserSubModularityByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return (await moduleConstraintRepository.GetUsersAsync(pTenantId)).ToList();
         }
     }
 }

@@ -1,3 +1,5 @@
+using ISOMSightRepositories;
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,19 +13,26 @@ namespace SOMSightServices
     /// </summary>
     public class SubModuleService : ISubModuleService
     {
-        public Task<bool> ExistSubmodulesAsync(int pModuleId)
+        private readonly ISubModuleRepository subModuleRepository;
+
+        public SubModuleService(ISubModuleRepository pSubModuleRepository)
         {
-            throw new NotImplementedException();
+            subModuleRepository = pSubModuleRepository;
+        }
+
+        public async Task<bool> ExistSubmodulesAsync(int pModuleId)
+        {
+            return (await subModuleRepository.GetByModuleIdAsync(pModuleId)).Any();
         }
 
         public Task<List<ModuleDTO>> GetAllSubmodulesAsync(IEnumerable<ModuleDTO> pModules)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(pModules.ToList());
         }
 
-        public Task<List<SubModuleDTO>> GetSubmodulesByModuleIdAsync(int pModuleId)
+        public async Task<List<SubModuleDTO>> GetSubmodulesByModuleIdAsync(int pModuleId)
         {
-            throw new NotImplementedException();
+            return (await subModuleRepository.GetByModuleIdAsync(pModuleId)).ToList();
         }
     }
 }

@@ -23,5 +23,17 @@ namespace ISOMSightRepositories.Users
         /// The user of that id; null if none
         /// </summary>
         Task<UserDTO> GetByIdAsync(Guid pUserId);
+
+        /// <summary>
+        /// Stores the user's profile and counters
+        /// </summary>
+        Task UpdateAsync(UserDTO pUser);
+
+        /// <summary>
+        /// Sets one of the user's flags (HasDownloadedSAMLiveAgent, HasDownloadedSAM360Agent, HasAssessmentBasic)
+        /// </summary>
+        void SetFlag(Guid pUserId, string pFlag);
+
+        Task SetSAM360IdsAsync(Guid pUserId, int? pSAM360OrganisationId, int? pSAM360UserId);
     }
 }

@@ -7,6 +7,7 @@ using Microsoft.AspNet.Identity;
 using SOMSight.Models;
 using SOMSight.Models.Account;
 using SOMSight.Utils.Extensions;
+using SOMSight.Utils.Helpers;
 using SOMSightModels.Users;
 
 namespace SOMSight.Controllers
@@ -18,11 +19,13 @@ namespace SOMSight.Controllers
     {
         private readonly IUserService userService;
         private readonly ITenantService tenantService;
+        private readonly ModularityUtility modularityUtility;
 
-        public AccountController(IUserService pUserService, ITenantService pTenantService)
+        public AccountController(IUserService pUserService, ITenantService pTenantService, ModularityUtility pModularityUtility)
         {
             userService = pUserService;
             tenantService = pTenantService;
+            modularityUtility = pModularityUtility;
         }
 
         [HttpGet]
@@ -34,7 +37,7 @@ namespace SOMSight.Controllers
 
         /// <summary>
         /// Signs a user of this tenant in and fills the session the filters read: administrators go to
-        /// AdminHome, companies to MyBoard
+        /// AdminHome, companies to MyBoard with their module menu
         /// </summary>
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -57,6 +60,11 @@ namespace SOMSight.Controllers
             _userSession.TenantName = _visitor.TenantName;
             _userSession.TenantSkin = _visitor.TenantSkin;
             Session.SetCurrentUser(_userSession);
+            if (_userSession.UserRole == RolesDef.Company && _userSession.UserPlan != null)
+            {
+                modularityUtility.RemoveModularitySessionInfo();
+                Session.SetCurrentUserModularity(await modularityUtility.GetModularitySessionAsync(_userSession.Id, _userSession.CampaignId, _userSession.CountryId, _userSession.UserPlan.Id, _userSession.TenantId, Server.MapPath("~/"), _visitor.TenantSubdomain));
+            }
 
             if (Url.IsLocalUrl(returnUrl))
                 return Redirect(returnUrl);

@@ -46,6 +46,8 @@ namespace SOMSight.Controllers
         protected string RenderRazorViewToString(string pViewName, object pModel)
         {
             ViewData.Model = pModel;
+            // after an await Mono may have lost the request's context, which the view engine needs
+            System.Web.HttpContext.Current = System.Web.HttpContext.Current ?? ControllerContext.HttpContext.ApplicationInstance.Context;
             using (var _writer = new StringWriter())
             {
                 var _viewResult = ViewEngines.Engines.FindPartialView(ControllerContext, pViewName);

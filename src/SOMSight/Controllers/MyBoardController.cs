@@ -77,7 +77,7 @@ namespace SOMSight.Controllers
                 await this.emailService.SendEmailAsync(oEmail, _userData.TenantId, EmailAccountConfigurationType.TENANT_ADMINISTRATION);
 
                 //Si todo salió bien, se incrementa en el usuario el contador de peticiones trial
-                SOMSightModels.Users.UserDTO userModel = await this.userService.GetbyUserNameAsync(_userData.UserEmail);
+                SOMSightModels.Users.UserDTO userModel = await this.userService.GetbyUserNameAsync(_userData.UserName);
                 userModel.NumTrialRequerest = userModel.NumTrialRequerest + 1;
                 await this.userService.UpdateUserAsync(userModel);
                 _userData.NumTrialRequerest = userModel.NumTrialRequerest;

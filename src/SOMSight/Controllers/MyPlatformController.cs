@@ -158,7 +158,7 @@ namespace SOMSight.Controllers
             // Tenant and display fields are not in the reloaded user record, so they are copied
             // from the current session before replacing it.
             session.TenantSubdomain = current_session.TenantSubdomain;
-            _userData.TenantId = current_session.TenantId;
+            session.TenantId = current_session.TenantId;
             session.TenantSkin = current_session.TenantSkin;
 
             session.ShowUpgradeOption = current_session.ShowUpgradeOption;
@@ -192,7 +192,7 @@ namespace SOMSight.Controllers
             // than an error page.
             try
             {
-                _fileInformation = await chooseAnActionService.GetAgentFileInformationAsync(this.Session.GetCurrentUser().Id, pId, "~/App_Data/");
+                _fileInformation = await chooseAnActionService.GetAgentFileInformationAsync(this.Session.GetCurrentUser().Id, pId, Server.MapPath("~/App_Data/"));
             }
             catch (Exception)
             {

@@ -10,6 +10,13 @@ namespace SOMSightModels.Users
     {
         public Guid Id { get; set; }
 
+        /// <summary>
+        /// The user's plan (SOMSightPlanId, else the tenant's first plan) and its status
+        /// </summary>
+        public SOMSightPlanDTO UserPlan { get; set; }
+
+        public Shared.SOMSightPlanStatus Status { get; set; }
+
         public Guid TenantId { get; set; }
 
         public Guid? RoleId { get; set; }

@@ -1,5 +1,7 @@
+using System;
 using System.Data;
 using System.Data.Entity;
+using System.Threading.Tasks;
 
 namespace SOMSightRepositories.Common
 {
@@ -16,5 +18,19 @@ namespace SOMSightRepositories.Common
         }
 
         protected IDbConnection Connection => context.Database.Connection;
+
+        /// <summary>
+        /// Runs pWork in a transaction of the connection, committed when it ends without an exception
+        /// </summary>
+        protected async Task InTransactionAsync(Func<IDbTransaction, Task> pWork)
+        {
+            if (Connection.State != ConnectionState.Open)
+                Connection.Open();
+            using (var _transaction = Connection.BeginTransaction())
+            {
+                await pWork(_transaction);
+                _transaction.Commit();
+            }
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 
@@ -11,9 +12,16 @@ namespace SOMSightServices.CRM
     /// </summary>
     public class CRMSynchronizeService : ICRMSynchronizeService
     {
+        private readonly ICRMQueueRepository crmQueueRepository;
+
+        public CRMSynchronizeService(ICRMQueueRepository pCRMQueueRepository)
+        {
+            crmQueueRepository = pCRMQueueRepository;
+        }
+
         public Task InsertCRMQueueAsync(CRMQueueDTO pQueueItem)
         {
-            throw new NotImplementedException();
+            return crmQueueRepository.InsertAsync(pQueueItem);
         }
 
         public Task updateStateCRMQueueAsync(int pId)

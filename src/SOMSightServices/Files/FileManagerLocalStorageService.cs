@@ -9,7 +9,7 @@ namespace SOMSightServices.Files
 {
     /// <summary>
     /// FileManagerLocalStorageService: files kept under the web root; a tenant's images are
-    /// Content/Tenants/&lt;tenant id&gt;/mainlogo.png, secondarylogo.png, favicon.ico, and the site's defaults Content/images/&lt;same name&gt;
+    /// Content/Tenants/&lt;tenant id&gt;/mainlogo.png, secondarylogo.png, favicon.ico, module_&lt;module id&gt;.png, and the site's defaults Content/images/&lt;same name&gt;
     /// </summary>
     public class FileManagerLocalStorageService : IFileManagerLocalStorageService
     {
@@ -66,7 +66,7 @@ namespace SOMSightServices.Files
 
         public Task<string> GetTenantModuleLogoPathAsync(Guid pTenantId, int pModuleId, string pServerPath, string pSubdomain)
         {
-            throw new NotImplementedException();
+            return Task.FromResult(GetTenantFileUrl(pTenantId, pServerPath, "module_" + pModuleId + ".png"));
         }
 
         public Task<string> GetTenantSecondaryLogoUrlAsync(Guid pTenantId, string pServerPath, string pTenantSubdomain)

@@ -59,12 +59,13 @@ namespace SOMSightServices.Users
 
         public Task UpdateHasAssessmentBasicAsync(Guid pUserId)
         {
-            throw new NotImplementedException();
+            userRepository.SetFlag(pUserId, nameof(UserDTO.HasAssessmentBasic));
+            return Task.CompletedTask;
         }
 
         public Task UpdateUserAsync(UserDTO pUser)
         {
-            throw new NotImplementedException();
+            return userRepository.UpdateAsync(pUser);
         }
 
         public Task<IdentityResult> UpdateUserAdmin(UserDTO pUser, string pCurrentRole)
@@ -122,12 +123,12 @@ namespace SOMSightServices.Users
 
         public void MarkMeasureMyPlatformAgentDownloadedSAM360(Guid pUserId)
         {
-            throw new NotImplementedException();
+            userRepository.SetFlag(pUserId, nameof(UserDTO.HasDownloadedSAM360Agent));
         }
 
         public void MarkMeasureMyPlatformAgentDownloadedSAMLive(Guid pUserId)
         {
-            throw new NotImplementedException();
+            userRepository.SetFlag(pUserId, nameof(UserDTO.HasDownloadedSAMLiveAgent));
         }
 
         public void SignOut(string pAuthenticationType)

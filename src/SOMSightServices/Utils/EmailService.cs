@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Threading.Tasks;
 using ISOMSightRepositories;
@@ -38,8 +41,15 @@ namespace SOMSightServices.Utils
                     _message.To.Add(_to.Trim());
                 pEmail.EmailCC?.ForEach(x => _message.CC.Add(x));
 
-                using (var _client = new SmtpClient())
-                    await _client.SendMailAsync(_message);
+                // Mono's SmtpClient takes neither the delivery method nor the pickup directory from the configuration
+                var _settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                using (var _client = new SmtpClient { DeliveryMethod = _settings.DeliveryMethod })
+                {
+                    if (_settings.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                        _client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _settings.SpecifiedPickupDirectory.PickupDirectoryLocation);
+                    _message.From = _message.From ?? new MailAddress(_settings.From);
+                    _client.Send(_message);
+                }
             }
         }
     }

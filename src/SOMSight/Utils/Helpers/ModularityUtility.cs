@@ -56,9 +56,10 @@ namespace SOMSight.Utils.Helpers
         {
             ModularityVM _model = new ModularityVM();
 
-            // The menu comes only from the plan settings. The per-user, campaign, country and plan
-            // rules in GetModularityConstraintAsync are not applied on this path.
-            _model.ModulesDetail = await GetSOMSightPlanModularity(pUserId, pCampaignId, pCountryId, pUserPlanId, pTenantId, pServerPath, pSubdomain);
+            // The menu holds the modules the plan settings show that the user, campaign, country and
+            // plan rules in GetModularityConstraintAsync allow.
+            var _allowed = await GetModularityConstraintAsync(pUserId, pCampaignId, pCountryId, pUserPlanId, pTenantId);
+            _model.ModulesDetail = (await GetSOMSightPlanModularity(pUserId, pCampaignId, pCountryId, pUserPlanId, pTenantId, pServerPath, pSubdomain)).Where(x => _allowed.Any(a => a.Controller == x.Controller && a.Action == x.Action && a.AssessmentId == x.AssessmentId)).ToList();
 
             return _model;
         }
@@ -203,10 +204,8 @@ namespace SOMSight.Utils.Helpers
         /// </summary>
         private async Task<int?> GetSubModuleIdAsync(int pModuleId, Guid pUserId, int? pCampaignId, int? pCountryId, int? pUserPlanId, Guid pTenantId)
         {
-            // The default is read before any rule is checked, so a missing default record fails
-            // even when a rule would have matched.
             var _defaultSubModuleId = await moduleDefaulSubModuleService.GetByModuleIdAndTenantIdAsync(pModuleId, pTenantId);
-            int? _result = _defaultSubModuleId.DefaultSubModuleId;
+            int? _result = _defaultSubModuleId?.DefaultSubModuleId;
 
             var userConstrains = await subModuleConstraintService.GetByModuleIdAndZoneIdAndTenantIdAsync(pModuleId, (int)ModuleZoneEnum.ByUser, pTenantId);
 
@@ -222,9 +221,7 @@ namespace SOMSight.Utils.Helpers
 
             if (campaignContrains != null && campaignContrains.Count() > 0)
             {
-                // pCampaignId.Value throws when the campaign id is null and campaign rules exist.
-                // The same holds for country and plan below.
-                var campaignContrain = campaignContrains.Where(x => int.Parse(x.Value) == pCampaignId.Value).FirstOrDefault();
+                var campaignContrain = campaignContrains.Where(x => int.Parse(x.Value) == pCampaignId).FirstOrDefault();
 
                 if (campaignContrain != null)
                     return campaignContrain.SubModuleId;
@@ -234,7 +231,7 @@ namespace SOMSight.Utils.Helpers
 
             if (countryContrains != null && countryContrains.Count() > 0)
             {
-                var countryContrain = countryContrains.Where(x => int.Parse(x.Value) == pCountryId.Value).FirstOrDefault();
+                var countryContrain = countryContrains.Where(x => int.Parse(x.Value) == pCountryId).FirstOrDefault();
 
                 if (countryContrain != null)
                     return countryContrain.SubModuleId;
@@ -244,7 +241,7 @@ namespace SOMSight.Utils.Helpers
 
             if (planContrains != null && planContrains.Count() > 0)
             {
-                var planContrain = planContrains.Where(x => int.Parse(x.Value) == pUserPlanId.Value).FirstOrDefault();
+                var planContrain = planContrains.Where(x => int.Parse(x.Value) == pUserPlanId).FirstOrDefault();
 
                 if (planContrain != null)
                     return planContrain.SubModuleId;
