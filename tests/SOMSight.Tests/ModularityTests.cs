@@ -79,6 +79,8 @@ namespace SOMSight.Tests
             string _name = "Offered " + Guid.NewGuid().ToString("N");
             Assert.Contains("ModuleName", await _admin.GetAsync("/AdminPlansModularity/AddOfferedModule"));
             Assert.Contains("The offered module was created successfully", await _admin.PostAsync("/AdminPlansModularity/AddOfferedModule", Form("ModuleName", _name)));
+            string _user = await NewCompanyUserAsync(_tenant);
+            Assert.Contains("/MyPlatform/Index/2", await MenuAsync(_tenant, _user));
 
             string _id = Regex.Match(await _admin.GetAsync("/AdminPlansModularity"), "List\\[7\\].Id\" value=\"(\\d+)\"[^\\n]*\\n\\s*<input name=\"[^\"]+\" value=\"" + _name + "\"").Groups[1].Value;
             Assert.Contains("\"Value\":1", await _admin.PostAsync("/AdminPlansModularity/SortOfferedModule", Form("ModuleOrderList[0].SOMSightOfferedModuleId", _id, "ModuleOrderList[0].Order", "-1")));
@@ -97,7 +99,7 @@ namespace SOMSight.Tests
             }
             await _admin.PostAsync("/AdminPlansModularity/SavePlanDetails", _form);
             Assert.Equal("/AdminPlansModularity", _admin.Path);
-            string _menu = await MenuAsync(_tenant, await NewCompanyUserAsync(_tenant));
+            string _menu = await MenuAsync(_tenant, _user);
             Assert.Contains("/AssessmentBoard/Index/3", _menu);
             Assert.DoesNotContain("/MyPlatform/Index", _menu);
         }

@@ -319,7 +319,8 @@ namespace SOMSight.Utils.Helpers
         {
             List<ModularityDetailVM> _result = new List<ModularityDetailVM>();
 
-            var _somsightPlanModularity = await somsightPlanModularityService.GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value);
+            // a tenant's own offered module refers to no module of the platform and has no page
+            var _somsightPlanModularity = (await somsightPlanModularityService.GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(pTenantId, pSOMSightPlanId.Value)).Where(x => x.SOMSightOferedModule.ReferedModule != null).ToList();
 
             foreach (var _somsightPlanModularityContraint in _somsightPlanModularity)
             {
