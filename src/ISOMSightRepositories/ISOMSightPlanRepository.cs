@@ -17,5 +17,6 @@ namespace ISOMSightRepositories
         Task UpdateAsync(SOMSightPlanDTO pPlan);
         Task UpdateOrderAsync(IEnumerable<SOMSightPlanDTO> pPlans);
         IEnumerable<SOMSightPlanDefinitionDTO> GetDefinitions(Guid pTenantId, PaymentTimeCycle pPaymentTimeCycle, int pRangeId);
+        Task UpdateFlagsAsync(IEnumerable<SOMSightPlanDTO> pPlans, Guid pTenantId);
     }
 }

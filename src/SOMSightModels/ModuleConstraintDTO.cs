@@ -4,6 +4,8 @@ namespace SOMSightModels
 {
     public class ModuleConstraintDTO
     {
+        public int ZoneId { get; set; }
+
         public bool? IsAllowed { get; set; }
 
         public string Value { get; set; }

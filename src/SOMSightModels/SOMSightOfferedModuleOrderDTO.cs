@@ -4,6 +4,7 @@ namespace SOMSightModels
 {
     public class SOMSightOfferedModuleOrderDTO
     {
-
+        public int SOMSightOfferedModuleId { get; set; }
+        public int Order { get; set; }
     }
 }

@@ -4,6 +4,7 @@ namespace SOMSightModels
 {
     public class SubModuleItemDTO
     {
-
+        public int SubModuleId { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories;
@@ -68,6 +69,11 @@ MarkAsStar = @MarkAsStar, IsHighestPlan = @IsHighestPlan, Visible = @Visible whe
 from NS_TblSOMSightPlan p
 left join NS_TblRangePriceByPlan rp on rp.SOMSightPlanId = p.Id and rp.RangeId = @pRangeId and rp.PaymentTimeCycle = @pCycle
 where p.TenantId = @pTenantId and p.Visible order by p.DisplayOrder, p.Id", new { pTenantId, pCycle = (int)pPaymentTimeCycle, pRangeId });
+        }
+
+        public Task UpdateFlagsAsync(IEnumerable<SOMSightPlanDTO> pPlans, Guid pTenantId)
+        {
+            return Connection.ExecuteAsync("update NS_TblSOMSightPlan set MarkAsStar = @MarkAsStar, IsHighestPlan = @IsHighestPlan where Id = @Id and TenantId = @pTenantId", pPlans.Select(x => new { x.MarkAsStar, x.IsHighestPlan, x.Id, pTenantId }));
         }
     }
 }

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Threading.Tasks;
 using ISOMSightServices;
@@ -7,9 +8,16 @@ namespace SOMSightServices
 {
     public class ModuleDefaulSubModuleService : IModuleDefaulSubModuleService
     {
+        private readonly IModuleDefaulSubModuleRepository moduleDefaulSubModuleRepository;
+
+        public ModuleDefaulSubModuleService(IModuleDefaulSubModuleRepository pModuleDefaulSubModuleRepository)
+        {
+            moduleDefaulSubModuleRepository = pModuleDefaulSubModuleRepository;
+        }
+
         public Task<ModuleDefaultSubModuleDTO> GetByModuleIdAndTenantIdAsync(int pModuleId, Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return moduleDefaulSubModuleRepository.GetAsync(pModuleId, pTenantId);
         }
     }
 }

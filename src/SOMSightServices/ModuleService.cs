@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using ISOMSightRepositories;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace SOMSightServices
 
         public ModuleDTO Get(int pModuleId)
         {
-            throw new NotImplementedException();
+            return moduleRepository.Get(pModuleId);
         }
 
         public ModuleDTO GetByAssessmentId(int pAssessmentTypeId)
@@ -29,12 +30,13 @@ namespace SOMSightServices
 
         public Task<IEnumerable<ModuleDTO>> GetAllByTenantIdAsync(Guid pTenantId)
         {
-            return moduleRepository.GetAllAsync();
+            return moduleRepository.GetAllByTenantIdAsync(pTenantId);
         }
 
-        public Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)
+        public async Task<string> UpdateModuleOrderAsync(SortInformationDTO pSortInformation)
         {
-            throw new NotImplementedException();
+            await moduleRepository.UpdateOrderAsync(pSortInformation.TenantId, pSortInformation.ModuleOrderList ?? new ModuleOrderDTO[0]);
+            return string.Empty;
         }
 
         public void EditModule(ModuleDTO pModule)

@@ -1,3 +1,4 @@
+using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using ISOMSightServices;
@@ -7,9 +8,16 @@ namespace SOMSightServices
 {
     public class ModuleZoneService : IModuleZoneService
     {
+        private readonly IModuleZoneRepository moduleZoneRepository;
+
+        public ModuleZoneService(IModuleZoneRepository pModuleZoneRepository)
+        {
+            moduleZoneRepository = pModuleZoneRepository;
+        }
+
         public IEnumerable<ModuleZoneDTO> GetAll()
         {
-            throw new NotImplementedException();
+            return moduleZoneRepository.GetAll();
         }
     }
 }

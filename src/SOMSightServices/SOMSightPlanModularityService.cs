@@ -1,3 +1,5 @@
+using ISOMSightRepositories;
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -13,10 +15,12 @@ namespace SOMSightServices
     public class SOMSightPlanModularityService : ISOMSightPlanModularityService
     {
         private readonly ISOMSightPlanRepository planRepository;
+        private readonly ISOMSightPlanModularityRepository planModularityRepository;
 
-        public SOMSightPlanModularityService(ISOMSightPlanRepository pPlanRepository)
+        public SOMSightPlanModularityService(ISOMSightPlanRepository pPlanRepository, ISOMSightPlanModularityRepository pPlanModularityRepository)
         {
             planRepository = pPlanRepository;
+            planModularityRepository = pPlanModularityRepository;
         }
 
         /// <summary>
@@ -29,23 +33,23 @@ namespace SOMSightServices
 
         public Task DeleteSOMSightPlanModulariByTenantIdyAndOferedModuleIdAsync(Guid pTenantId, int pOfferedModuleId)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.DeleteAsync(pTenantId, pOfferedModuleId);
         }
 
         public Task DeleteSOMSightPlanModularitByTenantIdyAsync(Guid pTenantId)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.DeleteAsync(pTenantId, null);
         }
 
         public Task InsertSOMSightPlanModularityAsync(List<SOMSightPlanModularityDTO> pPlanModularity)
         {
-            throw new NotImplementedException();
+            return planModularityRepository.InsertAsync(pPlanModularity);
         }
 
 
-        public Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null)
+        public async Task<List<SOMSightPlanModularityDTO>> GetAllSOMSightPlanModularityConstraintsByTenantIdAndSOMSightPlanIdAsync(Guid pTenantId, int? pSOMSightPlanId = null)
         {
-            throw new NotImplementedException();
+            return (await planModularityRepository.GetAllAsync(pTenantId, pSOMSightPlanId)).ToList();
         }
 
         public async Task<SOMSightPlanDefinitionDTO> GetPlanDefinitionByPlan(Guid pTenantId, int pSOMSightPlanId)

@@ -66,5 +66,7 @@ namespace ISOMSightRepositories.Users
         /// Removes what the user did and the user
         /// </summary>
         void Remove(Guid pUserId);
+
+        Task SetSAM360IdsAsync(Guid pUserId, int? pSAM360OrganisationId, int? pSAM360UserId);
     }
 }

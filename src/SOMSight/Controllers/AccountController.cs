@@ -10,6 +10,7 @@ using SOMSight.Models.Account;
 using SOMSight.Utils.Extensions;
 using SOMSightModels.Email;
 using SOMSightModels.Shared;
+using SOMSight.Utils.Helpers;
 using SOMSightModels.Users;
 using SOMSightModels.Utils;
 
@@ -26,9 +27,10 @@ namespace SOMSight.Controllers
         private readonly IStatesService statesService;
         private readonly IEmailService emailService;
         private readonly IConfigUtility configUtility;
+        private readonly ModularityUtility modularityUtility;
 
         public AccountController(IUserService pUserService, ITenantService pTenantService, ICountryService pCountryService, IStatesService pStatesService,
-                                 IEmailService pEmailService, IConfigUtility pConfigUtility)
+                                 IEmailService pEmailService, IConfigUtility pConfigUtility, ModularityUtility pModularityUtility)
         {
             userService = pUserService;
             tenantService = pTenantService;
@@ -36,6 +38,7 @@ namespace SOMSight.Controllers
             statesService = pStatesService;
             emailService = pEmailService;
             configUtility = pConfigUtility;
+            modularityUtility = pModularityUtility;
         }
 
         [HttpGet]
@@ -47,7 +50,7 @@ namespace SOMSight.Controllers
 
         /// <summary>
         /// Signs a user of this tenant in and fills the session the filters read: administrators go to
-        /// AdminHome, companies to MyBoard
+        /// AdminHome, companies to MyBoard with their module menu
         /// </summary>
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -70,6 +73,11 @@ namespace SOMSight.Controllers
             _userSession.TenantName = _visitor.TenantName;
             _userSession.TenantSkin = _visitor.TenantSkin;
             Session.SetCurrentUser(_userSession);
+            if (_userSession.UserRole == RolesDef.Company && _userSession.UserPlan != null)
+            {
+                modularityUtility.RemoveModularitySessionInfo();
+                Session.SetCurrentUserModularity(await modularityUtility.GetModularitySessionAsync(_userSession.Id, _userSession.CampaignId, _userSession.CountryId, _userSession.UserPlan.Id, _userSession.TenantId, Server.MapPath("~/"), _visitor.TenantSubdomain));
+            }
 
             if (Url.IsLocalUrl(returnUrl))
                 return Redirect(returnUrl);

@@ -7,6 +7,7 @@ using Dapper;
 using ISOMSightRepositories.Users;
 using System.Collections.Generic;
 using SOMSightModels.CRM;
+using SOMSightModels;
 using SOMSightModels.Users;
 using SOMSightRepositories.Common;
 
@@ -19,7 +20,7 @@ namespace SOMSightRepositories.Users
     {
         private const string SELECT = @"select u.Id, u.UserName, u.Email, u.Email as UserEmail, u.EmailConfirmed, u.TenantId, u.RoleId, r.Name as NameRol, r.Name as UserRole,
     u.CompanyName, u.ContactName, u.ContactLastName, u.PhoneNumber, u.Telephone, u.JobPosition, u.City, u.CountryId, u.StateId, u.CampaignId, u.IdIndustry_Id,
-    u.NroDevices, u.NroOfEmployees, u.NumTrialRequerest, u.HasAssessmentBasic, u.HasAssessmentAdvanced, u.SAM360OrganisationId, u.SAM360UserId,
+    u.NroDevices, u.PlanStatus as Status, u.NroOfEmployees, u.NumTrialRequerest, u.HasAssessmentBasic, u.HasAssessmentAdvanced, u.SAM360OrganisationId, u.SAM360UserId,
     u.HasDownloadedSAMLiveAgent, u.HasDownloadedSAM360Agent, u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google,
     u.PersonalMail1, u.PersonalMail2, u.PersonalMail3, u.CreatedDate, u.SOMSightPlanId, u.IsCorporate,
     t.Name as TenantName, trim(split_part(t.TenantSubdomain, '|', 1)) as TenantSubdomain, t.TenantContactEmail1 as TenantContactEmail, t.TenantContactTel1, t.ShowUpgradeOption
@@ -66,7 +67,8 @@ update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false,
             var _user = await pUser;
             if (_user != null)
                 using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
-select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.SOMSightPlanId = p.Id where u.Id = @Id;
+select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.TenantId = p.TenantId
+where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.DisplayOrder, p.Id limit 1;
 select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value from NS_TblRangePriceByPlan rp join NS_TblUser u on u.RangePriceByPlanId = rp.Id where u.Id = @Id", new { _user.Id }))
                 {
                     _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
@@ -117,10 +119,11 @@ order by u.CreatedDate", new { _empty = Guid.Empty });
         public Task UpdateAsync(UserDTO pUser)
         {
             return Connection.ExecuteAsync(@"update NS_TblUser set CompanyName = @CompanyName, ContactName = @ContactName, ContactLastName = @ContactLastName, Email = coalesce(@Email, Email),
-    Telephone = @Telephone, JobPosition = @JobPosition, City = @City, CountryId = @CountryId, StateId = @StateId, CampaignId = @CampaignId, NroDevices = @NroDevices,
-    NroOfEmployees = @NroOfEmployees, Linkedin = @Linkedin, Facebook = @Facebook, Instagram = @Instagram, Youtube = @Youtube, Twitter = @Twitter, Google = @Google,
-    PersonalMail1 = @PersonalMail1, PersonalMail2 = @PersonalMail2, PersonalMail3 = @PersonalMail3, IsCorporate = @IsCorporate, EmailConfirmed = EmailConfirmed or @EmailConfirmed,
-    SOMSightPlanId = coalesce(@SOMSightPlanId, SOMSightPlanId), RoleId = coalesce((select Id from NS_TblRole where Name = @UserRoleId), RoleId), UpdatedDate = now()
+    PhoneNumber = @PhoneNumber, Telephone = @Telephone, JobPosition = @JobPosition, City = @City, CountryId = @CountryId, StateId = @StateId, CampaignId = @CampaignId,
+    IdIndustry_Id = @IdIndustry_Id, NroDevices = @NroDevices, NroOfEmployees = @NroOfEmployees, NumTrialRequerest = @NumTrialRequerest, Linkedin = @Linkedin, Facebook = @Facebook,
+    Instagram = @Instagram, Youtube = @Youtube, Twitter = @Twitter, Google = @Google, PersonalMail1 = @PersonalMail1, PersonalMail2 = @PersonalMail2, PersonalMail3 = @PersonalMail3,
+    IsCorporate = @IsCorporate, EmailConfirmed = EmailConfirmed or @EmailConfirmed, SOMSightPlanId = coalesce(@SOMSightPlanId, SOMSightPlanId),
+    RoleId = coalesce((select Id from NS_TblRole where Name = @UserRoleId), RoleId), UpdatedDate = now()
 where Id = @Id", pUser);
         }
 
@@ -143,6 +146,11 @@ where Id = @Id", pUser);
                 Connection.Execute(pSql, new { pUserId }, _transaction);
                 _transaction.Commit();
             }
+        }
+
+        public Task SetSAM360IdsAsync(Guid pUserId, int? pSAM360OrganisationId, int? pSAM360UserId)
+        {
+            return Connection.ExecuteAsync("update NS_TblUser set SAM360OrganisationId = @pSAM360OrganisationId, SAM360UserId = @pSAM360UserId where Id = @pUserId", new { pUserId, pSAM360OrganisationId, pSAM360UserId });
         }
     }
 }

@@ -180,12 +180,12 @@ namespace SOMSightServices.Users
 
         public void MarkMeasureMyPlatformAgentDownloadedSAM360(Guid pUserId)
         {
-            throw new NotImplementedException();
+            userRepository.SetFlagAsync(pUserId, nameof(UserDTO.HasDownloadedSAM360Agent)).Wait();
         }
 
         public void MarkMeasureMyPlatformAgentDownloadedSAMLive(Guid pUserId)
         {
-            throw new NotImplementedException();
+            userRepository.SetFlagAsync(pUserId, nameof(UserDTO.HasDownloadedSAMLiveAgent)).Wait();
         }
 
         public void SignOut(string pAuthenticationType)

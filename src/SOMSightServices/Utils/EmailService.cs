@@ -41,14 +41,14 @@ namespace SOMSightServices.Utils
                     _message.To.Add(_to.Trim());
                 pEmail.EmailCC?.ForEach(x => _message.CC.Add(x));
 
-                using (var _client = new SmtpClient())
+                // Mono's SmtpClient takes neither the delivery method nor the pickup directory from the configuration
+                var _settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                using (var _client = new SmtpClient { DeliveryMethod = _settings.DeliveryMethod })
                 {
-                    // Mono's SmtpClient takes only the network settings of <smtp> from the config: the delivery method and pickup directory are set here
-                    var _smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-                    _client.DeliveryMethod = _smtp.DeliveryMethod;
-                    if (_smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
-                        _client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _smtp.SpecifiedPickupDirectory.PickupDirectoryLocation);
-                    await _client.SendMailAsync(_message);
+                    if (_settings.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                        _client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _settings.SpecifiedPickupDirectory.PickupDirectoryLocation);
+                    _message.From = _message.From ?? new MailAddress(_settings.From);
+                    _client.Send(_message);
                 }
             }
         }
