@@ -44,7 +44,7 @@ run_tests() {
 }
 
 start_site() {
-  install_packages mono-fastcgi-server4 nginx-light postgresql wkhtmltopdf
+  install_packages mono-fastcgi-server4 nginx-light postgresql wkhtmltopdf poppler-utils
   mkdir -p "$RUN" "$WEB/App_Data/mail"
   bash db/setup.sh "$@"
   [ -d stubs/mongo/node_modules ] || (cd stubs/mongo && npm ci --silent --no-audit --no-fund)

@@ -43,3 +43,9 @@ insert into NS_tblModuleZone (Id, Name) values
     (4, 'BySOMSightPlan')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
+
+-- Reports: the maturity levels a summary's GlobalMaturityLevelId names
+insert into NS_TblMaturityLevel (Id, Code, TranslatorAdministratorTI) values
+    (1, 'A', 'maturity_level_a_text'), (2, 'B', 'maturity_level_b_text'), (3, 'C', 'maturity_level_c_text')
+on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));

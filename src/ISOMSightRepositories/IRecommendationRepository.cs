@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SOMSightModels.DTOs;
 
 namespace ISOMSightRepositories
 {
@@ -7,6 +10,6 @@ namespace ISOMSightRepositories
     /// </summary>
     public interface IRecommendationRepository
     {
-
+        Task<IEnumerable<RecommendationDTO>> GetByMaturityLevelAsync(int pAssessmentTypeId, int pAssessmentMode, string pMaturityLevelCode);
     }
 }

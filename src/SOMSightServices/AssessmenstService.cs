@@ -1,10 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Assessments;
 using SOMSightModels.DTOs;
+using SOMSightModels.Utils;
 
 namespace SOMSightServices
 {
@@ -13,6 +20,17 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmenstService : IAssessmentService
     {
+        private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+        private readonly IAssessmentQuestionService assessmentQuestionService;
+        private readonly ITranslatorUtility translatorUtility;
+
+        public AssessmenstService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IAssessmentQuestionService pAssessmentQuestionService, ITranslatorUtility pTranslatorUtility)
+        {
+            assessmentSummaryRepository = pAssessmentSummaryRepository;
+            assessmentQuestionService = pAssessmentQuestionService;
+            translatorUtility = pTranslatorUtility;
+        }
+
         public AssessmentSummaryDTO GetAssessmentsAdvanced(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion)
         {
             throw new NotImplementedException();
@@ -40,12 +58,13 @@ namespace SOMSightServices
 
         public Task ChangeRecommendationsRouteAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "RecommendationsRoute = @pValue",
+                "Recommendations/" + pUserId + "/" + pAssessmentTypeId + "_" + pAssessmentVersion + ".pdf");
         }
 
         public Task ConfirmAssessmentRecommendationsAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "HasAdvancedRecommendations = true");
         }
 
         public Task CreateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions)
@@ -55,12 +74,12 @@ namespace SOMSightServices
 
         public Task UnconfirmAssessmentRecommendationsAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "HasAdvancedRecommendations = false");
         }
 
         public Task UnlockAssessmentAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "ResponseEndDate = null");
         }
 
         public Task UpdateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions, object pFifth)
@@ -73,9 +92,9 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<AssessmentSummaryDTO> GetAssessmentsSummaryByTypeIdAndVersionAndModeAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
+        public async Task<AssessmentSummaryDTO> GetAssessmentsSummaryByTypeIdAndVersionAndModeAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return (await assessmentSummaryRepository.GetAsync(null, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault();
         }
 
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryTempByUserAndAssessmentAsync(Guid pTenantId, int pAssessmentTypeId, Guid pUserId)
@@ -108,14 +127,37 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
+        public async Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
         {
-            throw new NotImplementedException();
+            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pUserId, false);
+            var _summary = (await assessmentSummaryRepository.GetAsync(pTenantId, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).First();
+            Func<string, string> _translate = x => translatorUtility.TranslateTextByIdentifier(x, pLanguageId);
+            var _body = new Body();
+            Action<string, int> _add = (pText, pSize) => _body.AppendChild(new Paragraph(new Run(
+                new RunProperties(new Bold { Val = pSize > 24 }, new FontSize { Val = pSize.ToString() }), new Text(pText ?? string.Empty))));
+
+            _add(_translate(_summary.AssessmentTypeTraslatorTI), 36);
+            _add(_translate("global_maturity_level_text") + ": " + _translate(_summary.GlobalMaturityLevelTranslatorTI), 28);
+            _add(_translate(_recommendations.TitleTranslationTI), 28);
+            _recommendations.TextTranslationsIds.ForEach(x => _add(_translate(x.TextTranslationsTI), 22));
+
+            using (var _stream = new MemoryStream())
+            {
+                using (var _document = WordprocessingDocument.Create(_stream, WordprocessingDocumentType.Document))
+                {
+                    _document.AddMainDocumentPart().Document = new Document(_body);
+                }
+                return new DownloadAssessmentWordDTO
+                {
+                    FileName = _translate(_summary.AssessmentTypeTraslatorTI) + (AssessmentModes)pAssessmentMode + "V" + pAssessmentVersion + ".0.docx",
+                    FileByteAray = _stream.ToArray()
+                };
+            }
         }
 
         public Task<IEnumerable<AssessmentSummaryDTO>> GetAssessmentsSummaryAsync(Guid pTenantId, Guid pUserId, bool pIsFree)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.GetAsync(pTenantId, pUserId);
         }
 
         public Task<IEnumerable<NS_TblAssessmentQuestion>> GetAssessmentsQuestions(int pPage, int pPageSize, int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)

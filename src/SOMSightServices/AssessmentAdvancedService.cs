@@ -1,7 +1,11 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
+using ISOMSightServices.Files;
 using SOMSightModels;
+using SOMSightModels.Utils;
 
 namespace SOMSightServices
 {
@@ -10,9 +14,31 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmentAdvancedService : IAssessmentAdvancedService
     {
-        public Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
+        private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+        private readonly IFileManagerSharePointService fileManagerSharePointService;
+        private readonly ITranslatorUtility translatorUtility;
+
+        public AssessmentAdvancedService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IFileManagerSharePointService pFileManagerSharePointService, ITranslatorUtility pTranslatorUtility)
         {
-            throw new NotImplementedException();
+            assessmentSummaryRepository = pAssessmentSummaryRepository;
+            fileManagerSharePointService = pFileManagerSharePointService;
+            translatorUtility = pTranslatorUtility;
+        }
+
+        /// <summary>
+        /// The advanced report a consultant stored for the user's assessment version
+        /// </summary>
+        public async Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
+        {
+            var _summary = (await assessmentSummaryRepository.GetAsync(pTenantId, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault(x => x.RecommendationsRoute != null);
+            if (_summary == null)
+                throw new InvalidOperationException("No advanced report was stored for this assessment.");
+
+            return new DownloadAssessmentWordDTO
+            {
+                FileName = translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, pLanguageId) + (AssessmentModes)pAssessmentMode + "V" + pAssessmentVersion + ".0.pdf",
+                FileByteAray = await fileManagerSharePointService.DownloadFileByTenantAsync(pUserId, pTenantId, pAssessmentTypeId, pAssessmentVersion)
+            };
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels.DTOs;
 
@@ -11,6 +13,15 @@ namespace SOMSightServices
     /// </summary>
     public class AssessmentQuestionService : IAssessmentQuestionService
     {
+        private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+        private readonly IRecommendationRepository recommendationRepository;
+
+        public AssessmentQuestionService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IRecommendationRepository pRecommendationRepository)
+        {
+            assessmentSummaryRepository = pAssessmentSummaryRepository;
+            recommendationRepository = pRecommendationRepository;
+        }
+
         public Task SaveAssessmentQuestionsDraftAsync(IEnumerable<AssessmentQuestionAnswerDetailsDTO> pAnswers, Guid pUserId, int pAssessmentSummaryId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
             throw new NotImplementedException();
@@ -26,9 +37,17 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public Task<AssessmentRecommendationsDTO> AssessmentScoringModelAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId, bool pIsTemp)
+        public async Task<AssessmentRecommendationsDTO> AssessmentScoringModelAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId, bool pIsTemp)
         {
-            throw new NotImplementedException();
+            var _summary = (await assessmentSummaryRepository.GetAsync(null, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault(x => x.ResponseEndDate != null);
+            if (_summary == null)
+                throw new InvalidOperationException("The assessment is not finished.");
+
+            return new AssessmentRecommendationsDTO
+            {
+                TitleTranslationTI = _summary.GlobalMaturityLevelTranslatorTI,
+                TextTranslationsIds = (await recommendationRepository.GetByMaturityLevelAsync(pAssessmentTypeId, pAssessmentMode, _summary.GlobalMaturityLevelId)).ToList()
+            };
         }
 
         public Task<IEnumerable<AssessmentQuestionDTO>> GetAssessmentQuestionsAsync(AssessmentSummaryDTO pSummary)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using SOMSightModels.Users;
 
@@ -23,5 +24,10 @@ namespace ISOMSightRepositories.Users
         /// The user of that id; null if none
         /// </summary>
         Task<UserDTO> GetByIdAsync(Guid pUserId);
+
+        /// <summary>
+        /// One page of the Company users the filter finds, then a row carrying only their number (Total) when there are any
+        /// </summary>
+        List<CompanyUserDTO> GetCompanies(FilterCompanyGridDTO pFilter, int pPage, int pPageSize);
     }
 }

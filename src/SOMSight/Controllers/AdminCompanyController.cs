@@ -86,7 +86,7 @@ namespace SOMSight.Controllers
 
             var _model = new AdminCompanyGridVM();
             var _filterModel = Mapper.Map<FilterCompanyGridVM, FilterCompanyGridDTO>(pFilterModel);
-            var _companies = userService.GetAssessmentUserByCompany(_filterModel, pPage, pPageSize);
+            var _companies = userService.GetAssessmentUserByCompany(_filterModel, _pageNumber, _pageSize);
             var _assessmentUsers = Mapper.Map<List<CompanyUserDTO>, List<AssessmentGridVM>>(_companies);
 
             _model.PageSettings = new NSPageSettings();
@@ -106,7 +106,7 @@ namespace SOMSight.Controllers
             var userTenantId = this.Session.GetCurrentUser().TenantId;
             var _assessments = Mapper.Map<IEnumerable<AssessmentSummaryDTO>, IEnumerable<AssessmentGridViewModel>>(await assessmentService.GetAssessmentsSummaryAsync(userTenantId, pUserId, false));
 
-            _assessments = _assessments.OrderBy((x) => x.AssessmentTypeId).OrderByDescending((x) => x.IsIndustryInsights);
+            _assessments = _assessments.OrderBy((x) => x.AssessmentTypeId).ThenByDescending((x) => x.IsIndustryInsights);
 
             _assessmentResult.UserId = pUserId;
             _assessmentResult.pLanguageId = pLanguageId;
@@ -114,10 +114,10 @@ namespace SOMSight.Controllers
             SetCultureInteno(pLanguageId);
             TranslatorHelper.SetCulture(pLanguageId);
             // Basic Assessments
-            _assessmentResult.BasicAssessments = _assessments.Where(x => x.AssessmentMode == (int)AssessmentModes.Basic).OrderBy(x => x.AssessmentTypeId).OrderByDescending(x => x.IsIndustryInsights);
+            _assessmentResult.BasicAssessments = _assessments.Where(x => x.AssessmentMode == (int)AssessmentModes.Basic).OrderBy(x => x.AssessmentTypeId).ThenByDescending(x => x.IsIndustryInsights);
 
             // Advanced Assessments
-            _assessmentResult.AdvancedAssessments = _assessments.Where(x => x.AssessmentMode == (int)AssessmentModes.Advanced).OrderBy(x => x.AssessmentTypeId).OrderByDescending(x => x.IsIndustryInsights);
+            _assessmentResult.AdvancedAssessments = _assessments.Where(x => x.AssessmentMode == (int)AssessmentModes.Advanced).OrderBy(x => x.AssessmentTypeId).ThenByDescending(x => x.IsIndustryInsights);
 
             return PartialView("_assessmentGrid", _assessmentResult);
         }

@@ -119,7 +119,7 @@ namespace SOMSight.Controllers
                 _characters = _characters + _recommendation.TranslatedText.Length;
             }
 
-            _model.Recomendations = new AssessmentRecommendationsDTO();
+            _model.Pages = _pages;
             _model.Recomendations = _recommendations;
             _model.IconName = _summary.IconName;
             _model.AssessmentTypeTranslationAdministrationTI = _summary.AssessmentTypeTraslatorTI;
@@ -365,6 +365,8 @@ namespace SOMSight.Controllers
         /// </summary>
         public string RenderRazorViewToString(string viewName, object model)
         {
+            // Mono loses HttpContext.Current after an await, and the view lookup needs it.
+            System.Web.HttpContext.Current = HttpContext.ApplicationInstance.Context;
             ViewData.Model = model;
 
             using (var sw = new StringWriter())

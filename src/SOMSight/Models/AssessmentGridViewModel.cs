@@ -13,5 +13,17 @@ namespace SOMSight.Models
         public int AssessmentMode { get; set; }
 
         public int AssessmentTypeId { get; set; }
+
+        public int AssessmentVersion { get; set; }
+
+        public string AssessmentTypeTraslatorTI { get; set; }
+
+        public string GlobalMaturityLevelTranslatorTI { get; set; }
+
+        public DateTime? ResponseEndDate { get; set; }
+
+        public bool HasAdvancedRecommendations { get; set; }
+
+        public string RecommendationsRoute { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace SOMSightModels.Users
     /// </summary>
     public class FilterCompanyGridDTO
     {
-
+        public string NameOrEmail { get; set; }
+        public bool AllTenant { get; set; }
+        public Guid SelectedTenantId { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using Dapper;
@@ -40,6 +42,20 @@ left join NS_TblRole r on r.Id = u.RoleId ";
         public Task<UserDTO> GetByIdAsync(Guid pUserId)
         {
             return Connection.QueryFirstOrDefaultAsync<UserDTO>(SELECT + "where u.Id = @pUserId", new { pUserId });
+        }
+
+        public List<CompanyUserDTO> GetCompanies(FilterCompanyGridDTO pFilter, int pPage, int pPageSize)
+        {
+            const string _from = @"from NS_TblUser u join NS_TblTenant t on t.Id = u.TenantId join NS_TblRole r on r.Id = u.RoleId
+where r.Name = 'Company' and (@AllTenant or u.TenantId = @SelectedTenantId) and (u.CompanyName ilike @pText or u.Email ilike @pText) ";
+            var _args = new { pFilter.AllTenant, pFilter.SelectedTenantId, pText = "%" + pFilter.NameOrEmail + "%", pSkip = (pPage - 1) * pPageSize, pPageSize };
+            var _companies = Connection.Query<CompanyUserDTO>(@"select u.Id, u.CompanyName, u.ContactName, u.Email, t.Name as TenantName,
+    (select count(*) from NS_TblAssessmentSummary s where s.UserId = u.Id and s.ResponseEndDate is not null) as Assessments " + _from +
+                "order by u.CompanyName, u.Email offset @pSkip limit @pPageSize", _args).ToList();
+            var _total = Connection.ExecuteScalar<int>("select count(*) " + _from, _args);
+            if (_total > 0)
+                _companies.Add(new CompanyUserDTO { Total = _total });
+            return _companies;
         }
     }
 }

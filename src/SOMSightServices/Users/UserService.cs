@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using ISOMSightRepositories.Users;
 using ISOMSightServices.Users;
@@ -34,7 +35,7 @@ namespace SOMSightServices.Users
 
         public int GetDataItemsCount(List<CompanyUserDTO> pCompanies)
         {
-            throw new NotImplementedException();
+            return pCompanies.Sum(x => x.Total);
         }
 
         public int RemoveUserOfSomsight(Guid pUserId)
@@ -44,7 +45,7 @@ namespace SOMSightServices.Users
 
         public List<CompanyUserDTO> GetAssessmentUserByCompany(FilterCompanyGridDTO pFilter, int? pPage, int? pPageSize)
         {
-            throw new NotImplementedException();
+            return userRepository.GetCompanies(pFilter, pPage.Value, pPageSize.Value);
         }
 
         public Task SyncronizeUsers()
@@ -87,9 +88,14 @@ namespace SOMSightServices.Users
             throw new NotImplementedException();
         }
 
-        public Task<MyPlatformResultDTO> GetSAMClientByUserIdAsync(Guid pUserId)
+        public async Task<MyPlatformResultDTO> GetSAMClientByUserIdAsync(Guid pUserId)
         {
-            throw new NotImplementedException();
+            var _user = await userRepository.GetByIdAsync(pUserId);
+            return new MyPlatformResultDTO
+            {
+                SAM360OrganisationId = _user.SAM360OrganisationId, SAM360UserId = _user.SAM360UserId, NroDevices = _user.NroDevices,
+                HasDownloadedSAMLiveAgent = _user.HasDownloadedSAMLiveAgent, HasDownloadedSAM360Agent = _user.HasDownloadedSAM360Agent
+            };
         }
 
         public Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag)
