@@ -44,8 +44,10 @@ insert into NS_tblModuleZone (Id, Name) values
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
 
--- Reports: the maturity levels a summary's GlobalMaturityLevelId names
-insert into NS_TblMaturityLevel (Id, Code, TranslatorAdministratorTI) values
-    (1, 'A', 'maturity_level_a_text'), (2, 'B', 'maturity_level_b_text'), (3, 'C', 'maturity_level_c_text')
+-- Reports: the maturity levels, as "Assessment catalogue" seeds them
+insert into NS_TblMaturityLevel (Id, Code, TranslatorTI) values
+    (1, 'A', 'maturity_level_1_text'),
+    (2, 'B', 'maturity_level_2_text'),
+    (3, 'C', 'maturity_level_3_text')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));

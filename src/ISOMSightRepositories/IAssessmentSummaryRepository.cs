@@ -6,11 +6,13 @@ using SOMSightModels.DTOs;
 namespace ISOMSightRepositories
 {
     /// <summary>
-    /// IAssessmentSummaryRepository
+    /// IAssessmentSummaryRepository: the summaries of the users
     /// </summary>
     public interface IAssessmentSummaryRepository
     {
-        Task<IEnumerable<AssessmentSummaryDTO>> GetAsync(Guid? pTenantId, Guid pUserId, int? pAssessmentTypeId = null, int? pAssessmentVersion = null, int? pAssessmentMode = null);
+        Task<IEnumerable<AssessmentSummaryDTO>> GetAllAsync(Guid pTenantId, Guid pUserId, bool pIsTemp);
+
+        AssessmentSummaryDTO Get(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, bool pIsTemp);
 
         Task UpdateAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pSet, object pValue = null);
     }

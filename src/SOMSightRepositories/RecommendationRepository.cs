@@ -23,9 +23,9 @@ namespace SOMSightRepositories
         /// </summary>
         public Task<IEnumerable<RecommendationDTO>> GetByMaturityLevelAsync(int pAssessmentTypeId, int pAssessmentMode, string pMaturityLevelCode)
         {
-            return Connection.QueryAsync<RecommendationDTO>(@"select r.TranslatorAdministratorTI as TextTranslationsTI from NS_TblRecommendation r
+            return Connection.QueryAsync<RecommendationDTO>(@"select r.TextTranslationsTI from NS_TblRecommendation r
 join NS_TblMaturityLevel m on m.Id = r.MaturityLevelId
-where r.AssessmentTypeId = @pAssessmentTypeId and r.AssessmentMode = @pAssessmentMode and m.Code = @pMaturityLevelCode order by r.Id", new { pAssessmentTypeId, pAssessmentMode, pMaturityLevelCode });
+where r.AssessmentTypeId = @pAssessmentTypeId and r.AssessmentMode = @pAssessmentMode and m.Code = @pMaturityLevelCode order by r.DisplayOrder, r.Id", new { pAssessmentTypeId, pAssessmentMode, pMaturityLevelCode });
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -92,9 +91,9 @@ namespace SOMSightServices
             throw new NotImplementedException();
         }
 
-        public async Task<AssessmentSummaryDTO> GetAssessmentsSummaryByTypeIdAndVersionAndModeAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
+        public Task<AssessmentSummaryDTO> GetAssessmentsSummaryByTypeIdAndVersionAndModeAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            return (await assessmentSummaryRepository.GetAsync(null, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault();
+            return Task.FromResult(assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, false));
         }
 
         public Task<AssessmentSummaryDTO> GetAssessmentsSummaryTempByUserAndAssessmentAsync(Guid pTenantId, int pAssessmentTypeId, Guid pUserId)
@@ -130,7 +129,7 @@ namespace SOMSightServices
         public async Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
         {
             var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pUserId, false);
-            var _summary = (await assessmentSummaryRepository.GetAsync(pTenantId, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).First();
+            var _summary = assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, false);
             Func<string, string> _translate = x => translatorUtility.TranslateTextByIdentifier(x, pLanguageId);
             var _body = new Body();
             Action<string, int> _add = (pText, pSize) => _body.AppendChild(new Paragraph(new Run(
@@ -157,7 +156,7 @@ namespace SOMSightServices
 
         public Task<IEnumerable<AssessmentSummaryDTO>> GetAssessmentsSummaryAsync(Guid pTenantId, Guid pUserId, bool pIsFree)
         {
-            return assessmentSummaryRepository.GetAsync(pTenantId, pUserId);
+            return assessmentSummaryRepository.GetAllAsync(pTenantId, pUserId, pIsFree);
         }
 
         public Task<IEnumerable<NS_TblAssessmentQuestion>> GetAssessmentsQuestions(int pPage, int pPageSize, int pAssessmentTypeId, NS_TblAssessmentQuestion pFilter)

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using ISOMSightRepositories;
 using ISOMSightServices;
@@ -30,8 +29,8 @@ namespace SOMSightServices
         /// </summary>
         public async Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
         {
-            var _summary = (await assessmentSummaryRepository.GetAsync(pTenantId, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault(x => x.RecommendationsRoute != null);
-            if (_summary == null)
+            var _summary = assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, false);
+            if (_summary?.RecommendationsRoute == null)
                 throw new InvalidOperationException("No advanced report was stored for this assessment.");
 
             return new DownloadAssessmentWordDTO

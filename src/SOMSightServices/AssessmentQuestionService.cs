@@ -39,8 +39,8 @@ namespace SOMSightServices
 
         public async Task<AssessmentRecommendationsDTO> AssessmentScoringModelAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId, bool pIsTemp)
         {
-            var _summary = (await assessmentSummaryRepository.GetAsync(null, pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode)).FirstOrDefault(x => x.ResponseEndDate != null);
-            if (_summary == null)
+            var _summary = assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pIsTemp);
+            if (_summary?.ResponseEndDate == null)
                 throw new InvalidOperationException("The assessment is not finished.");
 
             return new AssessmentRecommendationsDTO

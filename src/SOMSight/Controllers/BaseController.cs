@@ -45,8 +45,8 @@ namespace SOMSight.Controllers
         /// </summary>
         protected string RenderRazorViewToString(string pViewName, object pModel)
         {
-            // Mono loses HttpContext.Current after an await, and the view lookup needs it.
-            System.Web.HttpContext.Current = HttpContext.ApplicationInstance.Context;
+            // after an await Mono may have lost HttpContext.Current, which finding the view needs
+            System.Web.HttpContext.Current = System.Web.HttpContext.Current ?? ControllerContext.HttpContext.ApplicationInstance.Context;
             ViewData.Model = pModel;
             using (var _writer = new StringWriter())
             {

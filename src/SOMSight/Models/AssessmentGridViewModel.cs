@@ -16,11 +16,11 @@ namespace SOMSight.Models
 
         public int AssessmentVersion { get; set; }
 
+        public DateTime? ResponseEndDate { get; set; }
+
         public string AssessmentTypeTraslatorTI { get; set; }
 
         public string GlobalMaturityLevelTranslatorTI { get; set; }
-
-        public DateTime? ResponseEndDate { get; set; }
 
         public bool HasAdvancedRecommendations { get; set; }
 

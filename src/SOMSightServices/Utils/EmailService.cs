@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Threading.Tasks;
 using ISOMSightRepositories;
@@ -39,7 +42,14 @@ namespace SOMSightServices.Utils
                 pEmail.EmailCC?.ForEach(x => _message.CC.Add(x));
 
                 using (var _client = new SmtpClient())
+                {
+                    // Mono's SmtpClient takes only the network settings of <smtp> from the config: the delivery method and pickup directory are set here
+                    var _smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                    _client.DeliveryMethod = _smtp.DeliveryMethod;
+                    if (_smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                        _client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _smtp.SpecifiedPickupDirectory.PickupDirectoryLocation);
                     await _client.SendMailAsync(_message);
+                }
             }
         }
     }
