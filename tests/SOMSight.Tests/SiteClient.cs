@@ -38,6 +38,21 @@ namespace SOMSight.Tests
             return SendAsync(HttpMethod.Post, pPath, new FormUrlEncodedContent(pForm));
         }
 
+        public Task<string> PostAsync(string pPath, HttpContent pContent)
+        {
+            return SendAsync(HttpMethod.Post, pPath, pContent);
+        }
+
+        /// <summary>
+        /// The body of a file download
+        /// </summary>
+        public async Task<byte[]> GetBytesAsync(string pPath)
+        {
+            var _request = new HttpRequestMessage(HttpMethod.Get, site + pPath);
+            _request.Headers.Host = host;
+            return await (await client.SendAsync(_request)).Content.ReadAsByteArrayAsync();
+        }
+
         /// <summary>
         /// Posts a form of the page at pPath with its anti-forgery token
         /// </summary>
