@@ -20,6 +20,7 @@ namespace SOMSight.Tests
     public class ReportsTests
     {
         private const string WWW = "00000000-0000-0000-0000-000000000001";
+        private static readonly Dictionary<string, string> None = new Dictionary<string, string>();
 
         private static NpgsqlConnection Db()
         {
@@ -47,7 +48,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             }
         }
 
-        private static async Task<SiteClient> SignInAsync(string pEmail, string pPassword)
+        private static async Task<SiteClient> SignInAsync(string pEmail, string pPassword = "Company123!")
         {
             var _site = new SiteClient();
             await _site.SignInAsync(pEmail, pPassword);
@@ -97,7 +98,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
 
         private static async Task<string> ActAsync(SiteClient pSite, string pAction, Guid pUser, int pType)
         {
-            return Regex.Match(await pSite.PostAsync("/AdminCompany/" + pAction + "?" + Keys(pUser, pType) + "&pAssessmentMode=1", new Dictionary<string, string>()), "\"success\":\"?(\\w+)").Groups[1].Value;
+            return Regex.Match(await pSite.PostAsync("/AdminCompany/" + pAction + "?" + Keys(pUser, pType) + "&pAssessmentMode=1", None), "\"success\":\"?(\\w+)").Groups[1].Value;
         }
 
         private static string Link(string pPage)
@@ -106,11 +107,11 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         }
 
         [Fact]
-        public async Task CompanyOpensItsBasicRecommendationsAsAPdf()
+        public async Task CompanyOpensAndDownloadsItsBasicRecommendationsAsAPdf()
         {
             string _name = "Pdf " + Guid.NewGuid().ToString("N");
             var _seed = await SeedAsync(_name, 0, true);
-            var _company = await SignInAsync(_seed.Email, "Company123!");
+            var _company = await SignInAsync(_seed.Email);
 
             string _page = await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1");
             string _text = PdfText(await _company.GetBytesAsync(Link(_page)));
@@ -118,18 +119,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             Assert.Contains(_name, _text);
             Assert.True(_text.IndexOf(_name + " A1") < _text.IndexOf(_name + " A2"));
             Assert.DoesNotContain(_name + " B1", _text);
-        }
-
-        [Fact]
-        public async Task CompanyDownloadsItsBasicRecommendationsPdf()
-        {
-            string _name = "Get " + Guid.NewGuid().ToString("N");
-            var _seed = await SeedAsync(_name, 0, true);
-            var _company = await SignInAsync(_seed.Email, "Company123!");
-
-            string _text = PdfText(await _company.GetBytesAsync("/AssessmentQuestions/GetAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1"));
-
-            Assert.Contains(_name + " A2", _text);
+            Assert.Contains(_name + " A2", PdfText(await _company.GetBytesAsync("/AssessmentQuestions/GetAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1")));
         }
 
         [Fact]
@@ -154,10 +144,10 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             var _consultant = await ConsultantAsync();
 
             Assert.Contains("GridListCompaniesCallBack", await _consultant.GetAsync("/AdminCompany"));
-            Assert.Contains("NameOrEmail", await _consultant.PostAsync("/AdminCompany/Filter", new Dictionary<string, string>()));
+            Assert.Contains("NameOrEmail", await _consultant.PostAsync("/AdminCompany/Filter", None));
             Assert.Contains(_seed.User.ToString(), await _consultant.PostAsync("/AdminCompany/GridListCompaniesCallBack", new Dictionary<string, string> { { "NameOrEmail", _name } }));
-            Assert.Contains("SubmitFile", await _consultant.PostAsync("/AdminCompany/GridListAssessmentsCallBack?pUserId=" + _seed.User + "&pLanguageId=1", new Dictionary<string, string>()));
-            Assert.Contains("<table>", await _consultant.PostAsync("/AdminCompany/GridListMyPlatformCallBack?pUserId=" + _seed.User, new Dictionary<string, string>()));
+            Assert.Contains("SubmitFile", await _consultant.PostAsync("/AdminCompany/GridListAssessmentsCallBack?pUserId=" + _seed.User + "&pLanguageId=1", None));
+            Assert.Contains("<table>", await _consultant.PostAsync("/AdminCompany/GridListMyPlatformCallBack?pUserId=" + _seed.User, None));
         }
 
         [Fact]
@@ -174,7 +164,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             while (!Directory.Exists(Path.Combine(_root, "src", "SOMSight"))) _root = Path.GetDirectoryName(_root.TrimEnd(Path.DirectorySeparatorChar));
             Assert.Contains(Directory.GetFiles(Path.Combine(_root, "src", "SOMSight", "App_Data", "mail")), x => File.ReadAllText(x).Contains("To: " + _seed.Email));
 
-            var _company = await SignInAsync(_seed.Email, "Company123!");
+            var _company = await SignInAsync(_seed.Email);
             string _advanced = "/AssessmentQuestions/ViewAssessmentAdvancedRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1";
             Assert.Equal(_report, await _company.GetBytesAsync(Link(await _company.GetAsync(_advanced))));
             Assert.Equal(_report, await _consultant.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=1&pLanguageId=1"));
@@ -215,7 +205,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         public async Task ReportsOfAnUnfinishedAssessmentAreRefused()
         {
             var _seed = await SeedAsync("Unfinished " + Guid.NewGuid().ToString("N"), 0, false);
-            var _company = await SignInAsync(_seed.Email, "Company123!");
+            var _company = await SignInAsync(_seed.Email);
             var _consultant = await ConsultantAsync();
 
             Assert.DoesNotContain("/Content/pdf/", await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1"));
