@@ -311,3 +311,14 @@ create table if not exists NS_TblStates (
 alter table NS_TblCampaign add column if not exists TenantId uuid, add column if not exists Name varchar(200);
 alter table NS_TblAssessmentSummary add column if not exists UserId uuid, add column if not exists TenantId uuid,
     add column if not exists AssessmentTypeId int, add column if not exists AssessmentMode int not null default 0;
+-- Reports (the columns as "Assessment catalogue" and "Taking assessments" define them)
+alter table NS_TblMaturityLevel add column if not exists Code varchar(10);
+alter table NS_TblMaturityLevel add column if not exists TranslatorTI varchar(200);
+alter table NS_TblRecommendation add column if not exists MaturityLevelId int references NS_TblMaturityLevel (Id);
+alter table NS_TblRecommendation add column if not exists DisplayOrder int not null default 0;
+alter table NS_TblRecommendation add column if not exists TextTranslationsTI varchar(200);
+alter table NS_TblAssessmentSummary add column if not exists UserId uuid, add column if not exists TenantId uuid,
+    add column if not exists AssessmentTypeId int references NS_TblAssessmentType (Id), add column if not exists AssessmentMode int not null default 0,
+    add column if not exists AssessmentVersion int not null default 1, add column if not exists RelatedBasicAssessmentVersion int not null default 0,
+    add column if not exists ResponseStartDate timestamp, add column if not exists ResponseEndDate timestamp, add column if not exists GlobalMaturityLevelId varchar(10),
+    add column if not exists HasAdvancedRecommendations boolean not null default false, add column if not exists RecommendationsRoute varchar(500);

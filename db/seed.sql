@@ -55,6 +55,7 @@ insert into NS_TblStates (Id, CountryId, Name) values (1, 1, 'Madrid'), (2, 1, '
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblstates', 'id'), (select max(Id) from NS_TblStates));
 -- Assessment catalogue: the maturity levels
+-- Reports: the maturity levels, as "Assessment catalogue" seeds them
 insert into NS_TblMaturityLevel (Id, Code, TranslatorTI) values
     (1, 'A', 'maturity_level_1_text'),
     (2, 'B', 'maturity_level_2_text'),

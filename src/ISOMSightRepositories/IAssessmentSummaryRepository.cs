@@ -27,5 +27,7 @@ namespace ISOMSightRepositories
         Task SaveAnswersAsync(int pSummaryId, Guid pUserId, int[] pOptionIds, bool pIsTemp);
 
         Task FinishAsync(int pSummaryId, Guid pUserId, int? pMaturityLevelId, bool pIsTemp);
+
+        Task UpdateAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pSet, object pValue = null);
     }
 }

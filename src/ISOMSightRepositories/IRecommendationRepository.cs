@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SOMSightModels;
+using SOMSightModels.DTOs;
 
 namespace ISOMSightRepositories
 {
@@ -21,5 +22,7 @@ namespace ISOMSightRepositories
         Task UpdateAsync(NS_TblRecommendation pRecommendation);
 
         Task<bool> DeleteAsync(int pId);
+
+        Task<IEnumerable<RecommendationDTO>> GetByMaturityLevelAsync(int pAssessmentTypeId, int pAssessmentMode, string pMaturityLevelCode);
     }
 }

@@ -116,5 +116,13 @@ cross join" + SUMMARY + " and q.AssessmentTypeId = s.AssessmentTypeId and q.Asse
     GlobalMaturityLevelId = (select Code from NS_TblMaturityLevel where Id = @pMaturityLevelId) where Id = @pSummaryId and UserId = @pUserId and ResponseEndDate is null", pIsTemp),
                 new { pSummaryId, pUserId, pMaturityLevelId });
         }
+
+        /// <summary>
+        /// Sets on one summary what pSet says (a fixed SQL assignment, its value as @pValue)
+        /// </summary>
+        public Task UpdateAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pSet, object pValue = null)
+        {
+            return Connection.ExecuteAsync("update NS_TblAssessmentSummary s set " + pSet + " " + BY_VERSION, new { pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pValue });
+        }
     }
 }

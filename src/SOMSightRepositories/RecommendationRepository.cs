@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories;
 using SOMSightModels;
+using SOMSightModels.DTOs;
 using SOMSightRepositories.Common;
 
 namespace SOMSightRepositories
@@ -54,6 +55,16 @@ namespace SOMSightRepositories
         public async Task<bool> DeleteAsync(int pId)
         {
             return await Connection.ExecuteAsync("delete from NS_TblRecommendation where Id = @pId", new { pId }) > 0;
+        }
+
+        /// <summary>
+        /// The recommendations of a type and mode for the maturity level of the code (A, B, C)
+        /// </summary>
+        public Task<IEnumerable<RecommendationDTO>> GetByMaturityLevelAsync(int pAssessmentTypeId, int pAssessmentMode, string pMaturityLevelCode)
+        {
+            return Connection.QueryAsync<RecommendationDTO>(@"select r.TextTranslationsTI from NS_TblRecommendation r
+join NS_TblMaturityLevel m on m.Id = r.MaturityLevelId
+where r.AssessmentTypeId = @pAssessmentTypeId and r.AssessmentMode = @pAssessmentMode and m.Code = @pMaturityLevelCode order by r.DisplayOrder, r.Id", new { pAssessmentTypeId, pAssessmentMode, pMaturityLevelCode });
         }
     }
 }

@@ -1,14 +1,19 @@
 using System;
 using ISOMSightRepositories;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using System.Linq;
 using AutoMapper;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
 using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 using SOMSightModels.Assessments;
 using SOMSightModels.DTOs;
+using SOMSightModels.Utils;
 
 namespace SOMSightServices
 {
@@ -18,13 +23,18 @@ namespace SOMSightServices
         private readonly IAssessmentTypeRepository assessmentTypeRepository;
         private readonly IAssessmentQuestionRepository assessmentQuestionRepository;
         private readonly IMaturityLevelRepository maturityLevelRepository;
+        private readonly IAssessmentQuestionService assessmentQuestionService;
+        private readonly ITranslatorUtility translatorUtility;
 
-        public AssessmenstService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IAssessmentTypeRepository pAssessmentTypeRepository, IAssessmentQuestionRepository pAssessmentQuestionRepository, IMaturityLevelRepository pMaturityLevelRepository)
+        public AssessmenstService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IAssessmentTypeRepository pAssessmentTypeRepository, IAssessmentQuestionRepository pAssessmentQuestionRepository,
+            IMaturityLevelRepository pMaturityLevelRepository, IAssessmentQuestionService pAssessmentQuestionService, ITranslatorUtility pTranslatorUtility)
         {
             assessmentSummaryRepository = pAssessmentSummaryRepository;
             assessmentTypeRepository = pAssessmentTypeRepository;
             assessmentQuestionRepository = pAssessmentQuestionRepository;
             maturityLevelRepository = pMaturityLevelRepository;
+            assessmentQuestionService = pAssessmentQuestionService;
+            translatorUtility = pTranslatorUtility;
         }
 
         /// <summary>
@@ -60,12 +70,13 @@ namespace SOMSightServices
 
         public Task ChangeRecommendationsRouteAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "RecommendationsRoute = @pValue",
+                "Recommendations/" + pUserId + "/" + pAssessmentTypeId + "_" + pAssessmentVersion + ".pdf");
         }
 
         public Task ConfirmAssessmentRecommendationsAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "HasAdvancedRecommendations = true");
         }
 
         public Task CreateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions)
@@ -75,12 +86,12 @@ namespace SOMSightServices
 
         public Task UnconfirmAssessmentRecommendationsAsync(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "HasAdvancedRecommendations = false");
         }
 
         public Task UnlockAssessmentAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId)
         {
-            throw new NotImplementedException();
+            return assessmentSummaryRepository.UpdateAsync(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, "ResponseEndDate = null");
         }
 
         public Task UpdateAssessmentQuestion(Guid pUserId, NS_TblAssessmentQuestion pQuestion, List<NS_TblAssessmentQuestionOption> pOptions, List<NS_TblAssessmentQuestionOption> pAdvancedOptions, object pFifth)
@@ -132,9 +143,32 @@ namespace SOMSightServices
             return await assessmentTypeRepository.UpdateAsync(pAssessmentType, pImageExtension) > 0;
         }
 
-        public Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
+        public async Task<DownloadAssessmentWordDTO> DownloadAssessmentsWordAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pServerPath, string pLanguageId)
         {
-            throw new NotImplementedException();
+            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pUserId, false);
+            var _summary = assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, false);
+            Func<string, string> _translate = x => translatorUtility.TranslateTextByIdentifier(x, pLanguageId);
+            var _body = new Body();
+            Action<string, int> _add = (pText, pSize) => _body.AppendChild(new Paragraph(new Run(
+                new RunProperties(new Bold { Val = pSize > 24 }, new FontSize { Val = pSize.ToString() }), new Text(pText ?? string.Empty))));
+
+            _add(_translate(_summary.AssessmentTypeTraslatorTI), 36);
+            _add(_translate("global_maturity_level_text") + ": " + _translate(_summary.GlobalMaturityLevelTranslatorTI), 28);
+            _add(_translate(_recommendations.TitleTranslationTI), 28);
+            _recommendations.TextTranslationsIds.ForEach(x => _add(_translate(x.TextTranslationsTI), 22));
+
+            using (var _stream = new MemoryStream())
+            {
+                using (var _document = WordprocessingDocument.Create(_stream, WordprocessingDocumentType.Document))
+                {
+                    _document.AddMainDocumentPart().Document = new Document(_body);
+                }
+                return new DownloadAssessmentWordDTO
+                {
+                    FileName = _translate(_summary.AssessmentTypeTraslatorTI) + (AssessmentModes)pAssessmentMode + "V" + pAssessmentVersion + ".0.docx",
+                    FileByteAray = _stream.ToArray()
+                };
+            }
         }
 
         /// <summary>

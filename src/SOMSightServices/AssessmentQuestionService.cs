@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Linq;
 using ISOMSightRepositories;
@@ -11,10 +12,12 @@ namespace SOMSightServices
     public class AssessmentQuestionService : IAssessmentQuestionService
     {
         private readonly IAssessmentSummaryRepository assessmentSummaryRepository;
+        private readonly IRecommendationRepository recommendationRepository;
 
-        public AssessmentQuestionService(IAssessmentSummaryRepository pAssessmentSummaryRepository)
+        public AssessmentQuestionService(IAssessmentSummaryRepository pAssessmentSummaryRepository, IRecommendationRepository pRecommendationRepository)
         {
             assessmentSummaryRepository = pAssessmentSummaryRepository;
+            recommendationRepository = pRecommendationRepository;
         }
 
         /// <summary>
@@ -45,9 +48,17 @@ namespace SOMSightServices
             return FinishAsync(pUserId, pAssessmentSummaryId, pIsTemp);
         }
 
-        public Task<AssessmentRecommendationsDTO> AssessmentScoringModelAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId, bool pIsTemp)
+        public async Task<AssessmentRecommendationsDTO> AssessmentScoringModelAsync(int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, Guid pUserId, bool pIsTemp)
         {
-            throw new NotImplementedException();
+            var _summary = assessmentSummaryRepository.Get(pUserId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, pIsTemp);
+            if (_summary?.ResponseEndDate == null)
+                throw new InvalidOperationException("The assessment is not finished.");
+
+            return new AssessmentRecommendationsDTO
+            {
+                TitleTranslationTI = _summary.GlobalMaturityLevelTranslatorTI,
+                TextTranslationsIds = (await recommendationRepository.GetByMaturityLevelAsync(pAssessmentTypeId, pAssessmentMode, _summary.GlobalMaturityLevelId)).ToList()
+            };
         }
 
         public Task<IEnumerable<AssessmentQuestionDTO>> GetAssessmentQuestionsAsync(AssessmentSummaryDTO pSummary)

@@ -143,7 +143,7 @@ select @_id, @_id::text, @pEmail, true, PasswordHash, TenantId, RoleId, @pEmail 
             Assert.Contains("Level C", await _site.PostAsync("/FreeAssessment/GridListMyAssessmentCallback", new Dictionary<string, string>()));
         }
 
-        [Fact(Skip = "needs the menu of issue \"Modules and the platform\" in the session (MODULARITY_SESSION)")]
+        [Fact]
         public async Task BoardShowsTheBasicAssessmentToStartThenDone()
         {
             string _email = "index-" + Guid.NewGuid().ToString("N") + "@test.local";

@@ -68,5 +68,10 @@ namespace ISOMSightRepositories.Users
         void Remove(Guid pUserId);
 
         Task SetSAM360IdsAsync(Guid pUserId, int? pSAM360OrganisationId, int? pSAM360UserId);
+
+        /// <summary>
+        /// One page of the Company users the filter finds, then a row carrying only their number (Total) when there are any
+        /// </summary>
+        List<CompanyUserDTO> GetCompanies(FilterCompanyGridDTO pFilter, int pPage, int pPageSize);
     }
 }

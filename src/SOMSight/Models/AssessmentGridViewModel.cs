@@ -18,5 +18,9 @@ namespace SOMSight.Models
         public string AssessmentTypeTraslatorTI { get; set; }
 
         public string GlobalMaturityLevelTranslatorTI { get; set; }
+
+        public bool HasAdvancedRecommendations { get; set; }
+
+        public string RecommendationsRoute { get; set; }
     }
 }

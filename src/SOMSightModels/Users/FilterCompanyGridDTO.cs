@@ -4,6 +4,8 @@ namespace SOMSightModels.Users
 {
     public class FilterCompanyGridDTO
     {
-
+        public string NameOrEmail { get; set; }
+        public bool AllTenant { get; set; }
+        public Guid SelectedTenantId { get; set; }
     }
 }
