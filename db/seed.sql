@@ -69,7 +69,7 @@ insert into NS_TblStates (CountryId, Name) select c.Id, s from NS_TblCountry c, 
 where c.CountryName = 'Spain' and not exists (select 1 from NS_TblStates);
 -- Modules and the platform: the modules (one per assessment type, the measure-my-platform clients), the www
 -- tenant's plan offering them all, and each module allowed to that plan
-insert into NS_TblSOMSightPlan (Id, TenantId, PlanName, DisplayOrder) values (1, '00000000-0000-0000-0000-000000000001', 'Basic', 1)
+insert into NS_TblSOMSightPlan (Id, TenantId, PlanName, DisplayOrder, IsDefault) values (1, '00000000-0000-0000-0000-000000000001', 'Basic', 1, true)
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblsomsightplan', 'id'), (select max(Id) from NS_TblSOMSightPlan));
 insert into NS_tblModule (Id, TraslatorAdministrator_NameTextIdent, TraslatorAdministrator_DescriptionTextIdent, Controller, Action, IsAssessment, IsMeasureMyPlatform, AssessmentTypeId) values

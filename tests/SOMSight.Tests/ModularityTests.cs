@@ -82,7 +82,7 @@ namespace SOMSight.Tests
             string _user = await NewCompanyUserAsync(_tenant);
             Assert.Contains("/MyPlatform/Index/2", await MenuAsync(_tenant, _user));
 
-            string _id = Regex.Match(await _admin.GetAsync("/AdminPlansModularity"), "List\\[7\\].Id\" value=\"(\\d+)\"[^\\n]*\\n\\s*<input name=\"[^\"]+\" value=\"" + _name + "\"").Groups[1].Value;
+            string _id = Regex.Match(await _admin.GetAsync("/AdminPlansModularity"), "List\\[\\d+\\].Id\" value=\"(\\d+)\"[^\\n]*\\n\\s*<input name=\"[^\"]+\" value=\"" + _name + "\"").Groups[1].Value;
             Assert.Contains("\"Value\":1", await _admin.PostAsync("/AdminPlansModularity/SortOfferedModule", Form("ModuleOrderList[0].SOMSightOfferedModuleId", _id, "ModuleOrderList[0].Order", "-1")));
             Assert.Contains("List[0].Id\" value=\"" + _id + "\"", await _admin.GetAsync("/AdminPlansModularity"));
             Assert.Contains("DeleteOfferedModule?pOfferedModuleId=" + _id, await _admin.GetAsync("/AdminPlansModularity/DeleteOfferModuleConfirm?Id=" + _id));

@@ -69,7 +69,7 @@ update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false,
             if (_user != null)
                 using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
 select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.TenantId = p.TenantId
-where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.DisplayOrder, p.Id limit 1;
+where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.IsDefault desc, p.DisplayOrder, p.Id limit 1;
 select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value from NS_TblRangePriceByPlan rp join NS_TblUser u on u.RangePriceByPlanId = rp.Id where u.Id = @Id", new { _user.Id }))
                 {
                     _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
