@@ -275,20 +275,11 @@ create table if not exists NS_TblPaypalSubscriptionPayment (
     CreatedDate timestamp not null default now()
 );
 -- Assessment catalogue
--- Questions: AssessmentMode 0 basic, 1 advanced; an advanced question follows the basic question RelatedQuestionId
-alter table NS_TblAssessmentQuestion add column if not exists AssessmentTypeId int references NS_TblAssessmentType (Id);
 alter table NS_TblAssessmentQuestion add column if not exists RelatedQuestionId int references NS_TblAssessmentQuestion (Id);
 alter table NS_TblAssessmentQuestion add column if not exists CreatedById uuid;
 alter table NS_TblAssessmentQuestion add column if not exists CreatedDate timestamp not null default now();
 alter table NS_TblAssessmentQuestion add column if not exists UpdatedById uuid;
 alter table NS_TblAssessmentQuestion add column if not exists UpdatedDate timestamp;
--- Maturity levels: Id 1, 2, 3 are Code A, B, C (AssessmentSummaryDTO.GlobalMaturityLevelId holds the Code)
-alter table NS_TblMaturityLevel add column if not exists Code varchar(10);
-alter table NS_TblMaturityLevel add column if not exists TranslatorTI varchar(200);
--- Answer options: each scored by its maturity level
-alter table NS_TblAssessmentQuestionOption add column if not exists AssessmentQuestionId int references NS_TblAssessmentQuestion (Id);
-alter table NS_TblAssessmentQuestionOption add column if not exists DisplayOrder int not null default 0;
-alter table NS_TblAssessmentQuestionOption add column if not exists TranslatorAdministratorText varchar(200);
 alter table NS_TblAssessmentQuestionOption drop constraint if exists FK_Option_MaturityLevel;
 alter table NS_TblAssessmentQuestionOption add constraint FK_Option_MaturityLevel foreign key (MaturityLevelId) references NS_TblMaturityLevel (Id);
 -- Recommendations of a type, mode and maturity level; TextTranslationsTI is the text identifier of the text
@@ -308,15 +299,8 @@ create table if not exists NS_TblStates (
     CountryId int not null,
     Name varchar(200) not null
 );
-alter table NS_TblCampaign add column if not exists TenantId uuid, add column if not exists Name varchar(200);
 alter table NS_TblAssessmentSummary add column if not exists UserId uuid, add column if not exists TenantId uuid,
     add column if not exists AssessmentTypeId int, add column if not exists AssessmentMode int not null default 0;
--- Reports (the columns as "Assessment catalogue" and "Taking assessments" define them)
-alter table NS_TblMaturityLevel add column if not exists Code varchar(10);
-alter table NS_TblMaturityLevel add column if not exists TranslatorTI varchar(200);
-alter table NS_TblRecommendation add column if not exists MaturityLevelId int references NS_TblMaturityLevel (Id);
-alter table NS_TblRecommendation add column if not exists DisplayOrder int not null default 0;
-alter table NS_TblRecommendation add column if not exists TextTranslationsTI varchar(200);
 alter table NS_TblAssessmentSummary add column if not exists UserId uuid, add column if not exists TenantId uuid,
     add column if not exists AssessmentTypeId int references NS_TblAssessmentType (Id), add column if not exists AssessmentMode int not null default 0,
     add column if not exists AssessmentVersion int not null default 1, add column if not exists RelatedBasicAssessmentVersion int not null default 0,
