@@ -32,7 +32,13 @@ namespace SOMSightServices
 
             string _path = TranslationResourceFile.GetPath(pLanguageId);
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            File.WriteAllText(_path, JsonConvert.SerializeObject(_texts, Formatting.Indented));
+            // written aside and moved in place, so a request reading the file never sees half of it
+            string _written = _path + "." + Guid.NewGuid().ToString("N");
+            File.WriteAllText(_written, JsonConvert.SerializeObject(_texts, Formatting.Indented));
+            if (File.Exists(_path))
+                File.Replace(_written, _path, null);
+            else
+                File.Move(_written, _path);
         }
     }
 }
