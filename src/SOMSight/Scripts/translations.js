@@ -1,13 +1,9 @@
 // The translation pages (AdminTranslator, AdminLanguage, AdminTranslationClassification) over somsight.js:
-// a[data-get="#id"] loads its href with GET into #id; [data-languages="url"] is filled with the languages url answers
+// [data-languages="url"] is filled with the languages url answers
 // (a select: options; a tbody: one text per language, from the texts in data-texts); on submit the filled texts
 // become Traduccions[i] and languagesJson; a form with data-json shows the MessageText it answers, one with
 // data-reload reloads the page, one with data-import lists the rows of the Excel file into #importRows.
 (function () {
-    function load(url, target) {
-        fetch(url, { credentials: 'same-origin' }).then(function (r) { return r.text(); })
-            .then(function (html) { var el = document.querySelector(target); el.innerHTML = html; somsight.bind(el); });
-    }
     function input(parent, type, name, value, cls) {
         var i = parent.appendChild(document.createElement('input'));
         i.type = type; i.name = name; i.value = value == null ? '' : value; i.className = cls || '';
@@ -42,10 +38,6 @@
         });
         confirm.hidden = !n;
     }
-    document.addEventListener('click', function (e) {
-        var a = e.target.closest('a[data-get]');
-        if (a) { e.preventDefault(); load(a.href, a.getAttribute('data-get')); }
-    });
     document.addEventListener('submit', function (e) {
         var f = e.target, list = [];
         if (f.languagesJson) {
