@@ -22,7 +22,5 @@ namespace ISOMSightRepositories
         ModuleDTO GetByAssessmentId(int pAssessmentTypeId);
 
         void UpdateTextIdents(ModuleDTO pModule);
-
-        Task<IEnumerable<ModuleDTO>> GetAllAsync();
     }
 }

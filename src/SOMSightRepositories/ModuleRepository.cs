@@ -52,10 +52,5 @@ from NS_tblModule m left join NS_tblModuleOrder o on o.ModuleId = m.Id and o.Ten
             Connection.Execute("update NS_tblModule set TraslatorAdministrator_NameTextIdent = @TraslatorAdministrator_NameTextIdent, " +
                 "TraslatorAdministrator_DescriptionTextIdent = @TraslatorAdministrator_DescriptionTextIdent where Id = @Id", pModule);
         }
-
-        public Task<IEnumerable<ModuleDTO>> GetAllAsync()
-        {
-            return Connection.QueryAsync<ModuleDTO>("select Id, TraslatorAdministrator_NameTextIdent, TraslatorAdministrator_DescriptionTextIdent, Controller, Action, IsAssessment, IsMeasureMyPlatform, AssessmentTypeId from NS_tblModule order by Id");
-        }
     }
 }
