@@ -118,6 +118,24 @@ namespace SOMSight.Tests
             Assert.DoesNotContain(_email, await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email }, { "AllTenant", "true" } }));
         }
 
+        [Fact]
+        public async Task MoreSavingRequestsThanDatabaseConnectionsLeaveTheSiteAnswering()
+        {
+            var _site = await AdminOnWwwAsync();
+            string _email = Unique("conn") + "@example.com";
+            await _site.SubmitAsync("/AdminUsers/AddUser", "/AdminUsers/AddUser", new Dictionary<string, string> { { "Email", _email }, { "Password", "Strong123!" }, { "UserRoleId", "Company" } });
+            string _id = IdOf(await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email } }), _email);
+
+            var _form = new Dictionary<string, string> { { "pUserId", _id } };
+            await _site.SubmitAsync("/AdminUsers/CleanUserConfirm?pUserId=" + _id, "/AdminUsers/CleanUser", _form);
+            for (int _i = 0; _i < 110; _i++)
+                Assert.Contains("The user was cleaned successfully", await _site.PostAsync("/AdminUsers/CleanUser", _form));
+
+            var _company = new SiteClient();
+            await _company.SignInAsync(_email, "Strong123!");
+            Assert.Contains(_email, await _company.GetAsync("/Account/Settings"));
+        }
+
         private static Dictionary<string, string> RegisterForm(string pEmail)
         {
             return new Dictionary<string, string> { { "CompanyName", "Registered Co" }, { "ContactName", "Reg" }, { "ContactLastName", "Ister" }, { "Email", pEmail },
