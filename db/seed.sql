@@ -72,6 +72,11 @@ where c.CountryName = 'Spain' and not exists (select 1 from NS_TblStates);
 insert into NS_TblSOMSightPlan (Id, TenantId, PlanName, DisplayOrder, IsDefault) values (1, '00000000-0000-0000-0000-000000000001', 'Basic', 1, true)
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblsomsightplan', 'id'), (select max(Id) from NS_TblSOMSightPlan));
+-- Plans and payments: one device range of www and the default plan's monthly and yearly prices in it
+insert into NS_TblDevicesByRange (Id, TenantId, MinDevices, MaxDevices) values (1, '00000000-0000-0000-0000-000000000001', 1, 100) on conflict (Id) do nothing;
+select setval(pg_get_serial_sequence('ns_tbldevicesbyrange', 'id'), (select max(Id) from NS_TblDevicesByRange));
+insert into NS_TblRangePriceByPlan (SOMSightPlanId, RangeId, PaymentTimeCycle, Value) values (1, 1, 1, 10), (1, 1, 12, 100)
+on conflict (SOMSightPlanId, RangeId, PaymentTimeCycle) do nothing;
 insert into NS_tblModule (Id, TraslatorAdministrator_NameTextIdent, TraslatorAdministrator_DescriptionTextIdent, Controller, Action, IsAssessment, IsMeasureMyPlatform, AssessmentTypeId) values
     (1, 'BeaconOfPerformance', 'module_beacon_description', 'AssessmentBoard', 'Index', true, false, 1),
     (2, 'CrystalOfInnovation', 'module_crystal_description', 'AssessmentBoard', 'Index', true, false, 2),

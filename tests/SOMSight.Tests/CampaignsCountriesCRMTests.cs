@@ -58,8 +58,8 @@ namespace SOMSight.Tests
         private static Guid User(int? pCampaignId)
         {
             var _id = Guid.NewGuid();
-            Scalar<int>(@"insert into NS_TblUser (Id, UserName, Email, TenantId, RoleId, CompanyName, ContactName, City, CountryId, StateId, CampaignId)
-select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madrid', 1, 1, @pCampaignId from NS_TblUser where Email = 'company@somsight.local'",
+            Scalar<int>(@"insert into NS_TblUser (Id, UserName, Email, TenantId, RoleId, CompanyName, ContactName, City, CountryId, StateId, CampaignId, Telephone)
+select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madrid', 1, 1, @pCampaignId, '5551234567' from NS_TblUser where Email = 'company@somsight.local'",
                 new { _id, _email = _id.ToString("N") + "@tests.local", pCampaignId });
             return _id;
         }
@@ -117,6 +117,7 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
                 Guid _spain = Scalar<Guid>("select CRMId from NS_TblCountry where Id = 1");
                 Assert.Equal("Spain", _crm.Retrieve("new_country", _spain, null).GetAttributeValue<string>("new_name"));
                 Assert.Equal((int)CRMAssessmentStatusCode.CompleteAssessment, _crm.Retrieve("lead", _user, null).GetAttributeValue<OptionSetValue>("new_assessmentstatus").Value);
+                Assert.Equal("5551234567", _crm.Retrieve("lead", _user, null).GetAttributeValue<string>("telephone1"));
             }
             Assert.True(Sent(_user, (int)CRMQueueTypeActivity.AssessmentFinalized));
         }
@@ -131,7 +132,7 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
             await _site.GetAsync("/CRM/SyncronizeCampaings");
             Guid _user = User(_campaign), _noCampaign = User(null), _noLead = Guid.NewGuid();
             await _site.GetAsync("/CRM/SyncronizeUsers");
-            Scalar<int>("update NS_TblUser set City = 'Barcelona' where Id = @_user", new { _user });
+            Scalar<int>("update NS_TblUser set City = 'Barcelona', Telephone = '5550000000' where Id = @_user", new { _user });
 
             await EnqueueAsync(_user, (int)ActivityProcess.Deactivated_User);
             await EnqueueAsync(_user, (int)CRMSynchronizeType.UpdateStatusLeadNewlyCreatedUser);
@@ -145,6 +146,7 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
             {
                 Entity _lead = _crm.Retrieve("lead", _user, null);
                 Assert.Equal("Barcelona", _lead.GetAttributeValue<string>("address1_city"));
+                Assert.Equal("5550000000", _lead.GetAttributeValue<string>("telephone1"));
                 Assert.Equal(Scalar<Guid>("select CRMCampaignId from NS_TblCampaign where Id = @_campaign", new { _campaign }), _lead.GetAttributeValue<EntityReference>("campaignid").Id);
                 Assert.Equal(Scalar<Guid>("select CRMId from NS_TblStates where Id = 1"), _lead.GetAttributeValue<EntityReference>("new_stateid").Id);
                 Assert.Equal((int)CRMSOMSightStatusCode.NewlyCreatedUserEmailPending, _lead.GetAttributeValue<OptionSetValue>("statuscode").Value);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -100,6 +101,8 @@ namespace SOMSight.Tests
             Assert.Contains("The promotional code is not valid.", await _company.PostAsync("/Plan/PromotionalCode", Form("PromotionalCode", _code)));
             Assert.Contains("<td>" + _email + "</td>", await _admin.PostAsync("/AdminPromotionalCode/GridListCallBack", Form("Code", _code)));
             Assert.Equal(1, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Email = @_email and PlanEndDate > now() + interval '29 days'", new { _email }));
+            await _company.GetAsync("/Plan/UpgradeSuccess");
+            Assert.Contains("<dd>30</dd>", await _company.GetAsync("/Account/Settings"));
         }
 
         [Fact]
@@ -110,6 +113,7 @@ namespace SOMSight.Tests
             string _email = PlansDb.CreateCompany(_plan.Item1);
             await _company.SignInAsync(_email, "Company123!");
 
+            Assert.Contains("SelectedRangeId\" value=\"" + _plan.Item2, await _company.GetAsync("/Plan/ActivatePaypalPlan"));
             Assert.Contains("SelectedSOMSightPlanId\" value=\"" + _plan.Item1, await _company.GetAsync("/Plan/ActivatePaypalPlanUpgrade?pPaymentTimeCycle=Monthly&pSOMSightPlanId=" + _plan.Item1 + "&pPlanRange=" + _plan.Item2));
             string _token = Regex.Match(await _company.PostAsync("/Paypal/CreatePayment", Form("SelectedSOMSightPlanId", _plan.Item1.ToString(), "SelectedRangeId", _plan.Item2.ToString(), "SelectedPaymentTypeCycleId", "Monthly")), "\"data\":\"(EC-\\w+)\"").Groups[1].Value;
             Assert.Contains("PAYMENT_NOT_APPROVED", await _company.GetAsync("/Paypal/PaymentExcecute?paymentID=" + _token));
@@ -128,6 +132,7 @@ namespace SOMSight.Tests
             Assert.Contains("PAYMENT_NOT_APPROVED_FOR_EXECUTION", await _site.PostAsync("/Home/PaymentExcecute", Form("paymentID", _id, "payerID", "PAYER1")));
             await _site.GetAsync("/Home/PaymentCancelled");
             Assert.Equal("/Error", _site.Path);
+            Assert.Contains("webhook event WH-UNKNOWN not found", await _site.PostAsync("/Paypal/BillingSubscriptionWebHooks", new StringContent("{\"id\":\"WH-UNKNOWN\"}")));
         }
     }
 }

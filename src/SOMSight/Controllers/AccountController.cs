@@ -258,7 +258,9 @@ namespace SOMSight.Controllers
                 ConsultantEmail = configUtility.GetConsultantEmail(),
                 SubscriptionDate = _user.CreatedDate,
                 HasPromotionalCode = _userSession.HasPromotionalCode,
-                PromotionalCodeRemainingDays = _userSession.RemainingPromoDays
+                PromotionalCodeRemainingDays = _userSession.RemainingPromoDays,
+                HasPaypalPlan = _user.PaypalBillingAgreementCode != null,
+                PaypalBillingAgreementCode = _user.PaypalBillingAgreementCode
             });
         }
 

@@ -155,7 +155,7 @@ namespace SOMSight.Controllers
                 FirstName = _User.ContactName,
                 LastName = _User.ContactLastName,
                 Email = _User.Email,
-                Telephone = _User.PhoneNumber,
+                Telephone = _User.Telephone,
                 Subject = string.Empty,
                 JobTitle = _User.JobPosition,
                 WebSiteUrl = string.Empty,

@@ -237,6 +237,7 @@ namespace SOMSight.Controllers
         }
 
 
+        [System.Web.Mvc.AllowAnonymous]
         public System.Web.Mvc.ActionResult BillingSubscriptionWebHooks()
         {
             System.Collections.Specialized.NameValueCollection header = HttpContext.Request.Headers;

@@ -187,7 +187,6 @@ namespace SOMSight.Controllers
             _userSession.TenantSkin = await this.tenantService.GetTenantSkinAsync(_tenantId, Server.MapPath("~/"));
 
             _userSession.ShowUpgradeOption = _userData.ShowUpgradeOption;
-            _userSession.HasPromotionalCode = _userData.HasPromotionalCode;
             _userSession.HighestPlanCode = _userData.HighestPlanCode;
 
             this.Session.SetCurrentUser(_userSession);

@@ -123,6 +123,18 @@ namespace SOMSightModels.Users
 
         public SOMSightModels.Payment.RangePriceByPlanDTO FirstRangePriceByPlan { get; set; }
 
+        /// <summary>
+        /// A promotional code the user redeemed is still running; RemainingPromoDays: the days left of the user's plan
+        /// </summary>
+        public bool HasPromotionalCode { get; set; }
+
+        public int RemainingPromoDays { get; set; }
+
+        /// <summary>
+        /// The user's active PayPal billing agreement, null without one
+        /// </summary>
+        public string PaypalBillingAgreementCode { get; set; }
+
     
         public int? SOMSightPlanId { get; set; }
 

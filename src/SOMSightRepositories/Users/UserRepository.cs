@@ -24,6 +24,9 @@ namespace SOMSightRepositories.Users
     u.NroDevices, u.PlanStatus as Status, u.NroOfEmployees, u.NumTrialRequerest, u.HasAssessmentBasic, u.HasAssessmentAdvanced, u.SAM360OrganisationId, u.SAM360UserId,
     u.HasDownloadedSAMLiveAgent, u.HasDownloadedSAM360Agent, u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google,
     u.PersonalMail1, u.PersonalMail2, u.PersonalMail3, u.CreatedDate, u.SOMSightPlanId, u.IsCorporate,
+    exists (select 1 from NS_TblPromoCodes pc where pc.ActivatedById = u.Id and pc.EndPromoCodeDate > now()) as HasPromotionalCode,
+    greatest(u.PlanEndDate::date - current_date, 0) as RemainingPromoDays,
+    (select a.AgreementId from NS_TblPaypalBillingAgreement a where a.UserId = u.Id and a.State = 'Active' order by a.Id desc limit 1) as PaypalBillingAgreementCode,
     t.Name as TenantName, trim(split_part(t.TenantSubdomain, '|', 1)) as TenantSubdomain, t.TenantContactEmail1 as TenantContactEmail, t.TenantContactTel1, t.ShowUpgradeOption
 from NS_TblUser u
 join NS_TblTenant t on t.Id = u.TenantId
@@ -61,7 +64,8 @@ update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false,
         }
 
         /// <summary>
-        /// The user's plan, its status (an active plan past its end date is expired) and the price the user chose
+        /// The user's plan, its status (an active plan past its end date is expired) and the price the user chose,
+        /// else the first price of the user's plan
         /// </summary>
         private async Task<UserDTO> WithPlanAsync(Task<UserDTO> pUser)
         {
@@ -69,20 +73,23 @@ update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false,
             if (_user != null)
                 using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
 select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.TenantId = p.TenantId
-where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.IsDefault desc, p.DisplayOrder, p.Id limit 1;
-select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value from NS_TblRangePriceByPlan rp join NS_TblUser u on u.RangePriceByPlanId = rp.Id where u.Id = @Id", new { _user.Id }))
+where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.IsDefault desc, p.DisplayOrder, p.Id limit 1", new { _user.Id }))
                 {
                     _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
                     _user.UserPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.SOMSightPlanDTO>();
-                    _user.FirstRangePriceByPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.Payment.RangePriceByPlanDTO>();
                 }
+            if (_user != null)
+                _user.FirstRangePriceByPlan = await Connection.QueryFirstOrDefaultAsync<SOMSightModels.Payment.RangePriceByPlanDTO>(@"select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value
+from NS_TblRangePriceByPlan rp join NS_TblUser u on u.Id = @Id left join NS_TblDevicesByRange r on r.Id = rp.RangeId
+where rp.Id = u.RangePriceByPlanId or u.RangePriceByPlanId is null and rp.SOMSightPlanId = @_planId order by r.MinDevices, rp.PaymentTimeCycle, rp.Id limit 1",
+                    new { _user.Id, _planId = _user.UserPlan?.Id });
             return _user;
         }
 
         public Task<IEnumerable<CRMLeadDTO>> GetCRMLeadsAsync()
         {
             return Connection.QueryAsync<CRMLeadDTO>(@"select u.UserName::uuid as Id, u.CompanyName, u.ContactName as FirstName, u.ContactLastName as LastName, u.Email,
-    u.PhoneNumber as Telephone, u.JobPosition as JobTitle, u.City, u.NroOfEmployees as NumberOfEmployees, u.NroDevices as NumberOfPCs,
+    u.Telephone, u.JobPosition as JobTitle, u.City, u.NroOfEmployees as NumberOfEmployees, u.NroDevices as NumberOfPCs,
     coalesce(c.CRMId, @_empty) as CountryId, coalesce(s.CRMId, @_empty) as StateId, coalesce(cp.CRMCampaignId, @_empty) as CampaignId,
     u.Linkedin, u.Facebook, u.Instagram, u.Youtube, u.Twitter, u.Google, u.PersonalMail1, u.PersonalMail2, u.PersonalMail3
 from NS_TblUser u left join NS_TblCountry c on c.Id = u.CountryId left join NS_TblStates s on s.Id = u.StateId left join NS_TblCampaign cp on cp.Id = u.CampaignId
@@ -92,7 +99,7 @@ order by u.CreatedDate", new { _empty = Guid.Empty });
         public Task UpdateFromCRMLeadAsync(CRMLeadDTO pLead)
         {
             return Connection.ExecuteAsync(@"update NS_TblUser set CompanyName = coalesce(@CompanyName, CompanyName), ContactName = coalesce(@FirstName, ContactName),
-    ContactLastName = coalesce(@LastName, ContactLastName), PhoneNumber = coalesce(@Telephone, PhoneNumber), JobPosition = coalesce(@JobTitle, JobPosition),
+    ContactLastName = coalesce(@LastName, ContactLastName), Telephone = coalesce(@Telephone, Telephone), JobPosition = coalesce(@JobTitle, JobPosition),
     City = coalesce(@City, City), UpdatedDate = now() where UserName = @_userName",
                 new { _userName = pLead.Id.ToString(), pLead.CompanyName, pLead.FirstName, pLead.LastName, pLead.Telephone, pLead.JobTitle, pLead.City });
         }
