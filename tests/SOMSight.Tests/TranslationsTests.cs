@@ -92,6 +92,7 @@ namespace SOMSight.Tests
                 { "Traduccions[2].LanguageCode", _code }, { "Traduccions[2].TranslationText", pText + _code } });
 
             Assert.Contains("updated successfully", await _edit("First "));
+            Assert.Contains("selected=\"selected\" value=\"Accounts\"", await _site.GetAsync("/AdminTranslator/Edit?pId=" + EditId(await GridAsync(_site, "AdminTranslator", "TextIdentifier=forgot_password_title_text"))));
             await _site.PostAsync("/AdminTranslator/GenerateResourceFile?pLanguajeId=" + _code, new Dictionary<string, string>());
             Assert.Contains("<h2>First " + _code, await _site.GetAsync("/AdminTranslator"));
 
