@@ -49,7 +49,7 @@
             f.languagesJson.value = JSON.stringify(list);
         }
         if (!f.matches('[data-json],[data-import],[data-reload]')) return;
-        e.preventDefault();
+        e.preventDefault(); e.stopPropagation(); // posted here only, not again by somsight.js's form[data-json]
         var answer = fetch(f.action, { method: 'POST', body: new FormData(f), credentials: 'same-origin' });
         if (f.hasAttribute('data-reload')) return answer.then(function () { location.reload(); });
         answer.then(function (r) { return r.json(); }).then(function (data) {
