@@ -11,11 +11,14 @@ namespace ISOMSightRepositories
     public interface ILanguageMongoRepository
     {
         /// <summary>
-        /// The active languages (Status true), ordered by CodeLanguage
+        /// The languages, only the active ones (Status true) when pActiveOnly, ordered by CodeLanguage
         /// </summary>
-        Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetActiveLanguagesAsync();
+        Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync(bool pActiveOnly);
 
-        Task<int> CountActiveAsync();
+        /// <summary>
+        /// The number of languages, active or not
+        /// </summary>
+        Task<int> CountAsync();
 
         Task<NS_tblTranslatorLanguageMongoDTO> GetByIdAsync(Guid pId);
 

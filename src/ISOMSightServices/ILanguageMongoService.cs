@@ -15,6 +15,8 @@ namespace ISOMSightServices
 
         Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync();
 
+        Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetAllLanguagesAsync();
+
         Task<int> GetAllNumberOfItemsAsync();
 
         Task<NS_tblTranslatorLanguageMongoDTO> GetLanguagebyIdAsync(Guid pId);

@@ -23,14 +23,14 @@ namespace SOMSightRepositories
             languages = new MongoClient(_url).GetDatabase(_url.DatabaseName).GetCollection<NS_tblTranslatorLanguageMongoDTO>(COLLECTION);
         }
 
-        public async Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetActiveLanguagesAsync()
+        public async Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync(bool pActiveOnly)
         {
-            return await languages.Find(x => x.Status).SortBy(x => x.CodeLanguage).ToListAsync();
+            return await languages.Find(pActiveOnly ? Builders<NS_tblTranslatorLanguageMongoDTO>.Filter.Where(x => x.Status) : FilterDefinition<NS_tblTranslatorLanguageMongoDTO>.Empty).SortBy(x => x.CodeLanguage).ToListAsync();
         }
 
-        public async Task<int> CountActiveAsync()
+        public async Task<int> CountAsync()
         {
-            return (int)await languages.CountDocumentsAsync(x => x.Status);
+            return (int)await languages.CountDocumentsAsync(FilterDefinition<NS_tblTranslatorLanguageMongoDTO>.Empty);
         }
 
         public Task<NS_tblTranslatorLanguageMongoDTO> GetByIdAsync(Guid pId)

@@ -46,15 +46,23 @@ namespace SOMSightServices
         /// </summary>
         public Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetLanguagesAsync()
         {
-            return languageMongoRepository.GetActiveLanguagesAsync();
+            return languageMongoRepository.GetLanguagesAsync(true);
         }
 
         /// <summary>
-        /// The number of languages GetLanguagesAsync returns
+        /// Every language, active or not, ordered by CodeLanguage
+        /// </summary>
+        public Task<IEnumerable<NS_tblTranslatorLanguageMongoDTO>> GetAllLanguagesAsync()
+        {
+            return languageMongoRepository.GetLanguagesAsync(false);
+        }
+
+        /// <summary>
+        /// The number of languages GetAllLanguagesAsync returns
         /// </summary>
         public Task<int> GetAllNumberOfItemsAsync()
         {
-            return languageMongoRepository.CountActiveAsync();
+            return languageMongoRepository.CountAsync();
         }
 
         public Task<NS_tblTranslatorLanguageMongoDTO> GetLanguagebyIdAsync(Guid pId)

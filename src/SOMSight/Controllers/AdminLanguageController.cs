@@ -135,7 +135,7 @@ namespace SOMSight.Controllers
             int _pageNumber = pPage ?? 1;
             int _pageSize = pPageSize ?? 2;
             var _model = new LanguagesGridVM();
-            _model.Details = Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<LanguagesGridVMDetail>>((await translatorMongoService.GetLanguagesAsync()).Skip((_pageNumber - 1) * _pageSize).Take(_pageSize));
+            _model.Details = Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<LanguagesGridVMDetail>>((await translatorMongoService.GetAllLanguagesAsync()).Skip((_pageNumber - 1) * _pageSize).Take(_pageSize));
             _model.PageSettings = new NSPageSettings();
             _model.PageSettings.page = _pageNumber;
             _model.PageSettings.size = _pageSize;
