@@ -36,6 +36,8 @@ namespace SOMSightRepositories
 
         public Task CopyAsync(int pSourceModuleId, int pTargetModuleId, Guid pTenantId)
         {
+            if (pSourceModuleId == pTargetModuleId)
+                return Task.CompletedTask; // a module copied onto itself keeps its rules
             var _args = new { pSourceModuleId, pTargetModuleId, pTenantId };
             return InTransactionAsync(async x =>
             {

@@ -26,6 +26,7 @@ namespace SOMSight.Tests
 
             var _admin = await AdminAsync(_tenant);
             Assert.Contains("\"Status\":1", await _admin.PostAsync("/Modularity/EditModule", Form("ModuleID", "4", "AllowedPlanData[0].Value", _tenant.Plan, "NonAllowedUserData[0].Value", _user)));
+            Assert.Contains("\"Status\":1", await _admin.PostAsync("/Modularity/UseModuleAsTemplate", Form("pSourceModuleId", "4", "pTargetModuleId", "4")));
             Assert.Matches("data-value=\"" + _user + "\">(\\s*<option value=\"\\w*\">[^<]*</option>){2}\\s*<option value=\"NonAllowed\" selected", await _admin.GetAsync("/Modularity/EditModule?pModuleID=4"));
 
             var _company = await SignInAsync(_tenant, _user);
