@@ -33,7 +33,7 @@ namespace ISOMSightRepositories
         Task<int> UpdateAsync(NS_TblAssessmentType pType, string pImageExtension);
 
         /// <summary>
-        /// Deletes the type with its module rows and recommendations; false while questions use it
+        /// Deletes the type with its module rows and recommendations; false while questions or summaries use it
         /// </summary>
         Task<bool> DeleteAsync(int pId);
     }

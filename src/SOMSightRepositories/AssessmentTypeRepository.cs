@@ -64,12 +64,19 @@ namespace SOMSightRepositories
 
         public async Task<bool> DeleteAsync(int pId)
         {
-            return await Connection.ExecuteAsync(
-                "with q as (select 1 from NS_TblAssessmentQuestion where AssessmentTypeId = @pId limit 1), " +
-                "o as (delete from NS_TblSOMSightOfferedModule where not exists (select 1 from q) and ReferedModuleId in (select Id from NS_tblModule where AssessmentTypeId = @pId)), " +
-                "m as (delete from NS_tblModule where not exists (select 1 from q) and AssessmentTypeId = @pId), " +
-                "r as (delete from NS_TblRecommendation where not exists (select 1 from q) and AssessmentTypeId = @pId) " +
-                "delete from NS_TblAssessmentType where not exists (select 1 from q) and Id = @pId", new { pId }) > 0;
+            try
+            {
+                return await Connection.ExecuteAsync(
+                    "with q as (select 1 from NS_TblAssessmentQuestion where AssessmentTypeId = @pId limit 1), " +
+                    "o as (delete from NS_TblSOMSightOfferedModule where not exists (select 1 from q) and ReferedModuleId in (select Id from NS_tblModule where AssessmentTypeId = @pId)), " +
+                    "m as (delete from NS_tblModule where not exists (select 1 from q) and AssessmentTypeId = @pId), " +
+                    "r as (delete from NS_TblRecommendation where not exists (select 1 from q) and AssessmentTypeId = @pId) " +
+                    "delete from NS_TblAssessmentType where not exists (select 1 from q) and Id = @pId", new { pId }) > 0;
+            }
+            catch (Npgsql.PostgresException)
+            {
+                return false; // summaries use the type
+            }
         }
 
         /// <summary>

@@ -8,8 +8,10 @@ using Xunit;
 namespace SOMSight.Tests
 {
     /// <summary>
-    /// The assessment catalogue over HTTP: types, questions with scored options and advanced follow-up options, recommendations
+    /// The assessment catalogue over HTTP: types, questions with scored options and advanced follow-up options, recommendations;
+    /// run apart, as another test's assessment list gives its user a summary of every type, after which the type cannot be deleted
     /// </summary>
+    [Collection(nameof(AssessmentCatalogueTests))]
     public class AssessmentCatalogueTests
     {
         private static async Task<SiteClient> AdminAsync()
@@ -149,6 +151,10 @@ namespace SOMSight.Tests
 
             Assert.Contains("associated with an assessment question", await DeleteAsync(_site, "AdminAssessmentType", "DeleteAssessmentTypeConfirm", "DeleteAssessmentType", _type));
             Assert.Contains(_name, await _site.GetAsync("/AdminAssessmentQuestion?idAssessmentType=" + _type));
+
+            var _empty = await CreateTypeAsync(_site, _name + "_e");
+            await _site.PostAsync("/AdminUsers/GridUserAssessmentsListCallBack", new Dictionary<string, string> { { "pUserId", "00000000-0000-0000-0002-000000000002" } });
+            Assert.Contains("associated with an assessment question", await DeleteAsync(_site, "AdminAssessmentType", "DeleteAssessmentTypeConfirm", "DeleteAssessmentType", _empty));
         }
 
         [Fact]
@@ -179,4 +185,10 @@ namespace SOMSight.Tests
             Assert.Contains("2 rows", await _site.PostAsync("/AdminAssessmentRecommendation/GridListCallBack?pidAssessmentTypeId=" + _type, new Dictionary<string, string> { { "MaturityLevelId", "1" } }));
         }
     }
+
+    /// <summary>
+    /// The catalogue's tests, run alone once the others have run
+    /// </summary>
+    [CollectionDefinition(nameof(AssessmentCatalogueTests), DisableParallelization = true)]
+    public class AssessmentCatalogueCollection { }
 }
