@@ -200,6 +200,10 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
 
             Assert.StartsWith("%PDF", _page);
             Assert.Contains("Terms and conditions", _page);
+
+            string _subdomain = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Scalar<object>("insert into NS_TblTenant (Id, Name, TenantSubdomain) values (gen_random_uuid(), @_subdomain, @_subdomain)", new { _subdomain });
+            Assert.StartsWith("%PDF", await new SiteClient(_subdomain).GetAsync("/Home/TermsAndConditions"));
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using ISOMSightServices.Files;
 using SOMSightModels.Files;
@@ -19,6 +21,10 @@ namespace SOMSightServices.Files
         public const string SECONDARY_LOGO = "secondarylogo.png";
         public const string FAVICON = "favicon.ico";
         public const string ASSESSMENT_TYPES_FOLDER = "Content/AssessmentTypes";
+        /// <summary>
+        /// The default tenant (www, seeded by db/seed.sql), whose documents serve a tenant without its own
+        /// </summary>
+        public const string DEFAULT_TENANT_ID = "00000000-0000-0000-0000-000000000001";
 
         public async Task SaveImageAsync(int pId, string pServerPath, FileDTO pFile, string pStandardFileName)
         {
@@ -96,13 +102,15 @@ namespace SOMSightServices.Files
         }
 
         /// <summary>
-        /// The tenant's document in that language: Content/Tenants/&lt;tenant id&gt;/&lt;language id&gt;/&lt;name&gt;.pdf (FileNotFoundException if missing)
+        /// The tenant's document in that language: Content/Tenants/&lt;tenant id&gt;/&lt;language id&gt;/&lt;name&gt;.pdf, else the default tenant's in that
+        /// language, else the default tenant's in the default language (FileNotFoundException if all are missing)
         /// </summary>
         private static DownloadFileDTO GetTenantDocument(Guid pTenantId, string pServerPath, string pLanguageId, string pName)
         {
-            string _path = Path.Combine(pServerPath, TENANTS_FOLDER.Replace('/', Path.DirectorySeparatorChar), pTenantId.ToString(), pLanguageId, pName + ".pdf");
-            if (!File.Exists(_path))
-                throw new FileNotFoundException("The tenant has no " + pName + " document in language " + pLanguageId + ".", _path);
+            Func<string, string, string> _document = (t, l) => Path.Combine(pServerPath, TENANTS_FOLDER.Replace('/', Path.DirectorySeparatorChar), t, l, pName + ".pdf");
+            string _path = new[] { _document(pTenantId.ToString(), pLanguageId), _document(DEFAULT_TENANT_ID, pLanguageId), _document(DEFAULT_TENANT_ID, ConfigurationManager.AppSettings["DefaultLanguage"]) }.FirstOrDefault(File.Exists);
+            if (_path == null)
+                throw new FileNotFoundException("The tenant has no " + pName + " document in language " + pLanguageId + ".", _document(pTenantId.ToString(), pLanguageId));
             return new DownloadFileDTO { FilePath = _path, FileName = pName + ".pdf", ContentType = "application/pdf" };
         }
 
