@@ -49,11 +49,11 @@ start_site() {
   mkdir -p "$RUN" "$WEB/App_Data/mail"
   bash db/setup.sh "$@"
   [ -d stubs/mongo/node_modules ] || (cd stubs/mongo && npm ci --silent --no-audit --no-fund)
-  if [ "${1:-}" = "--reset" ]; then rm -rf "$WEB/App_Data/mongo.json" "$WEB/App_Data/Translations"; fi
+  if [ "${1:-}" = "--reset" ]; then rm -rf "$WEB/App_Data/mongo.json" "$WEB/App_Data/sam360.json" "$WEB/App_Data/Translations"; fi
   MONGO_DATA="$WEB/App_Data/mongo.json" MONGO_SEED="$ROOT/db/mongo-seed.json" \
     nohup node stubs/mongo/server.js >"$RUN/mongo.log" 2>&1 &
   echo $! >"$RUN/mongo.pid"
-  nohup node stubs/sam360/server.js >"$RUN/sam360.log" 2>&1 &
+  SAM360_DATA="$WEB/App_Data/sam360.json" nohup node stubs/sam360/server.js >"$RUN/sam360.log" 2>&1 &
   echo $! >"$RUN/sam360.pid"
   # the measuring agents and manuals MyPlatform hands out: blank placeholders (an empty zip, an empty file)
   mkdir -p "$WEB/App_Data/Agents" "$WEB/App_Data/Manuals"

@@ -1,10 +1,18 @@
 // Stand-in for the SAM360 / SAMLive platforms that measure a client's devices (SAM360Provider calls it at the
-// appSetting SAM360Url). Organisations and users are kept in memory; a sign-in address serves a plain page
-// naming the platform, the organisation and the user.  Start: SAM360_PORT=3100 node server.js
+// appSetting SAM360Url). Organisations and users are kept in the JSON file SAM360_DATA (default ./data.json), rewritten
+// after each change; a sign-in address serves a plain page naming the platform, the organisation and the user.
+// Start: SAM360_PORT=3100 SAM360_DATA=data.json node server.js
 const http = require('http');
 const crypto = require('crypto');
+const fs = require('fs');
 const PORT = +(process.env.SAM360_PORT || 3100);
-const organisations = [], users = [], signins = {};
+const DATA = process.env.SAM360_DATA || __dirname + '/data.json';
+const { organisations, users } = fs.existsSync(DATA) ? JSON.parse(fs.readFileSync(DATA, 'utf8')) : { organisations: [], users: [] };
+const signins = {};
+function save() {
+  fs.writeFileSync(DATA + '.tmp', JSON.stringify({ organisations, users }));
+  fs.renameSync(DATA + '.tmp', DATA);
+}
 
 function signin(platform, organisation, user) {
   const token = crypto.randomBytes(12).toString('hex');
@@ -55,6 +63,7 @@ http.createServer((req, res) => {
     let body = {};
     try { body = data ? JSON.parse(data) : {}; } catch (e) { /* an empty body */ }
     const answer = route(req.method, path, body);
+    if (answer && req.method === 'POST') save();
     res.writeHead(answer ? 200 : 404, { 'Content-Type': 'application/json' });
     res.end(JSON.stringify(answer || { error: 'not found' }));
   });
