@@ -92,6 +92,7 @@ namespace SOMSight.Tests
                 { "Traduccions[2].LanguageCode", _code }, { "Traduccions[2].TranslationText", pText + _code } });
 
             Assert.Contains("updated successfully", await _edit("First "));
+            Assert.Contains("selected=\"selected\" value=\"Accounts\"", await _site.GetAsync("/AdminTranslator/Edit?pId=" + EditId(await GridAsync(_site, "AdminTranslator", "TextIdentifier=forgot_password_title_text"))));
             await _site.PostAsync("/AdminTranslator/GenerateResourceFile?pLanguajeId=" + _code, new Dictionary<string, string>());
             Assert.Contains("<h2>First " + _code, await _site.GetAsync("/AdminTranslator"));
 
@@ -113,7 +114,7 @@ namespace SOMSight.Tests
             string _id = Regex.Match(await GridAsync(_site, "AdminLanguage", ""), "<td>" + _code + "</td>.*?Edit\\?pId=([0-9a-f-]+)", RegexOptions.Singleline).Groups[1].Value;
             Assert.Contains("value=\"Lang " + _code, await _site.GetAsync("/AdminLanguage/Edit?pId=" + _id));
 
-            Assert.Contains("updated successfully", await _site.PostAsync("/AdminLanguage/Edit", new Dictionary<string, string> { { "Id", _id }, { "CodeLanguage", _code }, { "Language", "Edited " + _code }, { "Status", "true" } }));
+            Assert.Contains("updated successfully", await _site.PostAsync("/AdminLanguage/Edit", new Dictionary<string, string> { { "Id", _id }, { "CodeLanguage", _code }, { "Language", "Edited " + _code }, { "Status", "false" } }));
             Assert.Contains("Edited " + _code, await GridAsync(_site, "AdminLanguage", ""));
             Assert.Contains("delete successfully", await _site.SubmitAsync("/AdminLanguage/DeleteLanguageConfirm?pId=" + _id, "/AdminLanguage/DeleteLanguage", new Dictionary<string, string> { { "pId", _id } }));
             Assert.DoesNotContain(_code, await GridAsync(_site, "AdminLanguage", ""));
