@@ -70,19 +70,19 @@ update NS_TblUser set HasAssessmentBasic = false, HasAssessmentAdvanced = false,
         private async Task<UserDTO> WithPlanAsync(Task<UserDTO> pUser)
         {
             var _user = await pUser;
-            if (_user != null)
-                using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
+            if (_user == null)
+                return null;
+            using (var _reader = await Connection.QueryMultipleAsync(@"select case when PlanStatus = 1 and PlanEndDate < now() then 2 else PlanStatus end from NS_TblUser where Id = @Id;
 select p.Id, p.TenantId, p.PlanName, p.IsDefault, p.DisplayOrder, p.MarkAsStar, p.IsHighestPlan, p.Visible from NS_TblSOMSightPlan p join NS_TblUser u on u.TenantId = p.TenantId
 where u.Id = @Id order by coalesce(p.Id = u.SOMSightPlanId, false) desc, p.IsDefault desc, p.DisplayOrder, p.Id limit 1", new { _user.Id }))
-                {
-                    _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
-                    _user.UserPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.SOMSightPlanDTO>();
-                }
-            if (_user != null)
-                _user.FirstRangePriceByPlan = await Connection.QueryFirstOrDefaultAsync<SOMSightModels.Payment.RangePriceByPlanDTO>(@"select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value
+            {
+                _user.Status = (SOMSightModels.Shared.SOMSightPlanStatus)await _reader.ReadFirstAsync<int>();
+                _user.UserPlan = await _reader.ReadFirstOrDefaultAsync<SOMSightModels.SOMSightPlanDTO>();
+            }
+            _user.FirstRangePriceByPlan = await Connection.QueryFirstOrDefaultAsync<SOMSightModels.Payment.RangePriceByPlanDTO>(@"select rp.Id, rp.SOMSightPlanId, rp.RangeId, rp.PaymentTimeCycle, rp.Value
 from NS_TblRangePriceByPlan rp join NS_TblUser u on u.Id = @Id left join NS_TblDevicesByRange r on r.Id = rp.RangeId
 where rp.Id = u.RangePriceByPlanId or u.RangePriceByPlanId is null and rp.SOMSightPlanId = @_planId order by r.MinDevices, rp.PaymentTimeCycle, rp.Id limit 1",
-                    new { _user.Id, _planId = _user.UserPlan?.Id });
+                new { _user.Id, _planId = _user.UserPlan?.Id });
             return _user;
         }
 
