@@ -104,18 +104,34 @@ namespace SOMSight.Tests
 
             string _id = IdOf(await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email } }), _email);
             Assert.Contains(_email, await _site.GetAsync("/AdminUsers/Edit?pId=" + _id));
-            var _page = await _site.PostAsync("/AdminUsers/Edit", new Dictionary<string, string> { { "Id", _id }, { "Email", "admin@somsight.local" }, { "CompanyName", "Acme" },
-                { "ContactName", "Ann" }, { "ContactLastName", "Lee" }, { "Phone", "600100200" }, { "NumberOfDevices", "5" }, { "NroOfEmployees", "3" }, { "IsCorporate", "true" }, { "UserRoleId", "Company" } });
-            Assert.Contains("is already in use", _page);
-            _page = await _site.PostAsync("/AdminUsers/Edit", new Dictionary<string, string> { { "Id", _id }, { "Email", _email }, { "CompanyName", "Acme" },
-                { "ContactName", "Ann" }, { "ContactLastName", "Lee" }, { "Phone", "600100200" }, { "NumberOfDevices", "5" }, { "NroOfEmployees", "3" }, { "IsCorporate", "true" }, { "UserRoleId", "Company" } });
-            Assert.Contains("The user was updated successfully", _page);
+            var _edit = new Dictionary<string, string> { { "Id", _id }, { "Email", "admin@somsight.local" }, { "CompanyName", "Acme" },
+                { "ContactName", "Ann" }, { "ContactLastName", "Lee" }, { "Phone", "600100200" }, { "NumberOfDevices", "5" }, { "NroOfEmployees", "3" }, { "IsCorporate", "true" }, { "UserRoleId", "Company" } };
+            Assert.Contains("is already in use", await _site.SubmitAsync("/AdminUsers/Edit?pId=" + _id, "/AdminUsers/Edit", _edit));
+            _edit["Email"] = _email;
+            _edit.Remove("__RequestVerificationToken");
+            Assert.DoesNotContain("updated successfully", await _site.PostAsync("/AdminUsers/Edit", _edit));
+            Assert.Contains("The user was updated successfully", await _site.SubmitAsync("/AdminUsers/Edit?pId=" + _id, "/AdminUsers/Edit", _edit));
             Assert.Contains("Acme", await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email } }));
             Assert.Contains("<table>", await _site.PostAsync("/AdminUsers/GridUserAssessmentsListCallBack?pUserId=" + _id, new Dictionary<string, string>()));
 
             Assert.Contains("The user was cleaned successfully", await _site.SubmitAsync("/AdminUsers/CleanUserConfirm?pUserId=" + _id, "/AdminUsers/CleanUser", new Dictionary<string, string> { { "pUserId", _id } }));
             Assert.Contains("The user was delete successfully", await _site.SubmitAsync("/AdminUsers/DeleteUserConfirm?pUserId=" + _id, "/AdminUsers/DeleteUser", new Dictionary<string, string> { { "pUserId", _id } }));
             Assert.DoesNotContain(_email, await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email }, { "AllTenant", "true" } }));
+        }
+
+        [Fact]
+        public async Task UsersOfADomainAreDeletedByTheAdministratorsPostAlone()
+        {
+            var _site = await AdminOnWwwAsync();
+            string _domain = Unique("d") + ".example.com", _email = "mass@" + _domain;
+            var _domainForm = new Dictionary<string, string> { { "domain", _domain } };
+            await _site.SubmitAsync("/AdminUsers/AddUser", "/AdminUsers/AddUser", new Dictionary<string, string> { { "Email", _email }, { "Password", "Strong123!" }, { "UserRoleId", "Company" } });
+
+            await _site.GetAsync("/AdminUsers/DeleteUsersMassive?domain=" + _domain);
+            await _site.PostAsync("/AdminUsers/DeleteUsersMassive", _domainForm);
+            Assert.Contains(_email, await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email } }));
+            Assert.Contains("Successfully 1. Failed 0", await _site.SubmitAsync("/AdminUsers", "/AdminUsers/DeleteUsersMassive", _domainForm));
+            Assert.DoesNotContain(_email, await _site.PostAsync("/AdminUsers/GridListCallBack", new Dictionary<string, string> { { "Email", _email } }));
         }
 
         [Fact]

@@ -77,6 +77,8 @@ namespace SOMSight.Tests
             _png.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("image/png");
             var _upload = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pSelectedTenantId" }, { new StringContent("png|jpg"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { _png, "file", "icon.png" } };
             Assert.Contains("\"success\":1", await _site.PostAsync("/AdminAssessmentType/UploadImageAssessmentType", _upload));
+            var _exe = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pSelectedTenantId" }, { new StringContent("png|exe"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { new ByteArrayContent(new byte[] { 77, 90 }), "file", "icon.exe" } };
+            Assert.Contains("\"success\":2", await _site.PostAsync("/AdminAssessmentType/UploadImageAssessmentType", _exe));
             Assert.Contains("/Content/AssessmentTypes/" + _id + "/assessmenttype-iconname.png", await _site.GetAsync("/AdminAssessmentType/UpdateTenantImages?pId=" + _id));
 
             Assert.Contains("delete successfully", await DeleteAsync(_site, "AdminAssessmentType", "DeleteAssessmentTypeConfirm", "DeleteAssessmentType", _id));

@@ -60,7 +60,7 @@ select @_id, @_id::text, @pEmail, true, PasswordHash, TenantId, RoleId, @pEmail 
         /// </summary>
         private static Dictionary<string, string> Answers(string pPage, bool pIsFinal, params int[] pLevels)
         {
-            var _form = new[] { "UserId", "AssessmentSummaryId", "AssessmentTypeId", "AssessmentVersion", "AssessmentMode" }.ToDictionary(x => x, x => Field(pPage, x));
+            var _form = new[] { "__RequestVerificationToken", "UserId", "AssessmentSummaryId", "AssessmentTypeId", "AssessmentVersion", "AssessmentMode" }.ToDictionary(x => x, x => Field(pPage, x));
             _form["IsFinal"] = pIsFinal ? "true" : "false";
             for (int i = 0; i < pLevels.Length; i++)
             {
@@ -82,6 +82,9 @@ select @_id, @_id::text, @pEmail, true, PasswordHash, TenantId, RoleId, @pEmail 
             string _url = "/AssessmentBoard/AssessmentQuestions?pAssessmentTypeId=" + _typeId + "&pAssessmentVersion=1";
 
             var _page = await _site.GetAsync(_url);
+            var _forged = Answers(_page, true, 0, 0, 0);
+            _forged.Remove("__RequestVerificationToken");
+            await _site.PostAsync("/AssessmentBoard/SaveAssessmentInfo", _forged);
             await _site.PostAsync("/AssessmentBoard/SaveAssessmentInfo", Answers(_page, false, 1, -1, -1));
             _page = await _site.GetAsync(_url);
             Assert.Contains("1 of 3 questions answered", _page);
@@ -136,6 +139,7 @@ select @_id, @_id::text, @pEmail, true, PasswordHash, TenantId, RoleId, @pEmail 
             _page = await _site.GetAsync("/FreeAssessmentQuestions?pAssessmentTypeId=" + _typeId);
             Assert.Contains(_name + " question 3", _page);
 
+            await new SiteClient().PostAsync("/FreeAssessmentQuestions/SaveAssessmentInfo", Answers(_page, true, 0, 0, 0));
             await _site.PostAsync("/FreeAssessmentQuestions/SaveAssessmentInfo", Answers(_page, true, 2, 0, 2));
             Assert.Equal("/Account/Register", _site.Path);
             await _site.GetAsync("/FreeAssessment");
@@ -147,13 +151,17 @@ select @_id, @_id::text, @pEmail, true, PasswordHash, TenantId, RoleId, @pEmail 
         public async Task BoardShowsTheBasicAssessmentToStartThenDone()
         {
             string _email = "index-" + Guid.NewGuid().ToString("N") + "@test.local";
-            await CreateCompanyAsync(_email);
+            var _userId = await CreateCompanyAsync(_email);
             var _site = new SiteClient();
             await _site.SignInAsync(_email, "Company123!");
 
             var _page = await _site.GetAsync("/AssessmentBoard/Index/1");
             Assert.Contains("Available", _page);
             Assert.Contains("pAssessmentVersion=1", _page);
+
+            using (var _db = Db())
+                await _db.ExecuteAsync("update NS_TblAssessmentSummary set TenantId = @_other where UserId = @_userId", new { _other = Guid.NewGuid(), _userId });
+            Assert.Contains("Available", await _site.GetAsync("/AssessmentBoard/Index/1"));
         }
 
         [Fact]

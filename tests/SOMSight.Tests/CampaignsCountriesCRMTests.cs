@@ -86,8 +86,9 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
             Assert.NotNull(Scalar<Guid?>("select CRMCampaignId from NS_TblCampaign where Id = @id", new { id = int.Parse(_id) }));
 
             Assert.Contains("value=\"" + _name + "\"", await _site.GetAsync("/AdminCampaign/Edit?pId=" + _id));
-            Assert.Contains("updated successfully", await _site.PostAsync("/AdminCampaign/Edit", new Dictionary<string, string>
-                { { "Id", _id }, { "TenantId", "00000000-0000-0000-0000-000000000001" }, { "Name", _name + " v2" }, { "Status", "false" } }));
+            var _edit = new Dictionary<string, string> { { "Id", _id }, { "TenantId", "00000000-0000-0000-0000-000000000001" }, { "Name", _name + " v2" }, { "Status", "false" } };
+            Assert.DoesNotContain("updated successfully", await _site.PostAsync("/AdminCampaign/Edit", _edit));
+            Assert.Contains("updated successfully", await _site.SubmitAsync("/AdminCampaign/Edit?pId=" + _id, "/AdminCampaign/Edit", _edit));
             Assert.Contains(_name + " v2", await _site.PostAsync("/AdminCampaign/GridListCallBack", new Dictionary<string, string> { { "Name", _name } }));
         }
 
@@ -155,7 +156,7 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
                 Assert.Equal("Finished the assessment", _task.GetAttributeValue<string>("description"));
             }
             Assert.True(Sent(_user, 1) && Sent(_user, 2) && Sent(_user, 3) && Sent(_user, 10));
-            Assert.False(Sent(_noCampaign, 1));
+            Assert.True(Sent(_noCampaign, 1));
             Assert.False(Sent(_noLead, 3));
         }
 
@@ -188,11 +189,11 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
             var _site = new SiteClient();
             await _site.SignInAsync("company@somsight.local", "Company123!");
 
-            var _page = await _site.GetAsync("/PowerBI/PersonalReport?roles=Reader");
+            var _page = await _site.GetAsync("/PowerBI/PersonalReport?username=admin&roles=Reader");
             Assert.Contains("src=\"/Content/PowerBI/reportEmbed.html?reportId=00000000-0000-0000-0004-000000000011", _page);
             var _token = JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Match(_page, "data-token=\"([^\"]+)\"").Groups[1].Value)));
             Assert.Equal("00000000-0000-0000-0002-000000000002", (string)_token["Identities"][0]["Username"]);
-            Assert.Equal("Reader", (string)_token["Identities"][0]["Roles"][0]);
+            Assert.Empty(_token["Identities"][0]["Roles"]);
         }
 
         [Fact]

@@ -71,6 +71,16 @@ namespace SOMSight.Tests
             var _edit = await _admin.GetAsync("/AdminPlan/Edit?pId=" + _plan.Item1);
             Assert.Contains(_name + " edited", _edit);
             Assert.Matches("name=\"DisplayOrder\"[^>]*value=\"7\"", _edit);
+
+            var _consultant = new SiteClient();
+            string _email = Guid.NewGuid().ToString("N") + "@tests.local";
+            await _admin.SubmitAsync("/AdminUsers/AddUser", "/AdminUsers/AddUser", Form("Email", _email, "Password", "Strong123!", "UserRoleId", "Consultant"));
+            await _consultant.SignInAsync(_email, "Strong123!");
+            await _consultant.PostAsync("/AdminChooseATenant/SetSelectedTenantId", Form("optTenant", PlansDb.Www.ToString()));
+            await _consultant.PostAsync("/AdminPlan/SortPlan", Form("plans[0].Id", _plan.Item1.ToString(), "plans[0].DisplayOrder", "3"));
+            await _consultant.PostAsync("/AdminPlan/SavePricesByRange", Form("_pricesByRange[0].SOMSightPlanId", _plan.Item1.ToString(), "_pricesByRange[0].RangeId", _plan.Item2.ToString(), "_pricesByRange[0].ValueMontly", "1", "_pricesByRange[0].ValueAnual", "1"));
+            Assert.Matches("name=\"DisplayOrder\"[^>]*value=\"7\"", await _admin.GetAsync("/AdminPlan/Edit?pId=" + _plan.Item1));
+            Assert.Contains("\"data\":120.00", await new SiteClient().GetAsync(_price + "Yearly"));
         }
 
         [Fact]

@@ -103,7 +103,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
 
         private static string Link(string pPage)
         {
-            return Regex.Match(pPage, "href=\"(/Content/pdf/[^\"]+)\"").Groups[1].Value;
+            return System.Net.WebUtility.HtmlDecode(Regex.Match(pPage, "href=\"(/AssessmentQuestions/GetAssessment\\w+Recommendations[^\"]+)\"").Groups[1].Value);
         }
 
         [Fact]
@@ -115,6 +115,8 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
 
             string _page = await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1");
             string _text = PdfText(await _company.GetBytesAsync(Link(_page)));
+            string _stored = "/Content/pdf/" + _seed.User + "/" + Regex.Match(_page, "\\((\\S+\\.pdf)\\)").Groups[1].Value;
+            Assert.NotEqual("%PDF", Encoding.ASCII.GetString((await new SiteClient().GetBytesAsync(_stored)).Take(4).ToArray()));
 
             Assert.Contains(_name, _text);
             Assert.True(_text.IndexOf(_name + " A1") < _text.IndexOf(_name + " A2"));
@@ -129,8 +131,10 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             var _seed = await SeedAsync(_name, 0, true);
             var _consultant = await ConsultantAsync();
 
+            string _download = "/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1";
             Assert.Contains("DownloadAssessmentRecommendation", await _consultant.GetAsync("/AdminAssessments"));
-            string _text = DocxText(await _consultant.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1"));
+            Assert.NotEqual("PK", Encoding.ASCII.GetString((await (await SignInAsync("company@somsight.local")).GetBytesAsync(_download)).Take(2).ToArray()));
+            string _text = DocxText(await _consultant.GetBytesAsync(_download));
 
             Assert.Contains(_name + " A1", _text);
             Assert.Contains(_name + " A2", _text);
@@ -208,7 +212,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             var _company = await SignInAsync(_seed.Email);
             var _consultant = await ConsultantAsync();
 
-            Assert.DoesNotContain("/Content/pdf/", await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1"));
+            Assert.DoesNotContain("/AssessmentQuestions/GetAssessment", await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1"));
             Assert.NotEqual("%PDF", Encoding.ASCII.GetString((await _company.GetBytesAsync("/AssessmentQuestions/GetAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1")).Take(4).ToArray()));
             Assert.NotEqual("PK", Encoding.ASCII.GetString((await _consultant.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1")).Take(2).ToArray()));
         }

@@ -114,7 +114,9 @@ namespace SOMSight.Tests
             string _id = Regex.Match(await GridAsync(_site, "AdminLanguage", ""), "<td>" + _code + "</td>.*?Edit\\?pId=([0-9a-f-]+)", RegexOptions.Singleline).Groups[1].Value;
             Assert.Contains("value=\"Lang " + _code, await _site.GetAsync("/AdminLanguage/Edit?pId=" + _id));
 
-            Assert.Contains("updated successfully", await _site.PostAsync("/AdminLanguage/Edit", new Dictionary<string, string> { { "Id", _id }, { "CodeLanguage", _code }, { "Language", "Edited " + _code }, { "Status", "false" } }));
+            var _edit = new Dictionary<string, string> { { "Id", _id }, { "CodeLanguage", _code }, { "Language", "Edited " + _code }, { "Status", "false" } };
+            Assert.DoesNotContain("updated successfully", await _site.PostAsync("/AdminLanguage/Edit", _edit));
+            Assert.Contains("updated successfully", await _site.SubmitAsync("/AdminLanguage/Edit?pId=" + _id, "/AdminLanguage/Edit", _edit));
             Assert.Contains("Edited " + _code, await GridAsync(_site, "AdminLanguage", ""));
             Assert.Contains("delete successfully", await _site.SubmitAsync("/AdminLanguage/DeleteLanguageConfirm?pId=" + _id, "/AdminLanguage/DeleteLanguage", new Dictionary<string, string> { { "pId", _id } }));
             Assert.DoesNotContain(_code, await GridAsync(_site, "AdminLanguage", ""));

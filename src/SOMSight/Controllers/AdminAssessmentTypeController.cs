@@ -31,6 +31,11 @@ namespace SOMSight.Controllers
         private readonly IModuleService moduleService;
         private readonly ISOMSightOfferedModuleService somsightOfferedModuleService;
 
+        /// <summary>
+        /// The extensions an assessment type image may have; the form's accept list can only narrow them
+        /// </summary>
+        private static readonly string[] ImageExtensions = { "png", "jpg", "jpeg", "gif", "svg" };
+
         public AdminAssessmentTypeController(ITranslatorMongoService _itranslatorMongoService, 
             IAssessmentService _iassessmentService, IFileManagerLocalStorageService _fileManagerLocalStorageService, IModuleService pModuleService, ISOMSightOfferedModuleService pSOMSightOfferedModuleService)
         {
@@ -223,7 +228,7 @@ namespace SOMSight.Controllers
             if (file != null)
             {
                 UserSession _userData = SessionExtensions.GetCurrentUser(Session);
-                string[] _accept = accept.Split('|');
+                string[] _accept = accept.Split('|').Intersect(ImageExtensions).ToArray();
                 var checkextension = System.IO.Path.GetExtension(file.FileName).Replace(".", "").ToLower();
 
                 AssessmentTypeVM pModel = new AssessmentTypeVM();

@@ -8,6 +8,7 @@ using SOMSight.Utils.Extensions;
 
 namespace SOMSight.Controllers
 {
+    [AdminAuthFilter("Administrator", "Consultant", "Consultant Advanced")]
     public class AdminAssessmentsController : Controller
     {
         private readonly IAssessmentService assessmentService;

@@ -162,6 +162,7 @@ namespace SOMSight.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         [AdminAuthFilter("Administrator")]
         public async Task<ActionResult> Edit(EditCampaignVM pModel)
         {

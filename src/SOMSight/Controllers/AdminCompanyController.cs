@@ -171,7 +171,7 @@ namespace SOMSight.Controllers
                         // Save File in SharePoint
                         string _fileName = await fileManagerSharePointService.SaveFileByTenantAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, ConvertHttpPostedFileToDTO(file));
 
-                        if (_fileName != null && _fileName.Count() > 0)
+                        if (string.IsNullOrEmpty(_fileName))
                         {
                             throw new Exception();
                         }
@@ -194,7 +194,7 @@ namespace SOMSight.Controllers
                         // Save new File in SharePoint
                         string _fileName = await fileManagerSharePointService.SaveFileByTenantAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, ConvertHttpPostedFileToDTO(file));
 
-                        if (_fileName != null && _fileName.Count() > 0)
+                        if (string.IsNullOrEmpty(_fileName))
                         {
                             throw new Exception();
                         }

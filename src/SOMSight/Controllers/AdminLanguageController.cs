@@ -103,6 +103,7 @@ namespace SOMSight.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         [AdminAuthFilter("Administrator", "Consultant", "Tenant Administrator")]
         public async Task<ActionResult> Edit(EditLanguageVM pModel)
         {

@@ -156,6 +156,7 @@ namespace SOMSight.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpPost]
+        [AdminAuthFilter("Administrator")]
         public async Task<ActionResult> SavePricesByRange(IEnumerable<SOMSightPlanPricesByRangeVM> _pricesByRange)
         {
             await this._somsightPlanService.SavePricesByRange(Mapper.Map<IEnumerable<SOMSightPlanPricesByRangeVM>, IEnumerable<SOMSightPlanPricesByRangeDTO>>(_pricesByRange));
@@ -171,6 +172,7 @@ namespace SOMSight.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpPost]
+        [AdminAuthFilter("Administrator")]
         public async Task<ActionResult> SortPlan(IEnumerable<SOMSightPlanDTO> plans)
         {
             var _message = await this._somsightPlanService.UpdateOrderSOMSightPlanAsync(plans);

@@ -108,8 +108,9 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> UpdateTenantImages(Guid pId)
         {
             var _data = await tenantService.GetTenantByIdAsync(pId);
+            if (_data == null)
+                return PartialView("_genericMessage", new GenericMessageVM { MessageText = "The Tenant was not found" });
 
-            
             var _model = new EditTenantImages();
             _model.TenantPrimaryImageUrl = await fileManagerLocalStorageService.GetTenantMainLogoUrlAsync(_data.Id, Server.MapPath("~/"), _data.TenantSubdomain);
             _model.TenantSecundaryImageUrl = await fileManagerLocalStorageService.GetTenantSecondaryLogoUrlAsync(_data.Id, Server.MapPath("~/"), _data.TenantSubdomain);

@@ -253,12 +253,13 @@ namespace SOMSight.Controllers
         /// <returns>Excel File</returns>
         public async Task<ActionResult> ExportByLanguage(String pLanguageId)
         {
+            ExcelPackage excel = null;
             try
             {
                 FilterTranslatorDTO _objFilter = new FilterTranslatorDTO();
                 List<TranslatorLanguageDTO> _Translations = new List<TranslatorLanguageDTO>();
                 List<TranslatorExcelDownloadDTO> Tags = new List<TranslatorExcelDownloadDTO>();
-                ExcelPackage excel = new ExcelPackage();
+                excel = new ExcelPackage();
                 var filename = "Translations_" + pLanguageId + ".xlsx";
                 var mimeType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                 // An empty filter is passed so that every record is exported, and records lacking
@@ -301,6 +302,10 @@ namespace SOMSight.Controllers
             {
                 return PartialView("_genericMessage", new GenericMessageVM { MessageText = "There was an error" });
             }
+            finally
+            {
+                excel?.Dispose();
+            }
         }
 
         [HttpGet]
@@ -314,6 +319,7 @@ namespace SOMSight.Controllers
         public ActionResult ImportFile(System.Web.HttpPostedFileBase someFile, string pLanguageId)
         {
             List<TranslatorExcelDTO> vTranslations = new List<TranslatorExcelDTO>();
+            ExcelPackage package = null;
 
             try
             {
@@ -329,7 +335,7 @@ namespace SOMSight.Controllers
                 {
                     // The first worksheet is read whatever its name, even though the reply below
                     // mentions a worksheet by name.
-                    ExcelPackage package = new ExcelPackage(someFile.InputStream);
+                    package = new ExcelPackage(someFile.InputStream);
                     var worksheet = package.Workbook.Worksheets.FirstOrDefault();
                     if (worksheet != null)
                     {
@@ -464,6 +470,10 @@ namespace SOMSight.Controllers
             {
                 vTranslations.Add(new TranslatorExcelDTO { ErrorDescription = ex.Message });
                 return Json(new { Error = true, Translations = vTranslations }, JsonRequestBehavior.AllowGet);
+            }
+            finally
+            {
+                package?.Dispose();
             }
         }
 

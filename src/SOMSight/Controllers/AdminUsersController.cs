@@ -92,6 +92,7 @@ namespace SOMSight.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         [AdminAuthFilter("Administrator", "Consultant", "Tenant Administrator", "Consultant Advanced")]
         public async Task<ActionResult> Edit(EditUserVM pModel)
         {
@@ -243,6 +244,9 @@ namespace SOMSight.Controllers
         /// </summary>
         /// <param name="domain">Domain without @</param>
         /// <returns></returns>
+        [HttpPost]
+        [AdminAuthFilter("Administrator")]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> DeleteUsersMassive(String domain)
         {
             IEnumerable<UserDTO> allUsers = await userService.GetAllUsersAsync();
@@ -250,7 +254,7 @@ namespace SOMSight.Controllers
             int _countWin = 0;
 
             foreach (UserDTO user in allUsers)
-                if (user.Email.Contains("@" + domain))
+                if (!String.IsNullOrWhiteSpace(domain) && user.Email.Contains("@" + domain))
                 {
                     if (user.SAM360UserId.HasValue)
                     {

@@ -95,11 +95,11 @@ namespace SOMSight.Controllers
 
             var _summaryBasicMapped = Mapper.Map<AssessmentSummaryDTO, AssessmentSummaryVM>(_summaryBasic);
 
-            _model.AssessmentTypeId = _summaryBasic.AssessmentTypeId;
+            _model.AssessmentTypeId = id;
 
-            _model.TranslatorAdministratorTI = _summaryBasic.AssessmentTypeTraslatorTI;
+            _model.TranslatorAdministratorTI = _assessmentType.TranslatorAdministratorTI;
 
-            _model.TranslatorAdministratorDescriptionTI = _summaryBasic.AssessmentDescriptionTranslatorTI;
+            _model.TranslatorAdministratorDescriptionTI = _summaryBasic?.AssessmentDescriptionTranslatorTI;
 
             _model.BasicAssessmentMode = new AssessmentModeVM();
             _model.BasicAssessmentMode.Assessment = _summaryBasicMapped;
@@ -146,7 +146,7 @@ namespace SOMSight.Controllers
                                                                                             IsIndustryInsights = x.IsIndustryInsights,
                                                                                             HasAdvancedRecommendations = x.HasAdvancedRecommendations,
                                                                                             RecommendationsRoute = x.RecommendationsRoute,
-                                                                                            ResponseStartDate = x.ResponseEndDate != null ? x.ResponseStartDate.Value.ToString() : null,
+                                                                                            ResponseStartDate = x.ResponseStartDate != null ? x.ResponseStartDate.Value.ToString() : null,
                                                                                             ResponseEndDate = x.ResponseEndDate != null ? x.ResponseEndDate.Value.ToString("dd/MM/yyyy") : null,
                                                                                             RelatedBasicVersion = x.RelatedBasicAssessmentVersion
                                                                                         })
@@ -261,6 +261,8 @@ namespace SOMSight.Controllers
 
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> SaveAssessmentInfo(AssessmentQuestionAnswerViewModel pQuestionAnswersModel)
         {
             pQuestionAnswersModel.UserId = Session.GetCurrentUser().Id;
@@ -493,17 +495,18 @@ namespace SOMSight.Controllers
 
             if (AssessmentMode.Basic.Equals(pAssessmentMode))
             {
-
-
-                if (pModel.BasicAssessmentMode.Assessment.ResponseStartDate != null)
+                if (pModel.BasicAssessmentMode.Assessment != null)
                 {
-                    assessmentVersionToGet = pModel.BasicAssessmentMode.Assessment.AssessmentVersion;
-                }
-                else
-                {
-                    if (pModel.BasicAssessmentMode.Assessment.AssessmentVersion != 0)
+                    if (pModel.BasicAssessmentMode.Assessment.ResponseStartDate != null)
                     {
-                        assessmentVersionToGet = pModel.BasicAssessmentMode.Assessment.AssessmentVersion - 1;
+                        assessmentVersionToGet = pModel.BasicAssessmentMode.Assessment.AssessmentVersion;
+                    }
+                    else
+                    {
+                        if (pModel.BasicAssessmentMode.Assessment.AssessmentVersion != 0)
+                        {
+                            assessmentVersionToGet = pModel.BasicAssessmentMode.Assessment.AssessmentVersion - 1;
+                        }
                     }
                 }
             }
@@ -537,7 +540,7 @@ namespace SOMSight.Controllers
 
             if (AssessmentMode.Basic.Equals(pAssessmentMode))
             {
-                if (pModel.IsIndustryInsights)
+                if (pModel.IsIndustryInsights || pModel.BasicAssessmentMode.Assessment == null)
                 {
                     stateModeToReturn = StateMode.Available;
                 }
@@ -561,11 +564,11 @@ namespace SOMSight.Controllers
             {
                 if (pModel.IsIndustryInsights)
                 {
-                    if (pModel.BasicAssessmentMode.Assessment.IsInProgress)
+                    if (pModel.BasicAssessmentMode.Assessment?.IsInProgress == true)
                     {
                         stateModeToReturn = StateMode.InProgress;
                     }
-                    else if (pModel.BasicAssessmentMode.Assessment.DownloadPDF)
+                    else if (pModel.BasicAssessmentMode.Assessment?.DownloadPDF == true)
                     {
                         stateModeToReturn = StateMode.Done;
                     }

@@ -45,7 +45,7 @@ namespace SOMSight.Controllers
 
         /// <summary>
         /// Renders the basic report to PDF and stores it as the only file in the user's folder.
-        /// Returns a view that points at it by file name.
+        /// Returns a view that names it and links to its download for the signed-in user.
         /// </summary>
         public async Task<ActionResult> ViewAssessmentBasicRecommendations(int pAssessmentTypeId, int pAssessmentVersion)
         {
@@ -141,8 +141,8 @@ namespace SOMSight.Controllers
 
             _pdfBuffer = converter.ConvertHtmlToMemory(recommendations, "");
 
-            // Each user has a folder under Content\pdf named by user id.
-            string path = Server.MapPath("~/") + @"\Content\pdf\" + _userData.Id.ToString();
+            // Each user has a folder under App_Data\pdf, which the site never serves, named by user id.
+            string path = Server.MapPath("~/") + @"\App_Data\pdf\" + _userData.Id.ToString();
             string _target = path + "\\" + FileName;
 
             // Emptying the folder keeps only the newest report per user, so opening a basic or an
@@ -167,6 +167,7 @@ namespace SOMSight.Controllers
             var _downloadPath = new AssessmentRecommendationFileVM();
             _downloadPath.fileName = FileName;
             _downloadPath.AssessmentTypeId = pAssessmentTypeId;
+            _downloadPath.AssessmentVersion = pAssessmentVersion;
             _downloadPath.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
             _downloadPath.PreviousControllerName = "AssessmentBoard";
             // The advanced action sets advanced_text here and reuses the same view.
@@ -197,7 +198,7 @@ namespace SOMSight.Controllers
                 string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName(1) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
                 FileName = FileName.Replace(" ", string.Empty).Replace("á", "a").Replace("Á", "A").Replace("é", "e").Replace("É", "E").Replace("í", "i").Replace("Í", "I").Replace("ó", "o").Replace("Ó", "O").Replace("ú", "u").Replace("Ú", "U").Replace("ñ", "n").Replace("Ñ", "N");
 
-                string path = Server.MapPath("~/") + @"\Content\pdf\" + _userData.Id.ToString();
+                string path = Server.MapPath("~/") + @"\App_Data\pdf\" + _userData.Id.ToString();
                 string _target = path + "\\" + FileName;
 
                 // Same clearing as for the basic report, so the folder again holds only this one
@@ -220,6 +221,7 @@ namespace SOMSight.Controllers
                 var _downloadPath = new AssessmentRecommendationFileVM();
                 _downloadPath.fileName = FileName;
                 _downloadPath.AssessmentTypeId = pAssessmentTypeId;
+                _downloadPath.AssessmentVersion = pAssessmentVersion;
                 _downloadPath.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
                 _downloadPath.PreviousControllerName = "AssessmentBoard";
                 _downloadPath.AssessmentClassTI = "advanced_text";
@@ -322,7 +324,7 @@ namespace SOMSight.Controllers
             // stripping above ensures.
             HttpContext.Response.AppendHeader("content-disposition", string.Format("attachment; filename={0}", FileName));
 
-            var fileContentResult = new FileContentResult(_pdfBuffer, "application/pdf") { FileDownloadName = FileName };
+            var fileContentResult = new FileContentResult(_pdfBuffer, "application/pdf");
 
             return fileContentResult;
         }
@@ -351,7 +353,7 @@ namespace SOMSight.Controllers
                 HttpContext.Response.ContentEncoding = System.Text.Encoding.UTF8;
                 HttpContext.Response.AppendHeader("content-disposition", string.Format("attachment; filename={0}", FileName));
 
-                var fileContentResult = new FileContentResult(_assessment, "application/pdf") { FileDownloadName = FileName };
+                var fileContentResult = new FileContentResult(_assessment, "application/pdf");
 
                 return fileContentResult;
             }

@@ -164,7 +164,7 @@ namespace SOMSight.Controllers
                 StateId = _User.StateId.HasValue ? await _statesService.GetCRMIdByStateIdAsync(_User.StateId.Value) : Guid.Empty,
                 NumberOfEmployees = _User.NroOfEmployees,
                 NumberOfPCs = _User.NroDevices,
-                CampaignId = (await _campaignService.GetCampaignByIdAsync(_User.CampaignId.Value)).CRMCampaignId.Value,
+                CampaignId = _User.CampaignId.HasValue ? (await _campaignService.GetCampaignByIdAsync(_User.CampaignId.Value)).CRMCampaignId.Value : Guid.Empty,
                 Ownerid = new Guid(configUtility.GetDefaultCrmOwnerId()),
                 Linkedin = _User.Linkedin,
                 Facebook = _User.Facebook,

@@ -85,6 +85,7 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> SaveAssessmentInfo(TT.AssessmentQuestionAnswerViewModel pQuestionAnswersModel)
         {
             AssessmentSummaryDTO _summary;
+            pQuestionAnswersModel.UserId = ContainsFreeAssessmentCookie();
 
             await assessmentQuestionService.SaveAssessmentQuestionsDraftAsync(
                                             Mapper.Map<IEnumerable<TT.AssessmentQuestionAnswerDetailsViewModel>,

@@ -24,9 +24,9 @@ namespace SOMSight.Controllers
         /// <summary>
         /// Endpoint for embedding generic SOMSight report
         /// </summary>
-        public async System.Threading.Tasks.Task<ActionResult> Index(string username, string roles)
+        public async System.Threading.Tasks.Task<ActionResult> Index()
         {
-            var embedResult = await _embedService.EmbedReport(username, roles);
+            var embedResult = await _embedService.EmbedReport(null, null);
             bool result = embedResult.HasReport;
 
             return View("EmbedReport", embedResult.Configuration);
@@ -35,44 +35,44 @@ namespace SOMSight.Controllers
         /// <summary>
         /// Endpoint for embedding the personal report for the logged in user
         /// </summary>
-        public async System.Threading.Tasks.Task<ActionResult> PersonalReport(string username, string roles)
+        public async System.Threading.Tasks.Task<ActionResult> PersonalReport()
         {
             Guid userId = Session.GetCurrentUser().Id;
 
-            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.PersonalReport, userId);
+            var embedResult = await _embedService.EmbedReport(null, null, SOMSightModels.Shared.PowerBIReport.PersonalReport, userId);
             return GetEmbedReport(embedResult);            
         }
 
         /// <summary>
         /// Endpoint for embedding the "Social Listening" report for the logged in user
         /// </summary>
-        public async System.Threading.Tasks.Task<ActionResult> SocialListening(string username, string roles)
+        public async System.Threading.Tasks.Task<ActionResult> SocialListening()
         {
             Guid userId = Session.GetCurrentUser().Id;
 
-            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.SocialListening, userId);
+            var embedResult = await _embedService.EmbedReport(null, null, SOMSightModels.Shared.PowerBIReport.SocialListening, userId);
             return GetEmbedReport(embedResult);
         }
 
         /// <summary>
         /// Endpoint for embedding the "Lead nurturing - General view" report for the logged in user
         /// </summary>
-        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingGeneralView(string username, string roles)
+        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingGeneralView()
         {
             var currentUser = Session.GetCurrentUser();
 
-            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.LeadNurturingGeneralView, currentUser.Id, currentUser.TenantId);
+            var embedResult = await _embedService.EmbedReport(null, null, SOMSightModels.Shared.PowerBIReport.LeadNurturingGeneralView, currentUser.Id, currentUser.TenantId);
             return GetEmbedReport(embedResult);
         }
 
         /// <summary>
         /// Endpoint for embedding the "Lead nurturing - Detail view" report for the logged in user
         /// </summary>
-        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingDetailView(string username, string roles)
+        public async System.Threading.Tasks.Task<ActionResult> LeadNurturingDetailView()
         {
             var currentUser = Session.GetCurrentUser();
 
-            var embedResult = await _embedService.EmbedReport(username, roles, SOMSightModels.Shared.PowerBIReport.LeadNurturingDetailView, currentUser.Id, currentUser.TenantId);
+            var embedResult = await _embedService.EmbedReport(null, null, SOMSightModels.Shared.PowerBIReport.LeadNurturingDetailView, currentUser.Id, currentUser.TenantId);
             return GetEmbedReport(embedResult);
         }
         #endregion

@@ -70,7 +70,7 @@ namespace SOMSight.Utils
                 // AuthorizationFilter does not treat them as logged in.
                 var userSession = (UserSession)System.Web.HttpContext.Current.Session["USUARIO_KEY_WITHOUTLOGIN"];
                 TenantDTO tenant = null;
-                if (userSession == null)
+                if (userSession == null || userSession.TenantSubdomain != UrlTenant)
                 {
                     tenant = tenantService.GetTenantBySubdomain(UrlTenant.ToString());
                     if (tenant != null)

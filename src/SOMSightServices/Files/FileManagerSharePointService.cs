@@ -35,18 +35,18 @@ namespace SOMSightServices.Files
         }
 
         /// <summary>
-        /// Stores the file; gives null, or the error text when the library refuses it
+        /// Stores the file; gives the saved file's name, or null when the library refuses it
         /// </summary>
         public Task<string> SaveFileByTenantAsync(Guid pUserId, Guid pTenantId, int pAssessmentTypeId, int pAssessmentVersion, FileDTO pFile)
         {
             try
             {
                 sharePointProvider.UploadFile(Folder(pUserId, pTenantId), FileName(pAssessmentTypeId, pAssessmentVersion), pFile.InputStream);
-                return Task.FromResult<string>(null);
+                return Task.FromResult(FileName(pAssessmentTypeId, pAssessmentVersion));
             }
-            catch (Exception _error)
+            catch (Exception)
             {
-                return Task.FromResult(_error.Message);
+                return Task.FromResult<string>(null);
             }
         }
     }

@@ -7,6 +7,8 @@ namespace SOMSight.Models.Assessments
     {
         public int AssessmentTypeId { get; set; }
 
+        public int AssessmentVersion { get; set; }
+
         public string AssessmentClassTI { get; set; }
 
         public string AssessmentTypeTranslatorTI { get; set; }
