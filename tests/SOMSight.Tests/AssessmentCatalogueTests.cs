@@ -75,9 +75,9 @@ namespace SOMSight.Tests
 
             var _png = new ByteArrayContent(Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4z8DwHwAFAAH/iZk9HQAAAABJRU5ErkJggg=="));
             _png.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("image/png");
-            var _upload = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pSelectedTenantId" }, { new StringContent("png|jpg"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { _png, "file", "icon.png" } };
+            var _upload = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pAssessmentTypeId" }, { new StringContent("png|jpg"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { _png, "file", "icon.png" } };
             Assert.Contains("\"success\":1", await _site.PostAsync("/AdminAssessmentType/UploadImageAssessmentType", _upload));
-            var _exe = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pSelectedTenantId" }, { new StringContent("png|exe"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { new ByteArrayContent(new byte[] { 77, 90 }), "file", "icon.exe" } };
+            var _exe = new MultipartFormDataContent { { new StringContent(_id.ToString()), "pAssessmentTypeId" }, { new StringContent("png|exe"), "accept" }, { new StringContent("assessmenttype-iconname"), "standarfilename" }, { new ByteArrayContent(new byte[] { 77, 90 }), "file", "icon.exe" } };
             Assert.Contains("\"success\":2", await _site.PostAsync("/AdminAssessmentType/UploadImageAssessmentType", _exe));
             Assert.Contains("/Content/AssessmentTypes/" + _id + "/assessmenttype-iconname.png", await _site.GetAsync("/AdminAssessmentType/UpdateTenantImages?pId=" + _id));
 

@@ -42,9 +42,9 @@ namespace SOMSight.Controllers
             AssessmentQuestionsVM model = new AssessmentQuestionsVM();
             // A null result for an unknown id makes the next line throw, so an invalid
             // idAssessmentType ends in an error page.
-            var env = await iassessmentService.GetAssessmentTypeById(idAssessmentType);
+            var assessmentType = await iassessmentService.GetAssessmentTypeById(idAssessmentType);
             model.Id = idAssessmentType;
-            model.TranslatorAdministratorText = env.TranslatorAdministratorTI;
+            model.TranslatorAdministratorText = assessmentType.TranslatorAdministratorTI;
             return View(model);
         }
 
@@ -140,10 +140,10 @@ namespace SOMSight.Controllers
                 int _pageNumber = pPage ?? 1;
                 int _pageSize = pPageSize ?? 2;
                 AssessmentGridVM<NS_TblAssessmentQuestion> _model = new AssessmentGridVM<NS_TblAssessmentQuestion>();
-                // Mode 0 is forced on the filter, so this grid never lists rows of another mode
+                // The basic mode is forced on the filter, so this grid never lists rows of another mode
                 // whatever the client posts. Both the page query and the count query below see the
                 // same filter.
-                pFilterModel.AssessmentMode = 0;
+                pFilterModel.AssessmentMode = (int)AssessmentModes.Basic;
                 _model.Details = await iassessmentService.GetAssessmentsQuestions(_pageNumber, _pageSize, pidAssessmentTypeId, pFilterModel);
                 _model.PageSettings = new NSPageSettings();
                 _model.PageSettings.page = _pageNumber;

@@ -38,9 +38,9 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> Index(int idAssessmentType)
         {
             AssessmentTypeVM model = new AssessmentTypeVM();
-            var env = await iassessmentService.GetAssessmentTypeById(idAssessmentType);
+            var assessmentType = await iassessmentService.GetAssessmentTypeById(idAssessmentType);
             model.Id = idAssessmentType;
-            model.TranslatorAdministratorTI = env.TranslatorAdministratorTI;
+            model.TranslatorAdministratorTI = assessmentType.TranslatorAdministratorTI;
             return View(model);
         }
 
@@ -55,9 +55,9 @@ namespace SOMSight.Controllers
                 int _pageSize = pPageSize ?? 2;
 
                 AssessmentGridVM<NS_TblRecommendation> _model = new AssessmentGridVM<NS_TblRecommendation>();
-                // Mode 0 and the type id are written into the filter, so the count below sees the
+                // The basic mode and the type id are written into the filter, so the count below sees the
                 // same type and mode as the page query even though it gets only the filter.
-                pFilterModel.AssessmentMode = 0;
+                pFilterModel.AssessmentMode = (int)AssessmentModes.Basic;
                 pFilterModel.AssessmentTypeId = pidAssessmentTypeId;
                 _model.Details = await assessmentRecommendationService.GetAssessmentsBasicRecommendations(_pageNumber, _pageSize, pidAssessmentTypeId, pFilterModel);
                 _model.PageSettings = new NSPageSettings();

@@ -60,20 +60,20 @@ namespace SOMSight.Controllers
         [WebMethod]
         public string TextIdentifierCharge(string textIdentifier, string DefaultText, string Description)
         {
-            DTResultado<List<TranslatorLanguageDTO>> GetTagBy = new DTResultado<List<TranslatorLanguageDTO>>();
+            DTResultado<List<TranslatorLanguageDTO>> resultadoModel = new DTResultado<List<TranslatorLanguageDTO>>();
             try
             {
-                GetTagBy.Data = itranslatorMongoService.GetTagsLikeText(textIdentifier, DefaultText, Description);
-                GetTagBy.Resultado = true;
+                resultadoModel.Data = itranslatorMongoService.GetTagsLikeText(textIdentifier, DefaultText, Description);
+                resultadoModel.Resultado = true;
             }
             catch (Exception e)
             {
-                GetTagBy.Resultado = false;
-                GetTagBy.Mensaje = e.ToString();
+                resultadoModel.Resultado = false;
+                resultadoModel.Mensaje = e.ToString();
             }
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             serializer.MaxJsonLength = 500000000;
-            return serializer.Serialize(GetTagBy);
+            return serializer.Serialize(resultadoModel);
         }
 
         [HttpPost]
@@ -83,16 +83,15 @@ namespace SOMSight.Controllers
 
             try
             {  
-                var Acquisition = new NS_TblAssessmentType();
-                UserSession _userData = SessionExtensions.GetCurrentUser(Session);
+                UserSession _userData = Session.GetCurrentUser();
            
 
                 if (!ModelState.IsValid)  
                     return PartialView("_addAssessmentType", Model);
 
-                Acquisition = Mapper.Map<AssessmentTypeVM, NS_TblAssessmentType>(Model);
-                Acquisition.IsFree = true;
-                if (await iassessmentService.AddAssessmentType(Acquisition,_userData.Id, Model.TranslatorAdministratorModuleNameTI, Model.TranslatorAdministratorModuleDescriptionTI, Model.TranslatorAdministratorModuleNameBasicTI, Model.TranslatorAdministratorModuleNameAdvancedTI))
+                var _assessmentType = Mapper.Map<AssessmentTypeVM, NS_TblAssessmentType>(Model);
+                _assessmentType.IsFree = true;
+                if (await iassessmentService.AddAssessmentType(_assessmentType,_userData.Id, Model.TranslatorAdministratorModuleNameTI, Model.TranslatorAdministratorModuleDescriptionTI, Model.TranslatorAdministratorModuleNameBasicTI, Model.TranslatorAdministratorModuleNameAdvancedTI))
                     return PartialView("_genericMessage", new GenericMessageVM()
                     {
                         MessageText = "The assessment type was created successfully"
@@ -175,7 +174,7 @@ namespace SOMSight.Controllers
         [AdminAuthFilter("Administrator", "Consultant Advanced")]
         public async Task<ActionResult> Edit(AssessmentTypeVM pModel)
         {
-            UserSession _userData = SessionExtensions.GetCurrentUser(Session);
+            UserSession _userData = Session.GetCurrentUser();
             if (!ModelState.IsValid)
                 return PartialView("_editAssessmentType", pModel);
 
@@ -223,27 +222,27 @@ namespace SOMSight.Controllers
         }
 
         [HttpPost]
-        public async Task<JsonResult> UploadImageAssessmentType(int pSelectedTenantId, HttpPostedFileBase file, string accept, string standarfilename)
+        public async Task<JsonResult> UploadImageAssessmentType(int pAssessmentTypeId, HttpPostedFileBase file, string accept, string standarfilename)
         {
             if (file != null)
             {
-                UserSession _userData = SessionExtensions.GetCurrentUser(Session);
+                UserSession _userData = Session.GetCurrentUser();
                 string[] _accept = accept.Split('|').Intersect(ImageExtensions).ToArray();
                 var checkextension = System.IO.Path.GetExtension(file.FileName).Replace(".", "").ToLower();
 
-                AssessmentTypeVM pModel = new AssessmentTypeVM();
-                pModel.Id = pSelectedTenantId;
+                AssessmentTypeVM _model = new AssessmentTypeVM();
+                _model.Id = pAssessmentTypeId;
                 if (standarfilename == "assessmenttype-background")
                 {
-                    pModel.BackgroudImage = standarfilename;
+                    _model.BackgroudImage = standarfilename;
                 }
                 else if (standarfilename == "assessmenttype-iconlanding")
                 {
-                    pModel.IconLanding = standarfilename;
+                    _model.IconLanding = standarfilename;
                 }
                 else if (standarfilename == "assessmenttype-iconname")
                 {
-                    pModel.IconName = standarfilename;
+                    _model.IconName = standarfilename;
                 }
 
 
@@ -252,8 +251,8 @@ namespace SOMSight.Controllers
 
                 try
                 {
-                    await fileManagerLocalStorageService.SaveImageAsync(pSelectedTenantId, Server.MapPath("~/"), ConvertHttpPostedFileToDTO(file), standarfilename);
-                    await iassessmentService.UpdateAssesstmenType(_userData.Id, Mapper.Map<AssessmentTypeVM, NS_TblAssessmentType>(pModel), checkextension);
+                    await fileManagerLocalStorageService.SaveImageAsync(pAssessmentTypeId, Server.MapPath("~/"), ConvertHttpPostedFileToDTO(file), standarfilename);
+                    await iassessmentService.UpdateAssesstmenType(_userData.Id, Mapper.Map<AssessmentTypeVM, NS_TblAssessmentType>(_model), checkextension);
                     return Json(new { success = 1 }, JsonRequestBehavior.AllowGet);
                 }
                 catch (Exception)
@@ -266,7 +265,7 @@ namespace SOMSight.Controllers
         }
         public FileDTO ConvertHttpPostedFileToDTO(HttpPostedFileBase pFile)
         {
-            var _providerFoder = new FileDTO()
+            return new FileDTO()
             {
                 FileName = pFile.FileName,
                 InputStream = pFile.InputStream,
@@ -274,7 +273,6 @@ namespace SOMSight.Controllers
                 Ext = pFile.ContentType.Substring(pFile.ContentType.LastIndexOf('/') + 1).ToLower(),
 
             };
-            return _providerFoder;
         }
     }
 }

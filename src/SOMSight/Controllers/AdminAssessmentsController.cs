@@ -35,20 +35,16 @@ namespace SOMSight.Controllers
         public async Task DownloadAssessmentRecommendation(Guid pUserId, int pAssessmentTypeId, int pAssessmentVersion, int pAssessmentMode, string pLanguageId)
         {
             DownloadAssessmentWordDTO _data = null;
-            // ?Get User Data
-            var _myUser = Session.GetCurrentUser();
             var _user = await userService.GetbyUserIdAsync(pUserId);
-
-            var _languageId = pLanguageId;
 
             string _serverBasePath = "~/";
             if (pAssessmentMode == (int)AssessmentModes.Basic)
             {
-                _data = await assessmentService.DownloadAssessmentsWordAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, Server.MapPath(_serverBasePath), _languageId);
+                _data = await assessmentService.DownloadAssessmentsWordAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, Server.MapPath(_serverBasePath), pLanguageId);
             }
             else if (pAssessmentMode == (int)AssessmentModes.Advanced)
             {
-                _data = await assessmentAdvancedService.DownloadAssessmentsWordAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, Server.MapPath(_serverBasePath), _languageId);
+                _data = await assessmentAdvancedService.DownloadAssessmentsWordAsync(pUserId, _user.TenantId, pAssessmentTypeId, pAssessmentVersion, pAssessmentMode, Server.MapPath(_serverBasePath), pLanguageId);
             }
 
 

@@ -2,6 +2,7 @@ using AutoMapper;
 using ISOMSightServices;
 using SOMSight.Models;
 using SOMSight.Models.Campaign;
+using SOMSight.Utils;
 using SOMSight.Utils.Extensions;
 using SOMSight.Utils.Helpers;
 using SOMSightModels;
@@ -67,7 +68,7 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> Add()
         {
             CreateCampaignVM _model = new CreateCampaignVM();
-            var selectedTenant = (TenantDTO)Session["SELECTED_TENANT"];
+            var selectedTenant = (TenantDTO)Session[ConstantHelpers.SESSION.SELECTED_TENANT];
             var SOMSightPlanResults = await somsightPlanService.GetAllSOMSightPlanByTenantIdAsync(selectedTenant.Id);
             _model.SelectListPlan = new List<SelectListItem>();
             _model.SelectListPlan.Add(new SelectListItem { Text = "Without Plan", Value = "" });
@@ -92,8 +93,7 @@ namespace SOMSight.Controllers
             
             if(!ModelState.IsValid)
             {
-                pModel.SelectListPlan = new List<SelectListItem>();
-                var selectedTenant = (TenantDTO)Session["SELECTED_TENANT"];
+                var selectedTenant = (TenantDTO)Session[ConstantHelpers.SESSION.SELECTED_TENANT];
                 var SOMSightPlanResults = await somsightPlanService.GetAllSOMSightPlanByTenantIdAsync(selectedTenant.Id);
                 pModel.SelectListPlan = new List<SelectListItem>();
                 pModel.SelectListPlan.Add(new SelectListItem { Text = "Without Plan", Value = "" });
@@ -115,9 +115,7 @@ namespace SOMSight.Controllers
                 Ownerid = new Guid(configUtility.GetDefaultCrmOwnerId())
             };
 
-            var campaignId = _CRMServices.InsertCRMCampaign(campaign).Value;
-
-            pModel.CRMCampaignId = campaignId;
+            pModel.CRMCampaignId = _CRMServices.InsertCRMCampaign(campaign).Value;
 
             await campaignService.InsertCampaignAsync(Mapper.Map<CreateCampaignVM,CampaignDTO>(pModel), _userData.Id, tenant.Id);
 
@@ -136,7 +134,7 @@ namespace SOMSight.Controllers
             {
                 EditCampaignVM _model = Mapper.Map<CampaignDTO, EditCampaignVM>(_campaign);
 
-                var selectedTenant = (TenantDTO)Session["SELECTED_TENANT"];
+                var selectedTenant = (TenantDTO)Session[ConstantHelpers.SESSION.SELECTED_TENANT];
                 var SOMSightPlanResults = await somsightPlanService.GetAllSOMSightPlanByTenantIdAsync(selectedTenant.Id);
                 _model.SelectListPlan = new List<SelectListItem>();
                 _model.SelectListPlan.Add(new SelectListItem { Text = "Without Plan", Value = "" });
@@ -169,7 +167,7 @@ namespace SOMSight.Controllers
 
             if (!ModelState.IsValid)
             {
-                var selectedTenant = (TenantDTO)Session["SELECTED_TENANT"];
+                var selectedTenant = (TenantDTO)Session[ConstantHelpers.SESSION.SELECTED_TENANT];
                 var SOMSightPlanResults = await somsightPlanService.GetAllSOMSightPlanByTenantIdAsync(selectedTenant.Id);
                 pModel.SelectListPlan = new List<SelectListItem>();
                 pModel.SelectListPlan.Add(new SelectListItem { Text = "Without Plan", Value = "" });

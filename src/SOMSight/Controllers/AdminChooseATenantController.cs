@@ -32,7 +32,7 @@ namespace SOMSight.Controllers
         [AdminAuthFilter("Administrator", "Consultant", "Consultant Advanced")]
         public ActionResult Index(string redirectUrl = "")
         {
-            base.ViewBag.RedirectUrl = redirectUrl;
+            ViewBag.RedirectUrl = redirectUrl;
             return View();
         }
 
@@ -55,7 +55,7 @@ namespace SOMSight.Controllers
                 var _tenant = tenantService.GetTenantById(optTenant.Value);
                 if (_tenant != null)
                 {
-                    SessionExtensions.SetAdminSelectedTenant(Session, _tenant);
+                    Session.SetAdminSelectedTenant(_tenant);
                 }
             }
 

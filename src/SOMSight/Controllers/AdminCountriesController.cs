@@ -39,11 +39,11 @@ namespace SOMSight.Controllers
         [AdminAuthFilter("Administrator")]
         public async Task<PartialViewResult> GridListCallBack(FilterCountriesGridVM pFilterModel, int? pPage, int? pPageSize)
         {
-            int _pageNumber = pPage.HasValue ? pPage.GetValueOrDefault() : 1;
-            int _pageSize = pPageSize.HasValue ? pPageSize.GetValueOrDefault() : 2;
+            int _pageNumber = pPage ?? 1;
+            int _pageSize = pPageSize ?? 2;
             CountriesGridVM _model = new CountriesGridVM();
             FilterCountriesGridDTO _filterModel = Mapper.Map<FilterCountriesGridVM, FilterCountriesGridDTO>(pFilterModel);
-            _model.Details = (Mapper.Map<IEnumerable<SOMSightModels.CountryDTO>, List<CountryVM>>(await this.countryService.GetAllCountriesAsync(_filterModel, _pageNumber, _pageSize)));
+            _model.Details = Mapper.Map<IEnumerable<SOMSightModels.CountryDTO>, List<CountryVM>>(await this.countryService.GetAllCountriesAsync(_filterModel, _pageNumber, _pageSize));
             _model.PageSettings = new NSPageSettings();
             _model.PageSettings.page = _pageNumber;
             _model.PageSettings.size = _pageSize;
@@ -60,7 +60,7 @@ namespace SOMSight.Controllers
         {
             CountryDTO _country = await this.countryService.GetCountryById(pId);
             var _model = new EditCountryVM {
-                Id = (int)_country.Id,
+                Id = _country.Id,
                 CountryName = _country.CountryName,
                 RegionId = _country.RegionId
             };
@@ -102,8 +102,8 @@ namespace SOMSight.Controllers
         [HttpGet]
         public async Task<JsonResult> GetStatesById(int pCountryId)
         {
-            var _countryList = await this.statesService.GetStatesByCountryIdAsync(pCountryId);
-            return Json(_countryList, JsonRequestBehavior.AllowGet);
+            var _states = await this.statesService.GetStatesByCountryIdAsync(pCountryId);
+            return Json(_states, JsonRequestBehavior.AllowGet);
         }
     }
 }

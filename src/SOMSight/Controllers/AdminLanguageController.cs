@@ -22,11 +22,11 @@ namespace SOMSight.Controllers
     [MultitenantAdminFilter]
     public class AdminLanguageController : BaseController
     {
-        private readonly ILanguageMongoService translatorMongoService;
+        private readonly ILanguageMongoService languageMongoService;
 
-        public AdminLanguageController(ILanguageMongoService pTranslatorMongoService)
+        public AdminLanguageController(ILanguageMongoService pLanguageMongoService)
         {
-            translatorMongoService = pTranslatorMongoService;
+            languageMongoService = pLanguageMongoService;
         }
 
         [AdminAuthFilter("Administrator")]
@@ -58,7 +58,7 @@ namespace SOMSight.Controllers
                     Language = pModel.Language,
                     Status = pModel.Status
                 };
-                if (await translatorMongoService.InsertLanguage(language))
+                if (await languageMongoService.InsertLanguage(language))
                     return PartialView("_genericMessage", new GenericMessageVM()
                     {
                         MessageText = "The Language was created successfully"
@@ -98,7 +98,7 @@ namespace SOMSight.Controllers
         public async Task<PartialViewResult> Edit(string pId)
         {
          
-            var _model = Mapper.Map<NS_tblTranslatorLanguageMongoDTO, EditLanguageVM>(await translatorMongoService.GetLanguagebyIdAsync(new Guid(pId)));
+            var _model = Mapper.Map<NS_tblTranslatorLanguageMongoDTO, EditLanguageVM>(await languageMongoService.GetLanguagebyIdAsync(new Guid(pId)));
             return PartialView("_editLanguage", _model);
         }
 
@@ -118,7 +118,7 @@ namespace SOMSight.Controllers
             if (!ModelState.IsValid)
                 return PartialView("_editLanguage", pModel);
 
-            if (await translatorMongoService.UpdateLanguageAdmin(language.Id, language))
+            if (await languageMongoService.UpdateLanguageAdmin(language.Id, language))
                 return PartialView("_genericMessage", new GenericMessageVM()
                 {
                     MessageText = "The user was updated successfully"
@@ -136,11 +136,11 @@ namespace SOMSight.Controllers
             int _pageNumber = pPage ?? 1;
             int _pageSize = pPageSize ?? 2;
             var _model = new LanguagesGridVM();
-            _model.Details = Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<LanguagesGridVMDetail>>((await translatorMongoService.GetAllLanguagesAsync()).Skip((_pageNumber - 1) * _pageSize).Take(_pageSize));
+            _model.Details = Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<LanguagesGridVMDetail>>((await languageMongoService.GetAllLanguagesAsync()).Skip((_pageNumber - 1) * _pageSize).Take(_pageSize));
             _model.PageSettings = new NSPageSettings();
             _model.PageSettings.page = _pageNumber;
             _model.PageSettings.size = _pageSize;
-            _model.PageSettings.dataItems = await translatorMongoService.GetAllNumberOfItemsAsync();
+            _model.PageSettings.dataItems = await languageMongoService.GetAllNumberOfItemsAsync();
             return PartialView("_languagesGrid", _model);
         }
 
@@ -156,7 +156,7 @@ namespace SOMSight.Controllers
         [AdminAuthFilter("Administrator")]
         public async Task<ActionResult> DeleteLanguage(string pId)
         {
-            if (!await translatorMongoService.DeleteLanguage(new Guid(pId)))
+            if (!await languageMongoService.DeleteLanguage(new Guid(pId)))
                 return PartialView("_genericMessage", new GenericMessageVM()
                 {
                     MessageText = "There was an error"

@@ -44,8 +44,8 @@ namespace SOMSight.Controllers
         [AdminAuthFilter("Administrator")]
         public async Task<PartialViewResult> GridListCallBack(FilterSOMSightPlanVM pFilterModel, int? pPage, int? pPageSize)
         {
-            int _pageNumber = pPage.HasValue ? pPage.GetValueOrDefault() : 1;
-            int _pageSize = pPageSize.HasValue ? pPageSize.GetValueOrDefault() : 2;
+            int _pageNumber = pPage ?? 1;
+            int _pageSize = pPageSize ?? 2;
 
             SOMSightPlansGridVM _model = new SOMSightPlansGridVM();
 

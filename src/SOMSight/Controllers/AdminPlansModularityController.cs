@@ -86,8 +86,8 @@ namespace SOMSight.Controllers
                 _currentModularityDetail.VisibilityMode = _currentOfferedModule.VisibilityMode;
                 _currentModularityDetail.OfferedModuleName = _currentOfferedModule.TraslatorAdministrator_NameTextIdent;
                 _currentModularityDetail.ContraintsList = _currentModularityDetailConstraints.OrderBy(x => x.DisplayOrder).ToList();
-                _currentModularityDetail.IsSystemModule = _currentOfferedModule.TenantId.HasValue ? false : true;
-                _currentModularityDetail.IsMeasureMyPlatform = _currentOfferedModule.ReferedModuleId.HasValue ? _currentOfferedModule.ReferedModule.IsMeasureMyPlatform : false;
+                _currentModularityDetail.IsSystemModule = !_currentOfferedModule.TenantId.HasValue;
+                _currentModularityDetail.IsMeasureMyPlatform = _currentOfferedModule.ReferedModuleId.HasValue && _currentOfferedModule.ReferedModule.IsMeasureMyPlatform;
 
                 _model.SOMSightPlanModularityList.Add(_currentModularityDetail);
             }
@@ -152,8 +152,7 @@ namespace SOMSight.Controllers
 
 
             // Save list of plans
-            List<SOMSightPlanVM> _plans = new List<SOMSightPlanVM>();
-            _plans = pModel.SOMSightPlanList;
+            List<SOMSightPlanVM> _plans = pModel.SOMSightPlanList;
 
             foreach (var _item in _plans)
             {
@@ -179,10 +178,9 @@ namespace SOMSight.Controllers
             await _somsightPlanService.UpdateSOMSightPlanAsync(Mapper.Map<List<SOMSightPlanVM>, List<SOMSightPlanDTO>>(_plans), tenant.Id, "edit_modularity");
 
             // Update offered modules names
-            List<SOMSightPlanConstraintsVM> _offeredModuleList = new List<SOMSightPlanConstraintsVM>();
             List<SOMSightOfferedModuleDTO> _ofeeredModuleModel = new List<SOMSightOfferedModuleDTO>();
 
-            _offeredModuleList = pModel.SOMSightPlanModularityList.Where(x => x.IsSystemModule == false).ToList();
+            List<SOMSightPlanConstraintsVM> _offeredModuleList = pModel.SOMSightPlanModularityList.Where(x => !x.IsSystemModule).ToList();
             foreach (var _item in _offeredModuleList)
             {
 
@@ -205,14 +203,14 @@ namespace SOMSight.Controllers
                 int _idOfferedModule = _item.Id;
 
 
-                foreach (PlanConstraintVM _physModular in _item.ContraintsList)
+                foreach (PlanConstraintVM _constraint in _item.ContraintsList)
                 {
-                    string[] _systemModuleValue = (_physModular.Value as IEnumerable<string>).ToArray();
+                    string[] _systemModuleValue = (_constraint.Value as IEnumerable<string>).ToArray();
 
                     _somsightPlanModularityModel.Add(new SOMSightPlanModularityDTO()
                     {
                         TenantId = tenant.Id,
-                        SOMSightPlanId = _physModular.PlanId,
+                        SOMSightPlanId = _constraint.PlanId,
                         SOMSightOferedModuleId = _idOfferedModule,
                         Value = _systemModuleValue[0]
                     });

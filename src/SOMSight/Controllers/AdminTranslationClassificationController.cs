@@ -66,15 +66,15 @@ namespace SOMSight.Controllers
 
 
         [HttpPost]
-        public async Task<ActionResult> Add(TranslationClassificationVM _model)
+        public async Task<ActionResult> Add(TranslationClassificationVM pModel)
         {
 
             if (ModelState.IsValid)
             {
-                await translationClassificationService.InsertTranslationClassification(Mapper.Map<TranslationClassificationVM, TranslationClassificationDTO>(_model));
+                await translationClassificationService.InsertTranslationClassification(Mapper.Map<TranslationClassificationVM, TranslationClassificationDTO>(pModel));
                 return PartialView("_genericMessage", new GenericMessageVM { MessageText = "The translation classification was created successfully" });
             }
-            return PartialView("_add", _model);
+            return PartialView("_add", pModel);
 
         }
 

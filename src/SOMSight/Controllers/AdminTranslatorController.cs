@@ -66,9 +66,9 @@ namespace SOMSight.Controllers
                 ViewBag.TextIdentifier = "";
             }
 
-            IEnumerable<NS_tblTranslatorLanguageMongoDTO> translationList = await languageMongoService.GetLanguagesAsync();
+            IEnumerable<NS_tblTranslatorLanguageMongoDTO> languages = await languageMongoService.GetLanguagesAsync();
 
-            return View(translationList);
+            return View(languages);
         }
         /// <summary>
         /// Add a translation
@@ -119,8 +119,6 @@ namespace SOMSight.Controllers
         public async Task<ActionResult> Edit(Guid pId)
         {
             TranslatorLanguageDTO _TranslatorDto = await this.translatorMongoService.GetRecordByIdAsync(pId);
-            // vT is not used further; the model's Traduccions is mapped again below.
-            var vT = Mapper.Map<List<TraduccionsDTO>, List<TranslationXLanguage>>(_TranslatorDto.Traduccions);
             TranslatorVM _model = new TranslatorVM();
             _model.Id = _TranslatorDto.Id;
             _model.TextIdentifier = _TranslatorDto.TextIdentifier;
@@ -186,10 +184,10 @@ namespace SOMSight.Controllers
         /// <returns>Json Result</returns>
         public async Task<JsonResult> getAllLanguagesItems()
         {
-            var suk = await this.languageMongoService.GetLanguagesAsync();
+            var languages = await this.languageMongoService.GetLanguagesAsync();
             var languagesList =
-                Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<NS_tblTranslatorLanguageMongoDTO>>(suk).
-                Select<NS_tblTranslatorLanguageMongoDTO, TranslationXLanguage>(x =>
+                Mapper.Map<IEnumerable<NS_tblTranslatorLanguageMongoDTO>, List<NS_tblTranslatorLanguageMongoDTO>>(languages).
+                Select(x =>
                 new TranslationXLanguage()
                 {
                     LanguageCode = x.CodeLanguage.Trim(),
@@ -257,14 +255,13 @@ namespace SOMSight.Controllers
             try
             {
                 FilterTranslatorDTO _objFilter = new FilterTranslatorDTO();
-                List<TranslatorLanguageDTO> _Translations = new List<TranslatorLanguageDTO>();
                 List<TranslatorExcelDownloadDTO> Tags = new List<TranslatorExcelDownloadDTO>();
                 excel = new ExcelPackage();
                 var filename = "Translations_" + pLanguageId + ".xlsx";
                 var mimeType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
                 // An empty filter is passed so that every record is exported, and records lacking
                 // this language get an empty Translation cell.
-                _Translations = (await this.translatorMongoService.GetTranslatorAsync(_objFilter)).ToList<TranslatorLanguageDTO>();
+                List<TranslatorLanguageDTO> _Translations = (await this.translatorMongoService.GetTranslatorAsync(_objFilter)).ToList();
 
                 foreach (TranslatorLanguageDTO vTranslation in _Translations)
                 {
@@ -323,7 +320,7 @@ namespace SOMSight.Controllers
 
             try
             {
-                TranslatorExcelDTO _Translation = new TranslatorExcelDTO();
+                TranslatorExcelDTO _Translation;
                 string vFilename = someFile.FileName;
                 // The extension is the text after the last dot and the comparison is
                 // case-sensitive, so "FILE.XLSX" falls through to the "only excel files" reply. A
@@ -550,7 +547,6 @@ namespace SOMSight.Controllers
 
         }
 
+        #endregion
     }
-
-    #endregion
 }
