@@ -10,7 +10,7 @@ namespace ISOMSightServices
     {
         IEnumerable<CountryDTO> GetAllCountries();
 
-        Task SyncronizeCRIM();
+        Task SyncronizeCRM();
 
         Task UpdateCountryRegion(CountryDTO pCountry);
 

@@ -91,7 +91,7 @@ namespace SOMSight.Controllers
             _model.AssessmentType = _assessmentType;
             _model.IdIndustry = _userData.IdIndustry_Id;
 
-            var _summaryBasic = _listOfVersions.Where(x => x.AssessmentTypeId == id && x.AssessmentMode == 0).LastOrDefault();
+            var _summaryBasic = _listOfVersions.Where(x => x.AssessmentTypeId == id && x.AssessmentMode == (int)AssessmentMode.Basic).LastOrDefault();
 
             var _summaryBasicMapped = Mapper.Map<AssessmentSummaryDTO, AssessmentSummaryVM>(_summaryBasic);
 
@@ -108,7 +108,7 @@ namespace SOMSight.Controllers
             { 
                 if (_summaryBasicMapped != null)
                 {
-                    _summaryBasicMapped.AssessmentVersionsList = _listOfVersionsSorted.Where(x => x.AssessmentMode == 0)
+                    _summaryBasicMapped.AssessmentVersionsList = _listOfVersionsSorted.Where(x => x.AssessmentMode == (int)AssessmentMode.Basic)
                                                                                         .Select(x => new AssessmentSummaryVersionVM()
                                                                                         {
                                                                                             AssessmentVersion = x.AssessmentVersion,
@@ -129,13 +129,13 @@ namespace SOMSight.Controllers
             if (_model.AdvancedAssessmentVisibilityMode != SystemModuleValueVisibilityMode.Disabled) 
             { 
                 //Assessment Advanced Section
-                var _summaryAdvanced = _listOfVersions.Where(x => x.AssessmentTypeId == id && x.AssessmentMode == 1).LastOrDefault();
+                var _summaryAdvanced = _listOfVersions.Where(x => x.AssessmentTypeId == id && x.AssessmentMode == (int)AssessmentMode.Advanced).LastOrDefault();
 
                 var _summaryAdvancedMapped = Mapper.Map<AssessmentSummaryDTO, AssessmentSummaryVM>(_summaryAdvanced);
 
                 if (_summaryAdvancedMapped != null)
                 {
-                    _summaryAdvancedMapped.AssessmentVersionsList = _listOfVersionsSorted.Where(x => x.AssessmentMode == 1)
+                    _summaryAdvancedMapped.AssessmentVersionsList = _listOfVersionsSorted.Where(x => x.AssessmentMode == (int)AssessmentMode.Advanced)
                                                                                         .Select(x => new AssessmentSummaryVersionVM()
                                                                                         {
                                                                                             AssessmentVersion = x.AssessmentVersion,
@@ -285,7 +285,7 @@ namespace SOMSight.Controllers
                                                                                                                     pQuestionAnswersModel.AssessmentVersion, pQuestionAnswersModel.AssessmentMode);
 
                 //Get user info
-                var _userSession = await userService.GetbyUserIdAsync(pQuestionAnswersModel.UserId);
+                var _user = await userService.GetbyUserIdAsync(pQuestionAnswersModel.UserId);
 
                 var _userData = Session.GetCurrentUser();
 
@@ -309,8 +309,8 @@ namespace SOMSight.Controllers
                         {
                             Name = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Adv_Finished_Name"), configUtility.GetAssignedConsultant()),
                             IntroduceText = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Basic_Assess_Finished_IntroduceText"),
-                                                                                    _userSession.CompanyName,
-                                                                                    _userSession.Email,
+                                                                                    _user.CompanyName,
+                                                                                    _user.Email,
                                                                                     translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, sessionState.Get("SELECTED_LANGUAGE_ID").ToString()),
                                                                                     "V." + _summary.AssessmentVersion + ".0"),
                             FinalText = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_FinalText"), _userData.TenantName),
@@ -319,7 +319,7 @@ namespace SOMSight.Controllers
 
                         string _subject = (string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Basic_Assess_Finished_Subject"),
                                                                                     translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, sessionState.Get("SELECTED_LANGUAGE_ID").ToString()),
-                                                                                    _userSession.CompanyName));
+                                                                                    _user.CompanyName));
 
                         await emailService.SendEmailAsync(new Email
                         {
@@ -343,11 +343,11 @@ namespace SOMSight.Controllers
                             await userService.UpdateHasAssessmentBasicAsync(_userData.Id);
                         }
 
-                        var _crmActivityTypeBcId = (AssessmentTypeId)pQuestionAnswersModel.AssessmentTypeId;
+                        var _assessmentTypeId = (AssessmentTypeId)pQuestionAnswersModel.AssessmentTypeId;
                         
                         var _activityTypeId = -1;
 
-                        switch (_crmActivityTypeBcId)
+                        switch (_assessmentTypeId)
                         {
                             case AssessmentTypeId.BeaconOfPerformance:
                                 _activityTypeId = (int)CRMQueueTypeActivity.BeaconOfPerformanceFinalized;
@@ -379,14 +379,14 @@ namespace SOMSight.Controllers
 
                         string _subject = (string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Adv_Finished_Subject"),
                                                                                     translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, sessionState.Get("SELECTED_LANGUAGE_ID").ToString()),
-                                                                                    _userSession.CompanyName));
+                                                                                    _user.CompanyName));
 
                         var _notification = new NotificationEmailVM
                         {
                             Name = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Adv_Finished_Name"), configUtility.GetAssignedConsultant()),
                             IntroduceText = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Adv_Finished_IntroduceText"),
-                                                                                    _userSession.CompanyName,
-                                                                                    _userSession.Email,
+                                                                                    _user.CompanyName,
+                                                                                    _user.Email,
                                                                                     translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, sessionState.Get("SELECTED_LANGUAGE_ID").ToString()),
                                                                                     "V." + _summary.AssessmentVersion + ".0"),
                             FinalText = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_FinalText"), _userData.TenantName),
@@ -405,11 +405,11 @@ namespace SOMSight.Controllers
 
                         _subject = (string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Assessments_Finished_Subject"),
                                                                                     translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, sessionState.Get("SELECTED_LANGUAGE_ID").ToString()),
-                                                                                    _userSession.CompanyName));
+                                                                                    _user.CompanyName));
 
                         _notification = new NotificationEmailVM
                         {
-                            Name = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Assessments_Finished_CompanyName"), _userSession.CompanyName),
+                            Name = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_Assessments_Finished_CompanyName"), _user.CompanyName),
                             IntroduceText = TranslatorHelper.TranslateTextByIdentifier("Mail_Assessments_Finished_IntroduceText"),
                             FinalText = string.Format(TranslatorHelper.TranslateTextByIdentifier("Mail_FinalText"), _userData.TenantName),
                             user = _userData
@@ -417,7 +417,7 @@ namespace SOMSight.Controllers
 
                         await emailService.SendEmailAsync(new Email
                         {
-                            EmailTo = _userSession.Email,
+                            EmailTo = _user.Email,
                             Subject = _subject,
                             Body = RenderRazorViewToString("AdvancedAssessments/NotificationTemplate", _notification),
                             TenantId = _userData.TenantId
@@ -437,11 +437,11 @@ namespace SOMSight.Controllers
                             await userService.UpdateHasAssessmentAdvancedAsync(_userData.Id);
                         }
 
-                        var _crmActivityTypeAcId = (AssessmentTypeId)pQuestionAnswersModel.AssessmentTypeId;
+                        var _assessmentTypeId = (AssessmentTypeId)pQuestionAnswersModel.AssessmentTypeId;
 
                         var _activityTypeId = -1;
 
-                        switch (_crmActivityTypeAcId)
+                        switch (_assessmentTypeId)
                         {
                             case AssessmentTypeId.BeaconOfPerformance:
                                 _activityTypeId = (int)CRMQueueTypeActivity.BeaconOfPerformanceFinalized2;
@@ -472,8 +472,8 @@ namespace SOMSight.Controllers
                                 TypeActivity = (int)CRMQueueTypeActivity.Opportunity,
                                 State = false,
                                 EnqueueDate = DateTime.Now,
-                                Value = string.Format("Actividad {0} {1}", translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, ConfigurationManager.AppSettings.Get("DefaultLanguage").ToString()), " V." + _summary.AssessmentVersion + ".0"),
-                                Value2 = string.Format("Ha finalizado el {0} {1}", translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, ConfigurationManager.AppSettings.Get("DefaultLanguage").ToString()), DateTime.Now.ToString("dd/MM/yyyy hh:mm tt"))
+                                Value = string.Format("Actividad {0} {1}", translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, ConfigurationManager.AppSettings.Get("DefaultLanguage")), " V." + _summary.AssessmentVersion + ".0"),
+                                Value2 = string.Format("Ha finalizado el {0} {1}", translatorUtility.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI, ConfigurationManager.AppSettings.Get("DefaultLanguage")), DateTime.Now.ToString("dd/MM/yyyy hh:mm tt"))
                             });
                         }
                     }

@@ -5,6 +5,7 @@ using SOMSight.Utils;
 using SOMSight.Utils.Extensions;
 using SOMSight.Utils.Helpers;
 using SOMSightModels.DTOs;
+using SOMSightModels.Shared;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -53,19 +54,19 @@ namespace SOMSight.Controllers
             var _assessments = await assessmentService.GetAssessmentsSummaryAsync(_userData.TenantId, _userData.Id, false);
             // Basic reports come from mode 0. If no summary matches, _summary is null and the next
             // line throws.
-            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == 0).FirstOrDefault();
+            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == (int)AssessmentMode.Basic).FirstOrDefault();
 
             DateTime _date = DateTime.Now;
             // Month and day are not zero-padded. Version 2 on day 5 of month 3 gives a name ending
             // in "V2.0_3_5_", then the year and ".pdf".
-            string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName(0) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
+            string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName((int)AssessmentMode.Basic) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
 
             // Spaces are removed, and the Spanish accented vowels and ñ become plain letters. Any
             // other non-ASCII character stays in the name.
             FileName = FileName.Replace(" ", string.Empty).Replace("á", "a").Replace("Á", "A").Replace("é", "e").Replace("É", "E").Replace("í", "i").Replace("Í", "I").Replace("ó", "o").Replace("Ó", "O").Replace("ú", "u").Replace("Ú", "U").Replace("ñ", "n").Replace("Ñ", "N");
 
             var _model = new AssessmentRecommendationViewModel();
-            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(_summary.AssessmentTypeId, pAssessmentVersion, 0, _userData.Id, false);
+            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(_summary.AssessmentTypeId, pAssessmentVersion, (int)AssessmentMode.Basic, _userData.Id, false);
 
             var _pages = new List<AssessmentRecommendationPage>();
             int _characters = 0;
@@ -126,7 +127,7 @@ namespace SOMSight.Controllers
             _model.GlobalMaturityLevelTranslatorTI = _summary.GlobalMaturityLevelTranslatorTI;
             // Levels map A to 1, B to 2 and C to 3. Any other value, null included, becomes 4.
             _model.GlobalMaturityLevelId = _summary.GlobalMaturityLevelId == "A" ? 1 : _summary.GlobalMaturityLevelId == "B" ? 2 : _summary.GlobalMaturityLevelId == "C" ? 3 : 4;
-            string recommendations = RenderRazorViewToString("AssessmentRecommendations", _model);
+            string _html = RenderRazorViewToString("AssessmentRecommendations", _model);
 
             // The HTML is laid out at a browser width of 1200 pixels and printed onto Letter
             // portrait pages with a margin of 60 on each side.
@@ -137,9 +138,7 @@ namespace SOMSight.Controllers
             converter.Document.PageOrientation = PdfPageOrientation.Portrait;
             converter.Document.Margins = new PdfMargins(60);
             converter.WaitBeforeConvert = 2;
-            byte[] _pdfBuffer = null;
-
-            _pdfBuffer = converter.ConvertHtmlToMemory(recommendations, "");
+            byte[] _pdfBuffer = converter.ConvertHtmlToMemory(_html, "");
 
             // Each user has a folder under App_Data\pdf, which the site never serves, named by user id.
             string path = Server.MapPath("~/") + @"\App_Data\pdf\" + _userData.Id.ToString();
@@ -164,16 +163,16 @@ namespace SOMSight.Controllers
             _file.Write(_pdfBuffer, 0, _pdfBuffer.Length);
             _file.Close();
 
-            var _downloadPath = new AssessmentRecommendationFileVM();
-            _downloadPath.fileName = FileName;
-            _downloadPath.AssessmentTypeId = pAssessmentTypeId;
-            _downloadPath.AssessmentVersion = pAssessmentVersion;
-            _downloadPath.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
-            _downloadPath.PreviousControllerName = "AssessmentBoard";
+            var _fileModel = new AssessmentRecommendationFileVM();
+            _fileModel.fileName = FileName;
+            _fileModel.AssessmentTypeId = pAssessmentTypeId;
+            _fileModel.AssessmentVersion = pAssessmentVersion;
+            _fileModel.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
+            _fileModel.PreviousControllerName = "AssessmentBoard";
             // The advanced action sets advanced_text here and reuses the same view.
-            _downloadPath.AssessmentClassTI = "basic_text";
+            _fileModel.AssessmentClassTI = "basic_text";
 
-            return View("ViewAssessmentBasicRecommendations", _downloadPath);
+            return View("ViewAssessmentBasicRecommendations", _fileModel);
         }        
 
         /// <summary>
@@ -185,17 +184,16 @@ namespace SOMSight.Controllers
         {
             var _userData = Session.GetCurrentUser();
             var _assessments = await assessmentService.GetAssessmentsSummaryAsync(_userData.TenantId, _userData.Id, false);
-            var _summaryList = _assessments.ToList();
             // Advanced reports come from mode 1. A missing summary makes the next line throw.
-            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == 1).FirstOrDefault();
+            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == (int)AssessmentMode.Advanced).FirstOrDefault();
 
             if (_summary.HasAdvancedRecommendations)
             {
                 DateTime _date = DateTime.Now;
                 // The downloaded bytes are written to disk unchanged.
-                var _assessment = await fileManagerSharePointService.DownloadFileByTenantAsync(_userData.Id, _userData.TenantId, pAssessmentTypeId, pAssessmentVersion);
+                var _pdfBuffer = await fileManagerSharePointService.DownloadFileByTenantAsync(_userData.Id, _userData.TenantId, pAssessmentTypeId, pAssessmentVersion);
 
-                string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName(1) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
+                string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName((int)AssessmentMode.Advanced) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
                 FileName = FileName.Replace(" ", string.Empty).Replace("á", "a").Replace("Á", "A").Replace("é", "e").Replace("É", "E").Replace("í", "i").Replace("Í", "I").Replace("ó", "o").Replace("Ó", "O").Replace("ú", "u").Replace("Ú", "U").Replace("ñ", "n").Replace("Ñ", "N");
 
                 string path = Server.MapPath("~/") + @"\App_Data\pdf\" + _userData.Id.ToString();
@@ -215,18 +213,18 @@ namespace SOMSight.Controllers
 
                 FileStream _file = new FileStream(_target, FileMode.OpenOrCreate);
 
-                _file.Write(_assessment, 0, _assessment.Length);
+                _file.Write(_pdfBuffer, 0, _pdfBuffer.Length);
                 _file.Close();
 
-                var _downloadPath = new AssessmentRecommendationFileVM();
-                _downloadPath.fileName = FileName;
-                _downloadPath.AssessmentTypeId = pAssessmentTypeId;
-                _downloadPath.AssessmentVersion = pAssessmentVersion;
-                _downloadPath.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
-                _downloadPath.PreviousControllerName = "AssessmentBoard";
-                _downloadPath.AssessmentClassTI = "advanced_text";
+                var _fileModel = new AssessmentRecommendationFileVM();
+                _fileModel.fileName = FileName;
+                _fileModel.AssessmentTypeId = pAssessmentTypeId;
+                _fileModel.AssessmentVersion = pAssessmentVersion;
+                _fileModel.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
+                _fileModel.PreviousControllerName = "AssessmentBoard";
+                _fileModel.AssessmentClassTI = "advanced_text";
 
-                return View("ViewAssessmentBasicRecommendations", _downloadPath);
+                return View("ViewAssessmentBasicRecommendations", _fileModel);
             }
             return null;
         }
@@ -239,15 +237,15 @@ namespace SOMSight.Controllers
         {
             var _userData = Session.GetCurrentUser();
             var _assessments = await assessmentService.GetAssessmentsSummaryAsync(_userData.TenantId, _userData.Id, false);
-            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == 0).FirstOrDefault();
+            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == (int)AssessmentMode.Basic).FirstOrDefault();
 
             DateTime _date = DateTime.Now;
-            string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName(0) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
+            string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName((int)AssessmentMode.Basic) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
 
             FileName = FileName.Replace(" ", string.Empty).Replace("á", "a").Replace("Á", "A").Replace("é", "e").Replace("É", "E").Replace("í", "i").Replace("Í", "I").Replace("ó", "o").Replace("Ó", "O").Replace("ú", "u").Replace("Ú", "U").Replace("ñ", "n").Replace("Ñ", "N");
 
             var _model = new AssessmentRecommendationViewModel();
-            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(_summary.AssessmentTypeId, pAssessmentVersion, 0, _userData.Id, false);
+            var _recommendations = await assessmentQuestionService.AssessmentScoringModelAsync(_summary.AssessmentTypeId, pAssessmentVersion, (int)AssessmentMode.Basic, _userData.Id, false);
 
             var _pages = new List<AssessmentRecommendationPage>();
             int _characters = 0;
@@ -306,7 +304,7 @@ namespace SOMSight.Controllers
             _model.AssessmentTypeTranslationAdministrationTI = _summary.AssessmentTypeTraslatorTI;
             _model.GlobalMaturityLevelTranslatorTI = _summary.GlobalMaturityLevelTranslatorTI;
             _model.GlobalMaturityLevelId = _summary.GlobalMaturityLevelId == "A" ? 1 : _summary.GlobalMaturityLevelId == "B" ? 2 : _summary.GlobalMaturityLevelId == "C" ? 3 : 4;
-            string recommendations = RenderRazorViewToString("AssessmentRecommendations", _model);
+            string _html = RenderRazorViewToString("AssessmentRecommendations", _model);
 
             HtmlToPdf converter = new HtmlToPdf();
             converter.BrowserWidth = 1200;
@@ -315,7 +313,7 @@ namespace SOMSight.Controllers
             converter.Document.PageOrientation = PdfPageOrientation.Portrait;
             converter.Document.Margins = new PdfMargins(60);
             converter.WaitBeforeConvert = 2;
-            var _pdfBuffer = converter.ConvertHtmlToMemory(recommendations, "");
+            var _pdfBuffer = converter.ConvertHtmlToMemory(_html, "");
 
             HttpContext.Response.ClearHeaders();
             HttpContext.Response.ContentType = "application/pdf";
@@ -324,9 +322,7 @@ namespace SOMSight.Controllers
             // stripping above ensures.
             HttpContext.Response.AppendHeader("content-disposition", string.Format("attachment; filename={0}", FileName));
 
-            var fileContentResult = new FileContentResult(_pdfBuffer, "application/pdf");
-
-            return fileContentResult;
+            return new FileContentResult(_pdfBuffer, "application/pdf");
         }
 
         /// <summary>
@@ -337,15 +333,14 @@ namespace SOMSight.Controllers
         {            
             var _userData = Session.GetCurrentUser();
             var _assessments = await assessmentService.GetAssessmentsSummaryAsync(_userData.TenantId, _userData.Id, false);
-            var _summaryList = _assessments.ToList();
-            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == 1).FirstOrDefault();
+            var _summary = _assessments.Where(x => x.AssessmentTypeId == pAssessmentTypeId && x.AssessmentVersion == pAssessmentVersion  && x.AssessmentMode == (int)AssessmentMode.Advanced).FirstOrDefault();
 
             if (_summary.HasAdvancedRecommendations)
             {
                 DateTime _date = DateTime.Now;
-                var _assessment = await fileManagerSharePointService.DownloadFileByTenantAsync(_userData.Id, _userData.TenantId, pAssessmentTypeId, pAssessmentVersion);
+                var _pdfBuffer = await fileManagerSharePointService.DownloadFileByTenantAsync(_userData.Id, _userData.TenantId, pAssessmentTypeId, pAssessmentVersion);
 
-                string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName(1) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
+                string FileName = TranslatorHelper.TranslateTextByIdentifier(_summary.AssessmentTypeTraslatorTI) + AssessmentModeHelper.GetModeName((int)AssessmentMode.Advanced) + "V" + pAssessmentVersion + ".0_" + _date.Month + "_" + _date.Day + "_" + _date.Year + ".pdf";
                 FileName = FileName.Replace(" ", string.Empty).Replace("á", "a").Replace("Á", "A").Replace("é", "e").Replace("É", "E").Replace("í", "i").Replace("Í", "I").Replace("ó", "o").Replace("Ó", "O").Replace("ú", "u").Replace("Ú", "U").Replace("ñ", "n").Replace("Ñ", "N");
 
 
@@ -353,9 +348,7 @@ namespace SOMSight.Controllers
                 HttpContext.Response.ContentEncoding = System.Text.Encoding.UTF8;
                 HttpContext.Response.AppendHeader("content-disposition", string.Format("attachment; filename={0}", FileName));
 
-                var fileContentResult = new FileContentResult(_assessment, "application/pdf");
-
-                return fileContentResult;
+                return new FileContentResult(_pdfBuffer, "application/pdf");
             }
             return null;
         }

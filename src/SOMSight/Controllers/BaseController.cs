@@ -48,8 +48,6 @@ namespace SOMSight.Controllers
             // after an await under Mono the view engine needs the request's HttpContext back
             System.Web.HttpContext.Current = System.Web.HttpContext.Current ?? ControllerContext.HttpContext.ApplicationInstance.Context;
             ViewData.Model = pModel;
-            // after an await Mono may have lost the request's context, which the view engine needs
-            System.Web.HttpContext.Current = System.Web.HttpContext.Current ?? ControllerContext.HttpContext.ApplicationInstance.Context;
             using (var _writer = new StringWriter())
             {
                 var _viewResult = ViewEngines.Engines.FindPartialView(ControllerContext, pViewName);

@@ -63,7 +63,7 @@ namespace SOMSight.Controllers
 
         public async Task<ActionResult> SyncronizeCountries()
         {
-            await _countryService.SyncronizeCRIM();
+            await _countryService.SyncronizeCRM();
             return View();
         }
 
@@ -205,7 +205,7 @@ namespace SOMSight.Controllers
         [HttpPost]
         public async Task UpdateCRMLeads()
         {
-            await _userMigrationService.UpdateLeads(ConfigurationManager.AppSettings.Get("DefaultLanguage").ToString());
+            await _userMigrationService.UpdateLeads(ConfigurationManager.AppSettings.Get("DefaultLanguage"));
         }
         #endregion
         #endregion

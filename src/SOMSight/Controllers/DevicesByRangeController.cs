@@ -47,17 +47,17 @@ namespace SOMSight.Controllers
             FilterDevicesByRangeDTO _filterModel = Mapper.Map<FilterDevicesByRangeVM, FilterDevicesByRangeDTO>(pFilterModel);
 
             //Fill grid data
-            var _rColl = await _devicesByRangeService.GetAllDevicesByRangeByTenantIdAsync(_filterModel, _pageNumber, _pageSize);
-            _model.Details = Mapper.Map<System.Collections.Generic.IEnumerable<DevicesByRangeDTO>, System.Collections.Generic.List<DevicesByRangeGridVMDetail>>(_rColl);
+            var _ranges = await _devicesByRangeService.GetAllDevicesByRangeByTenantIdAsync(_filterModel, _pageNumber, _pageSize);
+            _model.Details = Mapper.Map<System.Collections.Generic.IEnumerable<DevicesByRangeDTO>, System.Collections.Generic.List<DevicesByRangeGridVMDetail>>(_ranges);
 
             //Get total count
-            int _dataColumnTotalCount = await _devicesByRangeService.GetTotalDevicesByRangeByTenantAsync(_filterModel);
+            int _totalCount = await _devicesByRangeService.GetTotalDevicesByRangeByTenantAsync(_filterModel);
 
 
             _model.PageSettings = new NSPageSettings();
             _model.PageSettings.page = _pageNumber;
             _model.PageSettings.size = _pageSize;
-            _model.PageSettings.dataItems = _dataColumnTotalCount;
+            _model.PageSettings.dataItems = _totalCount;
 
             return PartialView("_devicesByRangeGrid", _model);
         }

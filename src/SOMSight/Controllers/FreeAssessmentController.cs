@@ -7,8 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
-using AA = SOMSightModels.DTOs;
-using TT = SOMSight.Models;
+using SOMSightModels.DTOs;
+using SOMSight.Models;
 
 #endregion using directives
 
@@ -59,7 +59,7 @@ namespace SOMSight.Controllers
             System.Guid userId = System.Guid.Parse(ControllerContext.HttpContext.Request.Cookies["TEMP_USER_INDENTIFIER"].Value);
             System.Guid tenantId = Session.GetDataWithOutLogin().TenantId;
 
-            IEnumerable<TT.AssessmentGridViewModel> _assessments = Mapper.Map<IEnumerable<AA.AssessmentSummaryDTO>, IEnumerable<TT.AssessmentGridViewModel>>(await assessmentSummaryService.GetAssessmentsSummaryAsync(tenantId, userId, true));
+            IEnumerable<AssessmentGridViewModel> _assessments = Mapper.Map<IEnumerable<AssessmentSummaryDTO>, IEnumerable<AssessmentGridViewModel>>(await assessmentSummaryService.GetAssessmentsSummaryAsync(tenantId, userId, true));
             return PartialView("_myAssessmentsGrid", _assessments);
         }
     }

@@ -14,8 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using AA = SOMSightModels.DTOs;
-using TT = SOMSight.Models;
 
 #endregion using directives
 
@@ -62,19 +60,19 @@ namespace SOMSight.Controllers
                 ControllerContext.HttpContext.Response.Cookies.Add(_cookie);
             }
             AssessmentViewModel _model = new AssessmentViewModel();
-            IEnumerable<AssessmentQuestionsViewModel> _model_contents;
+            IEnumerable<AssessmentQuestionsViewModel> _questions;
             AssessmentSummaryDTO _summary = await assessmentService.GetAssessmentsSummaryTempByUserAndAssessmentAsync(tenantId, pAssessmentTypeId, userGuid);
 
-            _model_contents = Mapper.Map<IEnumerable<AssessmentQuestionDTO>, IEnumerable<AssessmentQuestionsViewModel>>(await assessmentQuestionService.GetAssessmentQuestionsAsync(_summary, true));
-            _model.AssessmentQuestions = _model_contents;
+            _questions = Mapper.Map<IEnumerable<AssessmentQuestionDTO>, IEnumerable<AssessmentQuestionsViewModel>>(await assessmentQuestionService.GetAssessmentQuestionsAsync(_summary, true));
+            _model.AssessmentQuestions = _questions;
 
             _model.AssessmentTypeTranslatorTI = _summary.AssessmentTypeTraslatorTI;
             _model.UserId = _summary.UserId;
             _model.AssessmentSummaryId = _summary.Id;
             _model.IconName = _summary.IconName;
             _model.AssessmentTypeId = _summary.AssessmentTypeId;
-            _model.TotalQuestion = _model_contents.Count();
-            _model.AnsweredQuestions = _model_contents.Count(x => x.SelectedMaturityLevelId != null);
+            _model.TotalQuestion = _questions.Count();
+            _model.AnsweredQuestions = _questions.Count(x => x.SelectedMaturityLevelId != null);
             _model.AssessmentMaturityLevelTranslatorTI = _summary.GlobalMaturityLevelTranslatorTI;
             _model.IsFinal = _summary.ResponseStartDate.HasValue;
             _model.ControllerName = "FreeAssessmentQuestions";
@@ -82,14 +80,14 @@ namespace SOMSight.Controllers
             return View("AssessmentQuestions", _model);
         }
 
-        public async Task<ActionResult> SaveAssessmentInfo(TT.AssessmentQuestionAnswerViewModel pQuestionAnswersModel)
+        public async Task<ActionResult> SaveAssessmentInfo(AssessmentQuestionAnswerViewModel pQuestionAnswersModel)
         {
             AssessmentSummaryDTO _summary;
             pQuestionAnswersModel.UserId = ContainsFreeAssessmentCookie();
 
             await assessmentQuestionService.SaveAssessmentQuestionsDraftAsync(
-                                            Mapper.Map<IEnumerable<TT.AssessmentQuestionAnswerDetailsViewModel>,
-                                                       IEnumerable<AA.AssessmentQuestionAnswerDetailsDTO>>(pQuestionAnswersModel.AnswerDetails),
+                                            Mapper.Map<IEnumerable<AssessmentQuestionAnswerDetailsViewModel>,
+                                                       IEnumerable<AssessmentQuestionAnswerDetailsDTO>>(pQuestionAnswersModel.AnswerDetails),
                                                        pQuestionAnswersModel.UserId,
                                                        pQuestionAnswersModel.AssessmentSummaryId,
                                                        pQuestionAnswersModel.AssessmentTypeId,
@@ -100,8 +98,8 @@ namespace SOMSight.Controllers
             {
                 _summary = await assessmentService.GetAssessmentsSummaryByIdAsync(pQuestionAnswersModel.AssessmentSummaryId, true);
                 await assessmentQuestionService.SaveAssessmentQuestionsFinalAsync(
-                                                Mapper.Map<IEnumerable<TT.AssessmentQuestionAnswerDetailsViewModel>,
-                                                           IEnumerable<AA.AssessmentQuestionAnswerDetailsDTO>>(pQuestionAnswersModel.AnswerDetails),
+                                                Mapper.Map<IEnumerable<AssessmentQuestionAnswerDetailsViewModel>,
+                                                           IEnumerable<AssessmentQuestionAnswerDetailsDTO>>(pQuestionAnswersModel.AnswerDetails),
                                                            pQuestionAnswersModel.UserId,
                                                            pQuestionAnswersModel.AssessmentSummaryId,
                                                            pQuestionAnswersModel.AssessmentTypeId,

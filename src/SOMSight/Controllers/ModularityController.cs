@@ -123,10 +123,10 @@ namespace SOMSight.Controllers
             // As in EditModule, the tenant comes from the session, never from the posted sort
             // data.
             data.TenantId = selectedTenant.Id;
-            string _modules = await this.moduleService.UpdateModuleOrderAsync(Mapper.Map<SortInformationVM, SortInformationDTO>(data));
+            string _error = await this.moduleService.UpdateModuleOrderAsync(Mapper.Map<SortInformationVM, SortInformationDTO>(data));
             // The service returns an empty or null string on success; any text back is treated as
             // a failure and reported as Status 0.
-            if (string.IsNullOrEmpty(_modules))
+            if (string.IsNullOrEmpty(_error))
             {
                 return Json(new { Status = 1 });
             }
@@ -144,9 +144,9 @@ namespace SOMSight.Controllers
             var selectedTenant = this.Session.GetAdminSelectedTenant();
             // Copies constraints from the source module onto the target within the selected
             // tenant; the same empty-string-means-success rule applies.
-            string _modules = await this.moduleConstrainService.UseModuleAsTemplateAsync(pSourceModuleId, pTargetModuleId, selectedTenant.Id);
+            string _error = await this.moduleConstrainService.UseModuleAsTemplateAsync(pSourceModuleId, pTargetModuleId, selectedTenant.Id);
 
-            if (string.IsNullOrEmpty(_modules))
+            if (string.IsNullOrEmpty(_error))
             {
                 return Json(new { Status = 1 });
             }

@@ -114,13 +114,13 @@ namespace SOMSight.Controllers
             UserSession _userData = this.Session.GetCurrentUser();
 
 
-            // 1 marks the SAMLive agent and 2 the SAM360 agent; other ids mark nothing but still
+            // The SAMLive and SAM360 agents are marked; other ids mark nothing but still
             // queue CRM work and send the email.
-            if (pId == 1)
+            if (pId == (int)MyPlatformClients.SamLive)
             {
                 userService.MarkMeasureMyPlatformAgentDownloadedSAMLive(_userData.Id);
             }
-            else if (pId == 2)
+            else if (pId == (int)MyPlatformClients.Sam360)
             {
                 userService.MarkMeasureMyPlatformAgentDownloadedSAM360(_userData.Id);
             }
@@ -152,8 +152,8 @@ namespace SOMSight.Controllers
 
             // The user is reloaded so the session picks up the download flags set above, which
             // Index checks before showing the board.
-            var login = await userService.GetbyUserNameAsync(_userData.UserName);
-            var session = Mapper.Map<UserDTO, UserSession>(login);
+            var _user = await userService.GetbyUserNameAsync(_userData.UserName);
+            var session = Mapper.Map<UserDTO, UserSession>(_user);
             var current_session = this.Session.GetCurrentUser();
             // Tenant and display fields are not in the reloaded user record, so they are copied
             // from the current session before replacing it.

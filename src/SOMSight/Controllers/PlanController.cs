@@ -173,7 +173,6 @@ namespace SOMSight.Controllers
         [AuthorizationFilter]
         public async Task<ActionResult> UpgradeSuccess()
         {
-            var _model = new SOMSightModels.Payment.SOMSightPlanDefinitionDTO();
             var _userData = this.Session.GetCurrentUser();
             var _currentUser = await this.userService.GetbyUserNameAsync(_userData.UserName);
 
@@ -213,7 +212,7 @@ namespace SOMSight.Controllers
                 await this.chooseAnActionService.ActivateSAM360Organisation(_currentUser.SAM360OrganisationId.Value);
             }
             
-            _model = await this.SOMSightPlanModularityService.GetPlanDefinitionByPlan(_userSession.TenantId, _userSession.UserPlan.Id);
+            var _model = await this.SOMSightPlanModularityService.GetPlanDefinitionByPlan(_userSession.TenantId, _userSession.UserPlan.Id);
             UpgradePlanEmailVM _emailModel = new UpgradePlanEmailVM
             {
                 CompanyName = _userSession.CompanyName,
@@ -231,8 +230,7 @@ namespace SOMSight.Controllers
             };
             await this.emailService.SendEmailAsync(email, _userData.TenantId, EmailAccountConfigurationType.AmazoneSes);
 
-            List<string> consultantEmaiListCCo = new List<string>();
-            consultantEmaiListCCo = configUtility.GetConsultantEmailCCo();
+            List<string> consultantEmaiListCCo = configUtility.GetConsultantEmailCCo();
             Email emailToConsultant = new Email
             {
                 EmailTo = configUtility.GetConsultantEmail(),

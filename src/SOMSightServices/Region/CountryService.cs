@@ -31,7 +31,7 @@ namespace SOMSightServices.Region
         /// <summary>
         /// Sends every country's name to the CRM, creating the records of the countries that have none
         /// </summary>
-        public async Task SyncronizeCRIM()
+        public async Task SyncronizeCRM()
         {
             var _crmIds = await countryRepository.GetCRMIdsAsync();
             foreach (var _country in countryRepository.GetAll())
