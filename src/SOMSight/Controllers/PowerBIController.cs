@@ -27,7 +27,6 @@ namespace SOMSight.Controllers
         public async System.Threading.Tasks.Task<ActionResult> Index()
         {
             var embedResult = await _embedService.EmbedReport(null, null);
-            bool result = embedResult.HasReport;
 
             return View("EmbedReport", embedResult.Configuration);
         }
@@ -85,7 +84,6 @@ namespace SOMSight.Controllers
         /// <param name="pEmbedResult">Embed report</param>
         private ActionResult GetEmbedReport(PowerBIResultDTO pEmbedResult)
         {
-            bool result = pEmbedResult.HasReport;
             return View("EmbedReport", pEmbedResult.Configuration);
         }
 
