@@ -109,7 +109,7 @@ namespace SOMSight.Controllers
             _assessments = _assessments.OrderBy((x) => x.AssessmentTypeId).ThenByDescending((x) => x.IsIndustryInsights);
 
             _assessmentResult.UserId = pUserId;
-            _assessmentResult.pLanguageId = pLanguageId;
+            _assessmentResult.LanguageId = pLanguageId;
 
             SetCultureInteno(pLanguageId);
             TranslatorHelper.SetCulture(pLanguageId);

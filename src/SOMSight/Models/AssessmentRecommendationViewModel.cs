@@ -32,8 +32,7 @@ namespace SOMSight.Models
 
         /// <summary>
         /// Pages has no initializer, so it is null until a caller assigns it; check for null before
-        /// iterating. Recomendations is spelled as it stands, and any reference must match that
-        /// name.
+        /// iterating.
         /// </summary>
         public List<AssessmentRecommendationPage> Pages { get; set; }
     }

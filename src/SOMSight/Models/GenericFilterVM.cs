@@ -1,3 +1,4 @@
+using SOMSight.Utils;
 using SOMSightModels.Tenant;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -13,7 +14,7 @@ namespace SOMSight.Models
         /// </summary>
         public GenericFilterVM()
         {
-            var tenant = (TenantDTO)HttpContext.Current.Session["SELECTED_TENANT"];
+            var tenant = (TenantDTO)HttpContext.Current.Session[ConstantHelpers.SESSION.SELECTED_TENANT];
             if (tenant != null)
                 SelectedTenantId = tenant.Id;
         }

@@ -72,7 +72,7 @@ namespace SOMSight.Utils
                 TenantDTO tenant = null;
                 if (userSession == null || userSession.TenantSubdomain != UrlTenant)
                 {
-                    tenant = tenantService.GetTenantBySubdomain(UrlTenant.ToString());
+                    tenant = tenantService.GetTenantBySubdomain(UrlTenant);
                     if (tenant != null)
                     {
                         userSession = new UserSession();
@@ -89,7 +89,7 @@ namespace SOMSight.Utils
                 // anonymous request checks the subdomain again.
                 if (tenant == null)
                 {
-                    tenant = tenantService.GetTenantBySubdomain(UrlTenant.ToString());
+                    tenant = tenantService.GetTenantBySubdomain(UrlTenant);
                 }
 
                 // An unknown subdomain goes to the error page.
@@ -101,7 +101,7 @@ namespace SOMSight.Utils
 
                 // On any subdomain except www, the home page and the assessment controllers
                 // require login.
-                if (UrlTenant.ToString() != "www" &&
+                if (UrlTenant != "www" &&
                     ((controllerName == "HOME" && actionName == "INDEX")
                     || controllerName == "FREEASSESSMENTQUESTIONS" 
                     || controllerName == "ASSESSMENTS"))

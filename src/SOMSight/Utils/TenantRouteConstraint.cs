@@ -13,9 +13,8 @@ namespace SOMSight.Utils
             var host = httpContext.Request.Headers["Host"].Split('.');
             if (host.Length < 2) return false; //handle no tenant case
             string subdomain = host[0];
-            string j = string.Format("{0}", subdomain);
             // A tenant value already present in the route is kept, not overwritten.
-            if (!values.ContainsKey("tenant")) values.Add("tenant", j);
+            if (!values.ContainsKey("tenant")) values.Add("tenant", subdomain);
             return true;
         }
     }

@@ -56,9 +56,6 @@ namespace SOMSight.Models.Campaign
         public Nullable<int> DefaultPlanTypeId { get; set; }
 
 
-        /// <summary>
-        /// Member name is spelled as it stands; views bind to this exact spelling.
-        /// </summary>
         [Display(Name = "Url Code")]
         public Guid? CampaingGuid { get; set; }
 

@@ -12,6 +12,6 @@ namespace SOMSight.Models.Company
 
         public IEnumerable<AssessmentGridViewModel> BasicAssessments { get; set; }
 
-        public string pLanguageId { get; set; }
+        public string LanguageId { get; set; }
     }
 }

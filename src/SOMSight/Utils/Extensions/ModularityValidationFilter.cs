@@ -20,12 +20,11 @@ namespace SOMSight.Utils.Extensions
             var _controller = filterContext.ActionDescriptor.ControllerDescriptor.ControllerName;
             var _action = filterContext.ActionDescriptor.ActionName;
 
-            var mySession = _sessionState.Get("MODULARITY_SESSION");
-            _sessionState.Get("USUARIO_KEY");
-            ModularityVM MODULARITY_SESSION = null;
+            var mySession = _sessionState.Get(ConstantHelpers.SESSION.MODULARITY_SESSION);
+            ModularityVM modularity = null;
             if (mySession != null)
             {
-                MODULARITY_SESSION = (ModularityVM)mySession;
+                modularity = (ModularityVM)mySession;
             }
             else
             {
@@ -37,7 +36,7 @@ namespace SOMSight.Utils.Extensions
 
             // Several entries can match one action. Any entry with a matching id grants access,
             // and no matching entry denies it.
-            var moduleDetail = MODULARITY_SESSION.ModulesDetail.Where(x => x.Controller == _controller && x.Action == _action);
+            var moduleDetail = modularity.ModulesDetail.Where(x => x.Controller == _controller && x.Action == _action);
             var isSuccessful = false;
             foreach (var item in moduleDetail)
             {

@@ -30,7 +30,7 @@ namespace SOMSight.Utils.Extensions
                 filterContext.Result = new RedirectToRouteResult(new RouteValueDictionary {
                 { "action", "Index" },
                 { "controller", "AdminChooseATenant" },
-                { "redirectUrl", rawUrl.ToString() } });
+                { "redirectUrl", rawUrl } });
                 return;
             }
         }

@@ -15,11 +15,11 @@ namespace SOMSight.Utils.Extensions {
       // Setting this to NULL allows us to supply our own ErrorMessage  
       ErrorMessageResourceName = null;
 
-      string translatedRequeriredText = TranslatorHelper.TranslateTextByIdentifier("password_regex_text");
+      string translatedPasswordRegexText = TranslatorHelper.TranslateTextByIdentifier("password_regex_text");
       string fieldName = TranslatorHelper.TranslateTextByIdentifier(_fieldNameTextIdentifier);
       // The "password_regex_text" text receives the translated field name as {0}, and base.IsValid
       // uses this message when the pattern fails.
-      ErrorMessage = string.Format(translatedRequeriredText, fieldName);
+      ErrorMessage = string.Format(translatedPasswordRegexText, fieldName);
 
       return base.IsValid(value, validationContext);
     }

@@ -204,8 +204,8 @@ namespace SOMSight.Utils.Helpers
         /// </summary>
         private async Task<int?> GetSubModuleIdAsync(int pModuleId, Guid pUserId, int? pCampaignId, int? pCountryId, int? pUserPlanId, Guid pTenantId)
         {
-            var _defaultSubModuleId = await moduleDefaulSubModuleService.GetByModuleIdAndTenantIdAsync(pModuleId, pTenantId);
-            int? _result = _defaultSubModuleId?.DefaultSubModuleId;
+            var _defaultSubModule = await moduleDefaulSubModuleService.GetByModuleIdAndTenantIdAsync(pModuleId, pTenantId);
+            int? _result = _defaultSubModule?.DefaultSubModuleId;
 
             var userConstrains = await subModuleConstraintService.GetByModuleIdAndZoneIdAndTenantIdAsync(pModuleId, (int)ModuleZoneEnum.ByUser, pTenantId);
 
@@ -298,9 +298,9 @@ namespace SOMSight.Utils.Helpers
                     {
                         // Uses the first measure row in the plan. If the plan has none,
                         // FirstOrDefault returns null and reading Value throws.
-                        var isVisible = int.Parse(_somsightPlanModularity.Where(x => x.SOMSightOferedModule.ReferedModule.IsMeasureMyPlatform == true).FirstOrDefault().Value);
+                        var visibility = int.Parse(_somsightPlanModularity.Where(x => x.SOMSightOferedModule.ReferedModule.IsMeasureMyPlatform).FirstOrDefault().Value);
 
-                        if (isVisible != (int)SystemModuleValueVisibilityMode.NotVisible)
+                        if (visibility != (int)SystemModuleValueVisibilityMode.NotVisible)
                             _result.Add(_modularityDetail);
                     }
                 }
@@ -335,11 +335,11 @@ namespace SOMSight.Utils.Helpers
                         // Gathers every mode row for this assessment type. For example, a Basic
                         // row with a NotVisible value and an Advanced row with a visible value
                         // give one entry that shows only the advanced mode.
-                        foreach (var _somsightPlanModularityContraint2 in _somsightPlanModularity.Where(x => x.SOMSightOferedModule.ReferedModule.AssessmentTypeId == _somsightPlanModularityContraint.SOMSightOferedModule.ReferedModule.AssessmentTypeId).ToList())
+                        foreach (var _modeConstraint in _somsightPlanModularity.Where(x => x.SOMSightOferedModule.ReferedModule.AssessmentTypeId == _somsightPlanModularityContraint.SOMSightOferedModule.ReferedModule.AssessmentTypeId).ToList())
                         {
-                            SystemModuleValueVisibilityMode _value = (SystemModuleValueVisibilityMode)int.Parse(_somsightPlanModularityContraint2.Value);
+                            SystemModuleValueVisibilityMode _value = (SystemModuleValueVisibilityMode)int.Parse(_modeConstraint.Value);
 
-                            switch (_somsightPlanModularityContraint2.SOMSightOferedModule.AssessmentModeId)
+                            switch (_modeConstraint.SOMSightOferedModule.AssessmentModeId)
                             {
                                 case AssessmentMode.Basic:
                                     _somsightPlanModularityContrantVM.BasicAssessment = _value;
@@ -371,9 +371,9 @@ namespace SOMSight.Utils.Helpers
                 {
                     // Measure rows are not deduplicated. Two visible measure rows produce two menu
                     // entries.
-                    var isVisible = int.Parse(_somsightPlanModularityContraint.Value);
+                    var visibility = int.Parse(_somsightPlanModularityContraint.Value);
 
-                    if (isVisible != (int)SystemModuleValueVisibilityMode.NotVisible)
+                    if (visibility != (int)SystemModuleValueVisibilityMode.NotVisible)
                         _result.Add(new ModularityDetailVM()
                         {
                             Action = _somsightPlanModularityContraint.SOMSightOferedModule.ReferedModule.Action,
