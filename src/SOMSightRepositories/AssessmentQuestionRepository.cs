@@ -78,7 +78,7 @@ namespace SOMSightRepositories
                 if (_advanced.Count > 0)
                 {
                     var _followUp = await Connection.QueryFirstOrDefaultAsync<NS_TblAssessmentQuestion>(SELECT + "where RelatedQuestionId = @_id order by Id limit 1", new { _id }, _tx)
-                        ?? new NS_TblAssessmentQuestion { AssessmentMode = 1, RelatedQuestionId = _id };
+                        ?? new NS_TblAssessmentQuestion { AssessmentMode = (int)AssessmentModes.Advanced, RelatedQuestionId = _id };
                     _followUp.AssessmentTypeId = pQuestion.AssessmentTypeId;
                     _followUp.DisplayOrder = pQuestion.DisplayOrder;
                     _followUp.TranslatorAdministratorText = pQuestion.TranslatorAdministratorText;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories;
+using SOMSightModels;
 using SOMSightModels.DTOs;
 using SOMSightRepositories.Common;
 
@@ -75,7 +76,7 @@ and not exists (select 1 from NS_TblAssessmentSummary s where s.UserId = @pUserI
         {
             await Connection.ExecuteAsync(@"insert into NS_TblAssessmentSummaryTemp (UserId, TenantId, AssessmentTypeId) select @pTempUserId, @pTenantId, @pAssessmentTypeId
 where not exists (select 1 from NS_TblAssessmentSummaryTemp where UserId = @pTempUserId and AssessmentTypeId = @pAssessmentTypeId)", new { pTenantId, pAssessmentTypeId, pTempUserId });
-            return Get(pTempUserId, pAssessmentTypeId, 1, 0, true);
+            return Get(pTempUserId, pAssessmentTypeId, 1, (int)AssessmentModes.Basic, true);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Linq;
 using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels.DTOs;

@@ -1,9 +1,7 @@
 using ISOMSightRepositories;
 using System;
-using ISOMSightRepositories;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 

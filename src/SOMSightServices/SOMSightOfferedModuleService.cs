@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Linq;
-using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 

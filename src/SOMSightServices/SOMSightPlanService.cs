@@ -2,7 +2,6 @@ using ISOMSightRepositories;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ISOMSightRepositories;
 using ISOMSightServices;
 using SOMSightModels;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Collections.Generic;
 using SOMSightModels.CRM;
 using SOMSightModels.Users;
 

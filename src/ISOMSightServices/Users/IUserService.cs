@@ -35,7 +35,7 @@ namespace ISOMSightServices.Users
 
         Task<MyPlatformResultDTO> GetSAMClientByUserIdAsync(Guid pUserId);
 
-        Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag);
+        Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pEmailConfirmed);
 
         Task<UserDTO> GetbyUserIdAsync(Guid pUserId);
 

@@ -6,7 +6,6 @@ using System.Data.Entity;
 using System.Threading.Tasks;
 using Dapper;
 using ISOMSightRepositories.Users;
-using System.Collections.Generic;
 using SOMSightModels.CRM;
 using SOMSightModels;
 using SOMSightModels.Users;

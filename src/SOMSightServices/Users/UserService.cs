@@ -125,9 +125,9 @@ namespace SOMSightServices.Users
 
         /// <summary>
         /// Creates the user in pUser.TenantId with the hashed password, its profile, the role UserRoleId (else Company)
-        /// and the plan; pFlag: the e-mail counts as confirmed (a user an administrator creates)
+        /// and the plan; pEmailConfirmed: the e-mail counts as confirmed (a user an administrator creates)
         /// </summary>
-        public async Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pFlag)
+        public async Task<RegisterUserResultDTO> Register(UserDTO pUser, string pPassword, bool pEmailConfirmed)
         {
             if (await userRepository.GetUserNameByEmailAsync(pUser.Email, pUser.TenantId) != null)
                 return new RegisterUserResultDTO { RegisterResult = IdentityResult.Failed(EmailInUse(pUser.Email)) };
@@ -138,7 +138,7 @@ namespace SOMSightServices.Users
             if (_result.Succeeded)
             {
                 pUser.Id = _user.Id;
-                pUser.EmailConfirmed = pFlag;
+                pUser.EmailConfirmed = pEmailConfirmed;
                 pUser.UserRoleId = pUser.UserRoleId ?? RolesDef.Company;
                 await userRepository.UpdateAsync(pUser);
             }
