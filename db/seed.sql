@@ -44,7 +44,7 @@ insert into NS_tblModuleZone (Id, Name) values
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmodulezone', 'id'), (select max(Id) from NS_tblModuleZone));
 
--- Campaigns, countries, CRM, support, reports: regions, countries and states the forms list
+-- Regions, countries and states the forms list
 insert into NS_TblRegion (Id, RegionName) values (1, 'Europe'), (2, 'North America'), (3, 'Latin America') on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblregion', 'id'), (select max(Id) from NS_TblRegion));
 insert into NS_TblCountry (Id, CountryName, RegionId) values (1, 'Spain', 1), (2, 'United Kingdom', 1), (3, 'United States', 2),
@@ -54,25 +54,19 @@ insert into NS_TblStates (Id, CountryId, Name) values (1, 1, 'Madrid'), (2, 1, '
     (5, 3, 'California'), (6, 3, 'Texas'), (7, 4, 'Jalisco'), (8, 4, 'Nuevo León'), (9, 5, 'Antioquia'), (10, 5, 'Cundinamarca')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblstates', 'id'), (select max(Id) from NS_TblStates));
--- Assessment catalogue: the maturity levels
--- Reports: the maturity levels, as "Assessment catalogue" seeds them
+-- The maturity levels
 insert into NS_TblMaturityLevel (Id, Code, TranslatorTI) values
     (1, 'A', 'maturity_level_1_text'),
     (2, 'B', 'maturity_level_2_text'),
     (3, 'C', 'maturity_level_3_text')
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblmaturitylevel', 'id'), (select max(Id) from NS_TblMaturityLevel));
--- Tenants, users and accounts: a few countries and states for the registration form while the table is empty
-insert into NS_TblCountry (CountryName) select x from unnest(array['Spain', 'United Kingdom', 'United States']) x
-where not exists (select 1 from NS_TblCountry);
-insert into NS_TblStates (CountryId, Name) select c.Id, s from NS_TblCountry c, unnest(array['Madrid', 'Barcelona']) s
-where c.CountryName = 'Spain' and not exists (select 1 from NS_TblStates);
--- Modules and the platform: the modules (one per assessment type, the measure-my-platform clients), the www
+-- The modules (one per assessment type, the measure-my-platform clients), the www
 -- tenant's plan offering them all, and each module allowed to that plan
 insert into NS_TblSOMSightPlan (Id, TenantId, PlanName, DisplayOrder, IsDefault) values (1, '00000000-0000-0000-0000-000000000001', 'Basic', 1, true)
 on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tblsomsightplan', 'id'), (select max(Id) from NS_TblSOMSightPlan));
--- Plans and payments: one device range of www and the default plan's monthly and yearly prices in it
+-- One device range of www and the default plan's monthly and yearly prices in it
 insert into NS_TblDevicesByRange (Id, TenantId, MinDevices, MaxDevices) values (1, '00000000-0000-0000-0000-000000000001', 1, 100) on conflict (Id) do nothing;
 select setval(pg_get_serial_sequence('ns_tbldevicesbyrange', 'id'), (select max(Id) from NS_TblDevicesByRange));
 insert into NS_TblRangePriceByPlan (SOMSightPlanId, RangeId, PaymentTimeCycle, Value) values (1, 1, 1, 10), (1, 1, 12, 100)
