@@ -155,9 +155,10 @@ select @_id, @_id::text, @_email, TenantId, RoleId, 'CRM company', 'Ana', 'Madri
                 var _task = _crm.RetrieveMultiple(new Microsoft.Xrm.Sdk.Query.QueryExpression("task") { ColumnSet = new Microsoft.Xrm.Sdk.Query.ColumnSet(true), Criteria = { Conditions = { new Microsoft.Xrm.Sdk.Query.ConditionExpression("regardingobjectid", Microsoft.Xrm.Sdk.Query.ConditionOperator.Equal, _user) } } }).Entities.Single();
                 Assert.Equal("Finished the assessment", _task.GetAttributeValue<string>("description"));
             }
-            Assert.True(Sent(_user, 1) && Sent(_user, 2) && Sent(_user, 3) && Sent(_user, 10));
-            Assert.True(Sent(_noCampaign, 1));
-            Assert.False(Sent(_noLead, 3));
+            Assert.True(Sent(_user, (int)ActivityProcess.Deactivated_User) && Sent(_user, (int)CRMSynchronizeType.UpdateStatusLeadNewlyCreatedUser)
+                && Sent(_user, (int)CRMQueueTypeActivity.BeaconOfPerformanceFinalized) && Sent(_user, (int)CRMQueueTypeActivity.Opportunity));
+            Assert.True(Sent(_noCampaign, (int)CRMSynchronizeType.UpdateUser));
+            Assert.False(Sent(_noLead, (int)CRMSynchronizeType.UpdateAssessmentStatusBulkAutoFill));
         }
 
         [Fact]

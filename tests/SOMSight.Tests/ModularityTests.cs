@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Dapper;
 using Npgsql;
+using SOMSightModels.Shared;
 using Xunit;
 
 namespace SOMSight.Tests
@@ -120,7 +121,7 @@ namespace SOMSight.Tests
             Assert.Contains("Organisation: Company " + _user, await new HttpClient().GetStringAsync(Regex.Match(await _company.GetAsync("/ChooseAnAction/MeasureMyPlataform"), "\"_data\":\"([^\"]+)\"").Groups[1].Value));
             Assert.True(MailExists("Company " + _user));
             using (var _db = Database())
-                Assert.Equal(new[] { 1, 6 }, await _db.QueryAsync<int>("select TypeActivity from NS_TblCRMQueue where UserId = @_user::uuid order by TypeActivity", new { _user }));
+                Assert.Equal(new[] { (int)ActivityProcess.Deactivated_User, (int)ActivityProcess.Assessment_Basic }, await _db.QueryAsync<int>("select TypeActivity from NS_TblCRMQueue where UserId = @_user::uuid order by TypeActivity", new { _user }));
         }
 
         [Fact]

@@ -104,11 +104,11 @@ select @_id, @_id::text, @_email, true, PasswordHash, TenantId, RoleId, 'Tests c
                 var _agreement = _service.CreateBillingAgreement(new PaymentDTO { SelectedSOMSightPlanId = _planId, SelectedRangeId = _rangeId, SelectedPaymentTypeCycleId = PaymentTimeCycle.Yearly }, null, "Rules", "Rules", DateTime.Now, _userId);
 
                 Assert.Throws<PayPalException>(() => _service.ExecuteBillingAgreement(_agreement.token, _userId));
-                Assert.Equal(0, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Id = @_userId", new { _userId }));
+                Assert.Equal((int)SOMSightPlanStatus.Basic, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Id = @_userId", new { _userId }));
 
                 PayPalTestHooks.MarkPaid(_agreement.token);
                 _service.ExecuteBillingAgreement(_agreement.token, _userId);
-                Assert.Equal(1, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Id = @_userId and PlanEndDate > now() + interval '11 months'", new { _userId }));
+                Assert.Equal((int)SOMSightPlanStatus.Active, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Id = @_userId and PlanEndDate > now() + interval '11 months'", new { _userId }));
 
                 string _agreementId = PlansDb.Scalar<string>("select AgreementId from NS_TblPaypalBillingAgreement where Token = @token", new { _agreement.token });
                 string _event = PayPalTestHooks.RegisterWebhookEvent("PAYMENT.SALE.COMPLETED", new { id = "SALE-" + _agreementId, state = "completed", billing_agreement_id = _agreementId, amount = new { total = "200.00", currency = "USD" } });

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using SOMSightModels.Shared;
 using Xunit;
 
 namespace SOMSight.Tests
@@ -110,7 +111,7 @@ namespace SOMSight.Tests
             Assert.Contains("30 days of the plan " + _name, await _company.PostAsync("/Plan/PromotionalCode", Form("PromotionalCode", _code)));
             Assert.Contains("The promotional code is not valid.", await _company.PostAsync("/Plan/PromotionalCode", Form("PromotionalCode", _code)));
             Assert.Contains("<td>" + _email + "</td>", await _admin.PostAsync("/AdminPromotionalCode/GridListCallBack", Form("Code", _code)));
-            Assert.Equal(1, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Email = @_email and PlanEndDate > now() + interval '29 days'", new { _email }));
+            Assert.Equal((int)SOMSightPlanStatus.Active, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Email = @_email and PlanEndDate > now() + interval '29 days'", new { _email }));
             await _company.GetAsync("/Plan/UpgradeSuccess");
             Assert.Contains("<dd>30</dd>", await _company.GetAsync("/Account/Settings"));
         }
@@ -129,7 +130,7 @@ namespace SOMSight.Tests
             Assert.Contains("PAYMENT_NOT_APPROVED", await _company.GetAsync("/Paypal/PaymentExcecute?paymentID=" + _token));
 
             Assert.Equal("Pending", PlansDb.Scalar<string>("select State from NS_TblPaypalBillingAgreement where Token = @_token", new { _token }));
-            Assert.Equal(0, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Email = @_email", new { _email }));
+            Assert.Equal((int)SOMSightPlanStatus.Basic, PlansDb.Scalar<int>("select PlanStatus from NS_TblUser where Email = @_email", new { _email }));
         }
 
         [Fact]

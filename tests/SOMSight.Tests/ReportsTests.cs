@@ -58,7 +58,7 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         /// <summary>
         /// The administrator, signed in with the www tenant chosen
         /// </summary>
-        private static async Task<SiteClient> ConsultantAsync()
+        private static async Task<SiteClient> AdminAsync()
         {
             var _site = await SignInAsync("admin@somsight.local", "Admin123!");
             await _site.PostAsync("/AdminChooseATenant/SetSelectedTenantId", new Dictionary<string, string> { { "optTenant", WWW }, { "redirectUrl", "/AdminCompany" } });
@@ -129,12 +129,12 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         {
             string _name = "Word " + Guid.NewGuid().ToString("N");
             var _seed = await SeedAsync(_name, 0, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
 
             string _download = "/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1";
-            Assert.Contains("DownloadAssessmentRecommendation", await _consultant.GetAsync("/AdminAssessments"));
+            Assert.Contains("DownloadAssessmentRecommendation", await _admin.GetAsync("/AdminAssessments"));
             Assert.NotEqual("PK", Encoding.ASCII.GetString((await (await SignInAsync("company@somsight.local")).GetBytesAsync(_download)).Take(2).ToArray()));
-            string _text = DocxText(await _consultant.GetBytesAsync(_download));
+            string _text = DocxText(await _admin.GetBytesAsync(_download));
 
             Assert.Contains(_name + " A1", _text);
             Assert.Contains(_name + " A2", _text);
@@ -145,13 +145,13 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         {
             string _name = "Grid " + Guid.NewGuid().ToString("N");
             var _seed = await SeedAsync(_name, 1, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
 
-            Assert.Contains("GridListCompaniesCallBack", await _consultant.GetAsync("/AdminCompany"));
-            Assert.Contains("NameOrEmail", await _consultant.PostAsync("/AdminCompany/Filter", None));
-            Assert.Contains(_seed.User.ToString(), await _consultant.PostAsync("/AdminCompany/GridListCompaniesCallBack", new Dictionary<string, string> { { "NameOrEmail", _name } }));
-            Assert.Contains("SubmitFile", await _consultant.PostAsync("/AdminCompany/GridListAssessmentsCallBack?pUserId=" + _seed.User + "&pLanguageId=1", None));
-            Assert.Contains("<table>", await _consultant.PostAsync("/AdminCompany/GridListMyPlatformCallBack?pUserId=" + _seed.User, None));
+            Assert.Contains("GridListCompaniesCallBack", await _admin.GetAsync("/AdminCompany"));
+            Assert.Contains("NameOrEmail", await _admin.PostAsync("/AdminCompany/Filter", None));
+            Assert.Contains(_seed.User.ToString(), await _admin.PostAsync("/AdminCompany/GridListCompaniesCallBack", new Dictionary<string, string> { { "NameOrEmail", _name } }));
+            Assert.Contains("SubmitFile", await _admin.PostAsync("/AdminCompany/GridListAssessmentsCallBack?pUserId=" + _seed.User + "&pLanguageId=1", None));
+            Assert.Contains("<table>", await _admin.PostAsync("/AdminCompany/GridListMyPlatformCallBack?pUserId=" + _seed.User, None));
         }
 
         [Fact]
@@ -159,11 +159,11 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         {
             string _name = "Advanced " + Guid.NewGuid().ToString("N");
             var _seed = await SeedAsync(_name, 1, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
             var _report = Encoding.ASCII.GetBytes("%PDF-1.4 " + _name);
 
-            Assert.Equal("1", await UploadAsync(_consultant, _seed.User, _seed.Type, "report.pdf", _report));
-            Assert.Equal("1", await ActAsync(_consultant, "ConfirmAdvancedAssessmentRecommendation", _seed.User, _seed.Type));
+            Assert.Equal("1", await UploadAsync(_admin, _seed.User, _seed.Type, "report.pdf", _report));
+            Assert.Equal("1", await ActAsync(_admin, "ConfirmAdvancedAssessmentRecommendation", _seed.User, _seed.Type));
             string _root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(_root, "src", "SOMSight"))) _root = Path.GetDirectoryName(_root.TrimEnd(Path.DirectorySeparatorChar));
             Assert.Contains(Directory.GetFiles(Path.Combine(_root, "src", "SOMSight", "App_Data", "mail")), x => File.ReadAllText(x).Contains("To: " + _seed.Email));
@@ -171,9 +171,9 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             var _company = await SignInAsync(_seed.Email);
             string _advanced = "/AssessmentQuestions/ViewAssessmentAdvancedRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1";
             Assert.Equal(_report, await _company.GetBytesAsync(Link(await _company.GetAsync(_advanced))));
-            Assert.Equal(_report, await _consultant.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=1&pLanguageId=1"));
+            Assert.Equal(_report, await _admin.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=1&pLanguageId=1"));
 
-            Assert.Equal("1", await ActAsync(_consultant, "UnconfirmAdvancedAssessmentRecommendation", _seed.User, _seed.Type));
+            Assert.Equal("1", await ActAsync(_admin, "UnconfirmAdvancedAssessmentRecommendation", _seed.User, _seed.Type));
             Assert.Equal("", await _company.GetAsync(_advanced));
         }
 
@@ -181,9 +181,9 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         public async Task UnlockLetsTheCompanyAnswerThatVersionAgain()
         {
             var _seed = await SeedAsync("Unlock " + Guid.NewGuid().ToString("N"), 1, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
 
-            await ActAsync(_consultant, "UnlockUserAssessment", _seed.User, _seed.Type);
+            await ActAsync(_admin, "UnlockUserAssessment", _seed.User, _seed.Type);
 
             using (var _db = Db())
                 Assert.Null(await _db.ExecuteScalarAsync<DateTime?>("select ResponseEndDate from NS_TblAssessmentSummary where UserId = @User", new { _seed.User }));
@@ -193,16 +193,16 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         public async Task UploadsAcceptOnlyPdfAndALaterOneReplacesTheFirst()
         {
             var _seed = await SeedAsync("Upload " + Guid.NewGuid().ToString("N"), 1, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
             string _download = "/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=1&pLanguageId=1";
 
-            Assert.Equal("2", await UploadAsync(_consultant, _seed.User, _seed.Type, "report.docx", new byte[] { 1, 2, 3 }));
+            Assert.Equal("2", await UploadAsync(_admin, _seed.User, _seed.Type, "report.docx", new byte[] { 1, 2, 3 }));
             using (var _db = Db())
                 Assert.Null(await _db.ExecuteScalarAsync<string>("select RecommendationsRoute from NS_TblAssessmentSummary where UserId = @User", new { _seed.User }));
 
-            Assert.Equal("1", await UploadAsync(_consultant, _seed.User, _seed.Type, "first.PDF", Encoding.ASCII.GetBytes("%PDF first")));
-            Assert.Equal("1", await UploadAsync(_consultant, _seed.User, _seed.Type, "second.pdf", Encoding.ASCII.GetBytes("%PDF second")));
-            Assert.Equal("%PDF second", Encoding.ASCII.GetString(await _consultant.GetBytesAsync(_download)));
+            Assert.Equal("1", await UploadAsync(_admin, _seed.User, _seed.Type, "first.PDF", Encoding.ASCII.GetBytes("%PDF first")));
+            Assert.Equal("1", await UploadAsync(_admin, _seed.User, _seed.Type, "second.pdf", Encoding.ASCII.GetBytes("%PDF second")));
+            Assert.Equal("%PDF second", Encoding.ASCII.GetString(await _admin.GetBytesAsync(_download)));
         }
 
         [Fact]
@@ -210,11 +210,11 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
         {
             var _seed = await SeedAsync("Unfinished " + Guid.NewGuid().ToString("N"), 0, false);
             var _company = await SignInAsync(_seed.Email);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
 
             Assert.DoesNotContain("/AssessmentQuestions/GetAssessment", await _company.GetAsync("/AssessmentQuestions/ViewAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1"));
             Assert.NotEqual("%PDF", Encoding.ASCII.GetString((await _company.GetBytesAsync("/AssessmentQuestions/GetAssessmentBasicRecommendations?pAssessmentTypeId=" + _seed.Type + "&pAssessmentVersion=1")).Take(4).ToArray()));
-            Assert.NotEqual("PK", Encoding.ASCII.GetString((await _consultant.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1")).Take(2).ToArray()));
+            Assert.NotEqual("PK", Encoding.ASCII.GetString((await _admin.GetBytesAsync("/AdminAssessments/DownloadAssessmentRecommendation?" + Keys(_seed.User, _seed.Type) + "&pAssessmentMode=0&pLanguageId=1")).Take(2).ToArray()));
         }
 
         [Fact]
@@ -223,11 +223,11 @@ values (@_user, @WWW::uuid, @_type, 1, @pMode, 'A', now(), case when @pFinished 
             string _name = "Paged " + Guid.NewGuid().ToString("N");
             for (int i = 0; i < 3; i++)
                 await SeedAsync(_name + " " + i, 0, true);
-            var _consultant = await ConsultantAsync();
+            var _admin = await AdminAsync();
             var _filter = new Dictionary<string, string> { { "NameOrEmail", _name } };
 
-            string _first = await _consultant.PostAsync("/AdminCompany/GridListCompaniesCallBack", _filter);
-            string _second = await _consultant.PostAsync("/AdminCompany/GridListCompaniesCallBack?pPage=2", _filter);
+            string _first = await _admin.PostAsync("/AdminCompany/GridListCompaniesCallBack", _filter);
+            string _second = await _admin.PostAsync("/AdminCompany/GridListCompaniesCallBack?pPage=2", _filter);
 
             Assert.Equal(2, Regex.Matches(_first, "adminCompany.open").Count);
             Assert.Contains(_name + " 2", _second);
