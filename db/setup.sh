@@ -38,6 +38,12 @@ if [ ! -d /etc/postgresql/$VERSION/$CLUSTER ]; then
 fi
 
 if ! pg_isready -q -h 127.0.0.1 -p 5432; then
+    # a socket lock left by a server that no longer runs (a machine restored from a snapshot)
+    # blocks the start when its pid now belongs to another process
+    _lock=/var/run/postgresql/.s.PGSQL.5432.lock
+    if [ -f $_lock ] && [ "$(cat /proc/$(head -1 $_lock)/comm 2>/dev/null)" != postgres ]; then
+        rm -f $_lock
+    fi
     pg_ctlcluster $VERSION $CLUSTER start
     for _i in $(seq 1 30); do
         pg_isready -q -h 127.0.0.1 -p 5432 && break
